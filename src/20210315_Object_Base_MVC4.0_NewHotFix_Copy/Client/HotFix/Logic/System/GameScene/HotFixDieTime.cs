@@ -1,0 +1,8 @@
+namespace HotFix
+{
+    public class HotFixDieTime
+    {
+        public int nId;
+        public float fTime;
+    }
+}

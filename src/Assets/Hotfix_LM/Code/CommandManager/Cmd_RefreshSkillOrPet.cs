@@ -1,0 +1,10 @@
+namespace HotFix
+{
+    public class Cmd_RefreshSkillOrPet : HotFixBaseCommandData
+    {
+        public override HotFixCommandType VGetCommandType()
+        {
+            return HotFixCommandType.CmdType_RefreshSkillOrPet;
+        }
+    }
+}

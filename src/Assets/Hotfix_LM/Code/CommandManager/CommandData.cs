@@ -1,0 +1,10 @@
+namespace HotFix
+{
+    public class HotFixBaseCommandData : HotFixIEngineCommandData
+    {
+        public virtual HotFixCommandType VGetCommandType()
+        {
+            return HotFixCommandType.CmdType_Unknow;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using Proto.HotFix;
+using UnityEngine;
+namespace HotFix
+{
+    public enum CurSkillTianFuItemThreeSetDataType
+    {
+        Zero,
+        One,
+        Two,
+        Three
+    }
+
+}

@@ -1,0 +1,4 @@
+namespace HotFix
+{
+    public delegate void HotFixCommandListenerDeleagate(HotFixIEngineCommandData cmd);
+}

@@ -1,0 +1,10 @@
+namespace HotFix
+{
+    public class TaskData
+    {
+        public int sn;
+        public int m_nCurCount;
+        public T_State eState;
+
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine.UI;
+using UnityEngine;
+
+namespace HotFix
+{
+    public class HotFixCommoneItemData : HotFixUIBase
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace HotFix
+{
+    public enum SubSceneManagerType
+    {
+        E_Default,
+    }
+}

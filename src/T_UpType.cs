@@ -1,0 +1,9 @@
+namespace HotFix
+{
+	public enum T_UpType
+	{
+	   SkillShengJi,
+	   SkillTuPo,
+	   HeroShengJi
+	}
+}
