@@ -552,7 +552,7 @@ namespace HotFix {
             else {
                 int tempCoinNum = 0;
                 List<int> nSkillSNs =
-                    MyTools.GetRandomSkillReaward(1, ltBeatRobLootWeight, ref tempCoinNum);
+                    MyTools.GetRandomSkillReaward(1, ltBeatRobLootWeight, out tempCoinNum);
                 if (nSkillSNs[0] == 7025206) {
                     //金币
                     nNum = tempCoinNum;

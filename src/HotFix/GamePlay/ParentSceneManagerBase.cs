@@ -445,7 +445,7 @@ namespace HotFix
             {
                 nNormalCopeCount++;
 
-                if (m_aMySceneManager.m_eSceneManagerType != T_CopeSceneType.Normal)
+                if (m_aMySceneManager.m_eSceneManagerType != HotFixSceneManagerType.E_Normal)
                 {
                     RandomSceneLinkMonsterData(true);
                     m_aMySceneManager.Release();
@@ -1253,7 +1253,7 @@ namespace HotFix
                 aFightSave_C2S.Asg.SaveRunTimeChallengData.Id = Singleton<ChallengeDataManager>.Instance.m_aCurChallengeData.nID;
             }
 
-            NetEngine.TcpSocket.Instance.SendMessage((int)MessageId.ID_FightSaveAsg_C2S, aFightSave_C2S);
+            NetEngine.TcpSocket.Instance.SendMessage((int)HotFixCmdEnum.FightSaveC2S, aFightSave_C2S);
         }
 
         private void SetRunTimeSummonVO(RunTimeSummonVO d, EnemyControl c)

@@ -1,5 +1,4 @@
 using Google.Protobuf.Collections;
-using Proto.DesignData;
 using Proto.HotFix;
 using Spine;
 using Spine.Unity;
@@ -444,7 +443,7 @@ namespace HotFix
 
             RandomSkill();
             string strTitle = null;
-            ShowRewardUI(strTitle);
+            ShowRewardUI(null);
         }
 
         public override bool OnDefeatedFun()

@@ -1,4 +1,3 @@
-using Copyright;
 using LitJson;
 using Proto;
 using System;
@@ -104,13 +103,13 @@ namespace HotFix
             {
                 case 0:
                     {
-                        HotFixSingleton<HotFixLogicManager>.Instance.ChangeToSceneByType(HotFixT_LogicSceneType.E_MainScene);
+                        HotFixSingleton<HotFixLogicManager>.Instance.ChangeToSceneByType(HotFixT_LogicSceneType.E_Lobby);
 
                     }
                     break;
                 default:
                     {
-                        HotFixSingleton<HotFixLogicManager>.Instance.ChangeToSceneByType(HotFixT_LogicSceneType.E_MainScene);
+                        HotFixSingleton<HotFixLogicManager>.Instance.ChangeToSceneByType(HotFixT_LogicSceneType.E_Lobby);
                     }
                     break;
 

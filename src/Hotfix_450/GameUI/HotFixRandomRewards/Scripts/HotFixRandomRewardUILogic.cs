@@ -1,6 +1,5 @@
 namespace HotFix
 {
-    using GameUI;
     using System.Collections.Generic;
     using UnityEngine;
     using UnityEngine.EventSystems;

@@ -143,7 +143,7 @@ namespace HotFix
             {
                 Proto.HotFix.TaskDailyGetBoxReward_C2S message = new Proto.HotFix.TaskDailyGetBoxReward_C2S();
                 byte[] msgBody = HotFixTools.NetMessageToBytes(message);
-                NetEngine.TcpSocket.Instance.SendMessage((int)ProtocolDefine.CS_TaskDailyGetBoxReward, msgBody);
+                NetEngine.TcpSocket.Instance.SendMessage((int)Proto.HotFix.HotFixCmdEnum.TaskDailyGetBoxRewardC2S, msgBody);
             }
             else
             {
@@ -391,9 +391,9 @@ namespace HotFix
         protected override void AddListener()
         {
             base.AddListener();
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)ProtocolDefine.SC_TaskDailyGetReward, OnHandleTaskDailyGetReward);
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)ProtocolDefine.SC_TaskMainGetReward, OnHandleTaskMainGetReward);
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)ProtocolDefine.SC_TaskDailyGetBoxReward, OnHandleTaskDailyGetBoxReward);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)Proto.HotFix.HotFixCmdEnum.TaskDailyGetRewardS2C, OnHandleTaskDailyGetReward);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)Proto.HotFix.HotFixCmdEnum.TaskMainGetRewardS2C, OnHandleTaskMainGetReward);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)Proto.HotFix.HotFixCmdEnum.TaskDailyGetBoxRewardS2C, OnHandleTaskDailyGetBoxReward);
             HotFixSingleton<HotFixCommandManager>.Instance.VAddListener(OnHandleRefreshGoldAndDiamonds, HotFixCommandType.CmdType_RefreshGold);
             HotFixSingleton<HotFixCommandManager>.Instance.VAddListener(OnHandleRefreshGoldAndDiamonds, HotFixCommandType.CmdType_RefreshDiamonds);
         }
@@ -401,9 +401,9 @@ namespace HotFix
         protected override void RemoveListener()
         {
             base.RemoveListener();
-            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)ProtocolDefine.SC_TaskDailyGetReward, OnHandleTaskDailyGetReward);
-            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)ProtocolDefine.SC_TaskMainGetReward, OnHandleTaskMainGetReward);
-            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)ProtocolDefine.SC_TaskDailyGetBoxReward, OnHandleTaskDailyGetBoxReward);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)Proto.HotFix.HotFixCmdEnum.TaskDailyGetRewardS2C, OnHandleTaskDailyGetReward);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)Proto.HotFix.HotFixCmdEnum.TaskMainGetRewardS2C, OnHandleTaskMainGetReward);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)Proto.HotFix.HotFixCmdEnum.TaskDailyGetBoxRewardS2C, OnHandleTaskDailyGetBoxReward);
             HotFixSingleton<HotFixCommandManager>.Instance.VRemoveListener(OnHandleRefreshGoldAndDiamonds, HotFixCommandType.CmdType_RefreshGold);
             HotFixSingleton<HotFixCommandManager>.Instance.VRemoveListener(OnHandleRefreshGoldAndDiamonds, HotFixCommandType.CmdType_RefreshDiamonds);
 
@@ -480,7 +480,7 @@ namespace HotFix
             Proto.HotFix.TaskDailyGetReward_C2S message = new Proto.HotFix.TaskDailyGetReward_C2S();
             message.Sn = sn;
             byte[] msgBody = HotFixTools.NetMessageToBytes(message);
-            NetEngine.TcpSocket.Instance.SendMessage((int)ProtocolDefine.CS_TaskDailyGetReward, msgBody);
+            NetEngine.TcpSocket.Instance.SendMessage((int)Proto.HotFix.HotFixCmdEnum.TaskDailyGetRewardC2S, msgBody);
         }
 
         private void OnItem_ButtonLingJiangClickEvent(int sn, bool bMain)
@@ -488,7 +488,7 @@ namespace HotFix
             Proto.HotFix.TaskMainGetReward_C2S message = new Proto.HotFix.TaskMainGetReward_C2S();
             message.Sn = sn;
             byte[] msgBody = HotFixTools.NetMessageToBytes(message);
-            NetEngine.TcpSocket.Instance.SendMessage((int)ProtocolDefine.CS_TaskMainGetReward, msgBody);
+            NetEngine.TcpSocket.Instance.SendMessage((int)Proto.HotFix.HotFixCmdEnum.TaskMainGetRewardC2S, msgBody);
         }
 
         public override void Init()

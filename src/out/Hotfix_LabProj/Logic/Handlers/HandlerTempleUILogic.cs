@@ -60,7 +60,7 @@ namespace HotFix
             Proto.HotFix.TempleLvUp_C2S message = new Proto.HotFix.TempleLvUp_C2S();
             message.Sn = aDesign.m_nSN;
             byte[] msgBody = HotFixTools.NetMessageToBytes(message);
-            NetEngine.TcpSocket.Instance.SendMessage((int)ProtocolDefine.CS_TempleLvUp, msgBody);
+            NetEngine.TcpSocket.Instance.SendMessage((int)Proto.HotFix.HotFixCmdEnum.TempleLvUpC2S, msgBody);
         }
 
         public void SetData(int sn)

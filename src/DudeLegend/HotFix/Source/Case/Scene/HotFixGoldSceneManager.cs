@@ -44,10 +44,10 @@ namespace HotFix
                 case (int)T_EMonsterType.E_PuTong:
                     SetMonsterValue(aEnemyControl, m_aCopeSceneData.m_ltPuTong);
                     break;
-                case (int)T_EMonsterType.E_JingYin:
+                case (T_EnemyType)T_EMonsterType.E_JingYin:
                     SetMonsterValue(aEnemyControl, m_aCopeSceneData.m_ltJinyin);
                     break;
-                case (int)T_EMonsterType.E_BuildBoss:
+                case (T_EnemyType)T_EMonsterType.E_BuildBoss:
                     SetMonsterValue(aEnemyControl, m_aCopeSceneData.m_ltBoss);
                     break;
             }

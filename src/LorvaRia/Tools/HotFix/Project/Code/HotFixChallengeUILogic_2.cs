@@ -124,7 +124,7 @@ namespace HotFix
                     ChallengeGetReward_C2S aTmpMessage = new ChallengeGetReward_C2S();
                     aTmpMessage.Id = nID;
                     byte[] aBytes = HotFixTools.NetMessageToBytes(aTmpMessage);
-                    NetEngine.TcpSocket.Instance.SendMessage((int)HotFixMessageType.Challenge_GetReward_C2S, aBytes);
+                    NetEngine.TcpSocket.Instance.SendMessage((int)HotFixCmdEnum.ChallengeGetRewardC2S, aBytes);
                     break;
                 case T_State.E_State_Received:
                     Singleton<UIManager>.Instance.OpenMessageBoxOne(Singleton<GameRunTimeData>.Instance.GetLanguageData(30006),null);
@@ -141,8 +141,8 @@ namespace HotFix
         protected override void AddListener()
         {
             base.AddListener();
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixMessageType.Challenge_GetReward_S2C, OnHandleChallengeGetReward);
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixMessageType.Challenge_Battle_S2C, OnHandleChallengeBattleStart);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixCmdEnum.ChallengeGetRewardS2C, OnHandleChallengeGetReward);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixCmdEnum.ChallengeBattleStartS2C, OnHandleChallengeBattleStart);
             HotFixSingleton<HotFixCommandManager>.Instance.VAddListener(OnHandleRefreshGoldAndDiamonds, HotFixCommandType.CmdType_RefreshGold);
             HotFixSingleton<HotFixCommandManager>.Instance.VAddListener(OnHandleRefreshGoldAndDiamonds, HotFixCommandType.CmdType_RefreshDiamonds);
         }
@@ -150,8 +150,8 @@ namespace HotFix
         protected override void RemoveListener()
         {
             base.RemoveListener();
-            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)HotFixMessageType.Challenge_GetReward_S2C, OnHandleChallengeGetReward);
-            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)HotFixMessageType.Challenge_Battle_S2C, OnHandleChallengeBattleStart);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)HotFixCmdEnum.ChallengeGetRewardS2C, OnHandleChallengeGetReward);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)HotFixCmdEnum.ChallengeBattleStartS2C, OnHandleChallengeBattleStart);
             HotFixSingleton<HotFixCommandManager>.Instance.VRemoveListener(OnHandleRefreshGoldAndDiamonds, HotFixCommandType.CmdType_RefreshGold);
             HotFixSingleton<HotFixCommandManager>.Instance.VRemoveListener(OnHandleRefreshGoldAndDiamonds, HotFixCommandType.CmdType_RefreshDiamonds);
         }
@@ -308,14 +308,14 @@ namespace HotFix
                 ChallengeBattleStart_C2S aTmpMessage = new ChallengeBattleStart_C2S();
                 aTmpMessage.Id = nID;
                 byte[] aBytes = HotFixTools.NetMessageToBytes(aTmpMessage);
-                NetEngine.TcpSocket.Instance.SendMessage((int)HotFixMessageType.Challenge_Battle_C2S, aBytes);
+                NetEngine.TcpSocket.Instance.SendMessage((int)HotFixCmdEnum.ChallengeBattleStartC2S, aBytes);
             }
             else
             {
                 Singleton<UIManager>.Instance.OpenMessageBoxTwoAndSetButtonText("继续上次战斗",() => {
                     FightSaveRestart_C2S aMessage = new FightSaveRestart_C2S();
                     byte[] aBytes = HotFixTools.NetMessageToBytes(aMessage);
-                    NetEngine.TcpSocket.Instance.SendMessage((int)HotFixMessageType.FightSave_Restart_C2S, aBytes);
+                    NetEngine.TcpSocket.Instance.SendMessage((int)HotFixCmdEnum.FightSaveRestartC2S, aBytes);
                 },null,"确定","取消");
             }
         }

@@ -1,6 +1,5 @@
 using Google.Protobuf;
 using Google.Protobuf.Collections;
-using Proto.DesignData;
 using Proto.HotFix;
 using System.IO;
 using UnityEngine.EventSystems;
@@ -19,7 +18,7 @@ namespace HotFix
         }
 
         // 2018-7-10 button add listener
-        public static void ButtonAddListener(Button aButton, UnityEngine.Events.UnityAction CallFun)
+        public static void ButtonAddListener(this Button aButton, UnityEngine.Events.UnityAction CallFun)
         {
             aButton.onClick.RemoveAllListeners();
             aButton.onClick.AddListener(CallFun);

@@ -1,4 +1,3 @@
-using Proto.DesignData;
 using UnityEngine.UI;
 
 namespace HotFix

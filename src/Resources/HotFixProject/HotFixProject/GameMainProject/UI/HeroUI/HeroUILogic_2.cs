@@ -1,14 +1,11 @@
 using System;
-using libx;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Networking;
 using System.Collections.Generic;
 
-using Cfg_GameMainProject;
 using NetEngine;
 using Proto.HotFix;
-using Proto.HotFix.Enum;
 
 namespace HotFix
 {

@@ -111,6 +111,8 @@ namespace HotFix
             }
         }
 
+        public void ChangeToSceneByType(HotFixT_LogicSceneType eType) { ChangeToSceneByType((int)eType); }
+
         public void ChangeToSceneByType(int nSceneType)
         {
             HotFixT_LogicSceneType aType = (HotFixT_LogicSceneType)nSceneType;
@@ -388,7 +390,7 @@ namespace HotFix
             AddHandleMessage((int)NetProtoType.TaskMainUpdate         , OnHandleTaskMainUpdate);
             AddHandleMessage((int)NetProtoType.PlayerInitTaskDaily    , OnHandlePlayerInitTaskDaily);
             AddHandleMessage((int)NetProtoType.TaskDailyUpdate        , OnHandleTaskDailyUpdate);
-            AddHandleMessage((int)NetProtoType.FightSave              , OnHandleSaveFightAsgS2C);
+            AddHandleMessage((int)HotFixCmdEnum.FightSaveRestartS2C  , OnHandleSaveFightAsgS2C);
             AddHandleMessage((int)NetProtoType.ErrorMessage             , OnHandleErrorMessage);
             AddHandleMessage((int)NetProtoType.HeartBeat                , OnHandleHeartBeat);
             AddHandleMessage((int)NetProtoType.NormalRewardUI           , OnHandleNormalRewardUi);
@@ -399,7 +401,7 @@ namespace HotFix
             AddHandleMessage((int)NetProtoType.TempleInit           , OnHandleTempleInit);
             AddHandleMessage((int)NetProtoType.TempleActive         , OnHandleTempleActive);
 
-            AddHandleMessage((int)NetProtoType.ReConnect            , OnHandlePlayerReconnect);
+            AddHandleMessage((int)HotFixCmdEnum.PlayerReconnectS2C, OnHandlePlayerReconnect);
             AddHandleMessage((int)NetProtoType.ReConnectFinish      , OnHandleReConnectFinish);
 
 
@@ -439,7 +441,7 @@ namespace HotFix
 
             RemoveHandleMessage((int)NetProtoType.PlayerLv, OnHandlePlayerLvUpdate);
             RemoveHandleMessage((int)NetProtoType.PlayerInitChallenge, OnHandlePlayerInitChallenge);
-            RemoveHandleMessage((int)NetProtoType.FightSave, OnHandleSaveFightAsgS2C);
+            RemoveHandleMessage((int)HotFixCmdEnum.FightSaveRestartS2C, OnHandleSaveFightAsgS2C);
 
 
             RemoveHandleMessage((int)NetProtoType.PlayerInitTaskMain, OnHandlePlayerInitTaskMain);
@@ -457,7 +459,7 @@ namespace HotFix
             RemoveHandleMessage((int)NetProtoType.TempleInit           , OnHandleTempleInit);
             RemoveHandleMessage((int)NetProtoType.TempleActive         , OnHandleTempleActive);
 
-            RemoveHandleMessage((int)NetProtoType.ReConnect, OnHandlePlayerReconnect);
+            RemoveHandleMessage((int)HotFixCmdEnum.PlayerReconnectS2C, OnHandlePlayerReconnect);
             RemoveHandleMessage((int)NetProtoType.ReConnectFinish, OnHandleReConnectFinish);
 
 

@@ -35,13 +35,13 @@ namespace HotFix
         protected override void AddListener()
         {
             base.AddListener();
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixMsgId.S2C_TempleLv_UP, OnHandleTempleLvUp);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixCmdEnum.TempleLvUpS2C, OnHandleTempleLvUp);
         }
 
         protected override void RemoveListener()
         {
             base.RemoveListener();
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixMsgId.S2C_TempleLv_UP, OnHandleTempleLvUp);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixCmdEnum.TempleLvUpS2C, OnHandleTempleLvUp);
         }
 
 

@@ -97,21 +97,21 @@ namespace HotFix
             GM_C2S aGM_C2S = new GM_C2S();
             aGM_C2S.Params = aInputField_4.text;
             byte[] byteData = HotFixTools.NetMessageToBytes(aGM_C2S);
-            NetEngine.TcpSocket.Instance.SendMessage((int)Proto.DataType.MSG_GM, byteData);
+            NetEngine.TcpSocket.Instance.SendMessage((int)HotFixCmdEnum.GmC2S, byteData);
         }
         private void OnButtonAddAllSkill()
         {
             GM_C2S aGM_C2S = new GM_C2S();
             aGM_C2S.Params = "SKILL_ADD_ALL";
             byte[] byteData = HotFixTools.NetMessageToBytes(aGM_C2S);
-            NetEngine.TcpSocket.Instance.SendMessage((int)Proto.DataType.MSG_GM, byteData);
+            NetEngine.TcpSocket.Instance.SendMessage((int)HotFixCmdEnum.GmC2S, byteData);
         }
         private void OnButtonAddClick()
         {
             GM_C2S aGM_C2S = new GM_C2S();
             aGM_C2S.Params = "REWARD_ADD " + aInputField_1.text + " " + aInputField_2.text + " " + aInputField_3.text + " " + aInputField_5.text;
             byte[] byteData = HotFixTools.NetMessageToBytes(aGM_C2S);
-            NetEngine.TcpSocket.Instance.SendMessage((int)Proto.DataType.MSG_GM, byteData);
+            NetEngine.TcpSocket.Instance.SendMessage((int)HotFixCmdEnum.GmC2S, byteData);
         }
 
         private void OnButtonBackClick()

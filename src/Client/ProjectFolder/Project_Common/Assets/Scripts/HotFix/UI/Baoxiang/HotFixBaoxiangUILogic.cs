@@ -95,12 +95,12 @@ namespace HotFix
         protected override void AddListener()
         {
             base.AddListener();
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixE_GateToClient.OpenBag_S2C, OnHandleOpenBag);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)Proto.HotFix.HotFixCmdEnum.OpenBagS2C, OnHandleOpenBag);
         }
         protected override void RemoveListener()
         {
             base.RemoveListener();
-            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)HotFixE_GateToClient.OpenBag_S2C, OnHandleOpenBag);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)Proto.HotFix.HotFixCmdEnum.OpenBagS2C, OnHandleOpenBag);
         }
         private void OnHandleOpenBag(NetEngine.MSGProtoBuf obj)
 		{
@@ -228,7 +228,7 @@ namespace HotFix
                 Proto.HotFix.OpenBag_C2S openBagInfo = new Proto.HotFix.OpenBag_C2S();
                 openBagInfo.Count = 10;
                 byte[] byMsg = HotFixTools.NetMessageToBytes(openBagInfo);
-                NetEngine.TcpSocket.Instance.SendMessage((int)HotFixE_ClientToGate.OpenBag_C2S, byMsg);
+                NetEngine.TcpSocket.Instance.SendMessage((int)Proto.HotFix.HotFixCmdEnum.OpenBagC2S, byMsg);
 
             }
         }
@@ -551,7 +551,7 @@ namespace HotFix
                 Proto.HotFix.OpenBag_C2S openBagInfo = new Proto.HotFix.OpenBag_C2S();
                 openBagInfo.Count = 10;
                 byte[] byMsg = HotFixTools.NetMessageToBytes(openBagInfo);
-                NetEngine.TcpSocket.Instance.SendMessage((int)HotFixE_ClientToGate.OpenBag_C2S, byMsg);
+                NetEngine.TcpSocket.Instance.SendMessage((int)Proto.HotFix.HotFixCmdEnum.OpenBagC2S, byMsg);
                 return true;
             }
 
