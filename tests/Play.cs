@@ -22,7 +22,10 @@ namespace Tests
             m_aServer.Start(nHttpPort, nTcpPort);
         }
 
-        /// <summary>Runs the host with these lines (a "quit" is added) and returns what it printed.</summary>
+        /// <summary>
+        /// Runs the host with these lines (a "quit" is added) and returns what it printed. Lines are typed at the
+        /// pace the host plays them ("wait N" takes N seconds); "server stop" / "server start" act on the server.
+        /// </summary>
         public string Run(params string[] arrLine)
         {
             ProcessStartInfo aInfo = new ProcessStartInfo("dotnet");
@@ -37,10 +40,51 @@ namespace Tests
             aInfo.Environment["PLAYERPREFS_PATH"] = m_strPrefs;
             using (Process aHost = Process.Start(aInfo))
             {
-                aHost.StandardInput.WriteLine(string.Join("\n", arrLine) + "\nquit");
-                string strOut = aHost.StandardOutput.ReadToEnd();
+                System.Text.StringBuilder aOut = new System.Text.StringBuilder();
+                System.Collections.Concurrent.BlockingCollection<string> ltEcho = new System.Collections.Concurrent.BlockingCollection<string>();
+                aHost.OutputDataReceived += (s, e) =>
+                {
+                    if (e.Data == null)
+                    {
+                        ltEcho.CompleteAdding();
+                        return;
+                    }
+                    lock (aOut)
+                    {
+                        aOut.AppendLine(e.Data);
+                    }
+                    if (e.Data.StartsWith("> "))
+                    {
+                        ltEcho.Add(e.Data);
+                    }
+                };
+                aHost.BeginOutputReadLine();
+                foreach (string strLine in arrLine)
+                {
+                    if (strLine == "server stop")
+                    {
+                        m_aServer.Stop();
+                        continue;
+                    }
+                    if (strLine == "server start")
+                    {
+                        m_aServer.Start(nHttpPort, nTcpPort);
+                        continue;
+                    }
+                    if (strLine.Trim().Length == 0 || strLine.StartsWith("#"))
+                    {
+                        continue;
+                    }
+                    aHost.StandardInput.WriteLine(strLine);
+                    ltEcho.TryTake(out string _, 60000);
+                    if (strLine.StartsWith("wait "))
+                    {
+                        System.Threading.Thread.Sleep((int)(1000 * double.Parse(strLine.Substring(5), System.Globalization.CultureInfo.InvariantCulture)));
+                    }
+                }
+                aHost.StandardInput.WriteLine("quit");
                 aHost.WaitForExit();
-                return strOut;
+                return aOut.ToString().Replace("\r", "");
             }
         }
 

@@ -21,6 +21,8 @@ public class Main : MonoBehaviour
 
     // 暂停计数：大于0时游戏暂停
     private int m_nPauseCount = 0;
+    // 正在加载的是战斗场景：加载完后在场景里放上战斗场景逻辑
+    private bool m_bFightScene = false;
 
     void Start()
     {
@@ -67,6 +69,11 @@ public class Main : MonoBehaviour
     {
         AudioTools.Instance.CreateSceneBGM();
         U3DToHotFixHelp.OnSceneLoaded(aScene.name);
+        if (m_bFightScene)
+        {
+            m_bFightScene = false;
+            new GameObject("MainGameSceneLogic").AddComponent<MainGameSceneLogic>();
+        }
     }
 
     void Update()
@@ -107,6 +114,7 @@ public class Main : MonoBehaviour
         // 非战斗场景由热更层的逻辑场景自己加载
         if (aCmd.bFightScene)
         {
+            m_bFightScene = true;
             SceneManager.LoadScene(aCmd.strSceneName);
         }
     }

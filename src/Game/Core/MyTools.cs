@@ -459,16 +459,31 @@ public static class MyTools
     }
 
     /// <summary>
+    /// 材料里 sn 为 0 的物品是正在升级的 nSN 自己的卡（冒险家升级要的冒险家卡，同 GameData.GetCanUpHeroNum）
+    /// </summary>
+    static CommonItemClass GetOwnCard(CommonItemClass aItem, int nSN)
+    {
+        if (aItem.type != T_ItemType.Item || aItem.sn != 0)
+        {
+            return aItem;
+        }
+        T_ItemType eType = Singleton<GameRunTimeData>.Instance.m_aAllHeroData.ContainsKey(nSN) ? T_ItemType.Role : T_ItemType.Skill;
+        return new CommonItemClass { type = eType, sn = nSN, num = aItem.num };
+    }
+
+    /// <summary>
     /// 拥有的数量；技能卡按 nSN（技能）算
     /// </summary>
     public static int GetItemSaveDataNumByCommonItemClass(CommonItemClass aItem, int nSN)
     {
+        aItem = GetOwnCard(aItem, nSN);
         return (int)Singleton<GameRunTimeData>.Instance.GetItemNumByTypeAndSN(aItem.type, aItem.type == T_ItemType.Skill ? nSN : aItem.sn);
     }
 
     public static string GetIconPathByCommonItemClass(CommonItemClass aItem, int nSN)
     {
         GameRunTimeData aRunTime = Singleton<GameRunTimeData>.Instance;
+        aItem = GetOwnCard(aItem, nSN);
         switch (aItem.type)
         {
             case T_ItemType.Skill:

@@ -166,6 +166,7 @@ namespace HotFix
 
         internal void StartGame()
         {
+            HotFixLogicManager.Instance.ChangeToSceneByType(HotFixT_LogicSceneType.E_Fight);
             Cmd_ChangeToFightScene AAA = new Cmd_ChangeToFightScene();
             AAA.bFightScene = true;
             MyLog.Log("PublicConst.m_aCurCopeScene.m_strSceneName" + PublicConst.m_aCurCopeScene.m_strSceneName);

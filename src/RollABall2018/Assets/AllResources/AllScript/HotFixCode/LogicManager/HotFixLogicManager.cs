@@ -14,6 +14,7 @@ namespace HotFix
     {
         HotFixLoginSceneLogic m_aHotFixLoginSceneLogic = new HotFixLoginSceneLogic();
         HotFixLobbySceneLogic m_aHotFixLobbySceneLogic = new HotFixLobbySceneLogic();
+        HotFixMainGameSceneLogic m_aHotFixMainGameSceneLogic = new HotFixMainGameSceneLogic() { m_eLogicSceneType = HotFixT_LogicSceneType.E_Fight };
 
         HotFixWaiGuaUILogic aHotFixWaiGuaUILogic = new HotFixWaiGuaUILogic();
         public HotFixLogicSceneBase m_aCurSceneLogic = null;
@@ -127,6 +128,9 @@ namespace HotFix
                     {
                         ChangeSceneLogic(m_aHotFixLobbySceneLogic);
                     }
+                    break;
+                case HotFixT_LogicSceneType.E_Fight:
+                    ChangeSceneLogic(m_aHotFixMainGameSceneLogic);
                     break;
                 default:
                     {

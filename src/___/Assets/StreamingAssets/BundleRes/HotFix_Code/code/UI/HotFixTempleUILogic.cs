@@ -41,7 +41,7 @@ namespace HotFix
         protected override void RemoveListener()
         {
             base.RemoveListener();
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixCmdEnum.TempleLvUpS2C, OnHandleTempleLvUp);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)HotFixCmdEnum.TempleLvUpS2C, OnHandleTempleLvUp);
         }
 
 
