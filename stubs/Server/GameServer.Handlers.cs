@@ -154,6 +154,7 @@ namespace Server
             if (!m_mapPlayer.TryGetValue(nOpenId, out p))
             {
                 p = PlayerState.Create(10000 + m_mapPlayer.Count + 1, DateTime.Now);
+                OnNewPlayer?.Invoke(p);
                 m_mapPlayer[nOpenId] = p;
             }
             return p;

@@ -21,6 +21,8 @@ namespace Server
     {
         // false: the web login answers 400 ("server not open"), as the real service does before opening time
         public bool bServerOpen = true;
+        // a new player as made at first login, for a run that starts further on (a stage passed, the guide over)
+        public Action<PlayerState> OnNewPlayer;
 
         HttpListener m_aHttp;
         TcpListener m_aTcp;

@@ -1,9 +1,8 @@
-// Stand-in for the Unity engine's player loop (UnityEngine.Time, coroutines, yield instructions) plus EngineHost,
+// Stand-in for the Unity engine's player loop (UnityEngine.Time, coroutines) plus EngineHost,
 // the stand-in's own driver for a console host or a test: frame steps, clicks, toggles, typing and a text dump.
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Reflection;
 using System.Text;
 
@@ -16,23 +15,13 @@ namespace UnityEngine
         public static int frameCount;
     }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal readonly float m_fSeconds;
-
-        public WaitForSeconds(float seconds) { m_fSeconds = seconds; }
-    }
-
-    public sealed class Coroutine : YieldInstruction
+    // A routine run by the frame loop; each `yield return` waits for the next frame.
+    public sealed class Coroutine
     {
         internal readonly MonoBehaviour m_aOwner;
         readonly IEnumerator m_aRoutine;
         internal bool m_bDone;
         int m_nFrame;
-        float m_fResumeTime;
-        Coroutine m_aWaitFor;
 
         internal Coroutine(MonoBehaviour aOwner, IEnumerator aRoutine)
         {
@@ -40,45 +29,20 @@ namespace UnityEngine
             m_aRoutine = aRoutine;
         }
 
-        internal bool Ready
-        {
-            get { return m_aWaitFor != null ? m_aWaitFor.m_bDone : Time.frameCount > m_nFrame && Time.time >= m_fResumeTime; }
-        }
+        internal bool Ready { get { return Time.frameCount > m_nFrame; } }
 
-        // Runs the routine to its next yield and records what it waits for.
+        // Runs the routine to its next yield.
         internal void Advance()
         {
-            m_aWaitFor = null;
-            m_fResumeTime = 0;
             m_nFrame = Time.frameCount;
-            bool bMore;
             try
             {
-                bMore = m_aRoutine.MoveNext();
+                m_bDone = !m_aRoutine.MoveNext();
             }
             catch (Exception e)
             {
                 Debug.LogException(e);
-                bMore = false;
-            }
-            if (!bMore)
-            {
                 m_bDone = true;
-                return;
-            }
-            object y = m_aRoutine.Current;
-            if (y is WaitForSeconds w)
-            {
-                m_fResumeTime = Time.time + w.m_fSeconds;
-                m_nFrame = -1;
-            }
-            else if (y is Coroutine co)
-            {
-                m_aWaitFor = co;
-            }
-            else if (y is IEnumerator e)
-            {
-                m_aWaitFor = m_aOwner.StartCoroutine(e);
             }
         }
     }
@@ -231,7 +195,7 @@ namespace UnityEngine
                 }
                 Transform t = go.transform;
                 int i = arrPart.Length - 1;
-                while (i >= 0 && t != aRoot.transform && t.name == arrPart[i])
+                while (i >= 0 && t != aRoot.transform && NameMatches(t, arrPart[i]))
                 {
                     t = t.parent;
                     i--;
@@ -242,6 +206,18 @@ namespace UnityEngine
                 }
             }
             return null;
+        }
+
+        // A path part is a name, or "Name[n]": the n-th (from 0) of the same-named children of one parent.
+        static bool NameMatches(Transform t, string strPart)
+        {
+            int nBracket = strPart.IndexOf('[');
+            if (nBracket < 0 || !strPart.EndsWith("]"))
+            {
+                return t.name == strPart;
+            }
+            string strName = strPart.Substring(0, nBracket);
+            return t.name == strName && t.parent.m_ltChild.FindAll(c => c.name == strName).IndexOf(t).ToString() == strPart.Substring(nBracket + 1, strPart.Length - nBracket - 2);
         }
 
         // Clicks the object at the path: its Button, or the nearest one above it; a Toggle is switched on (or off,
@@ -308,7 +284,8 @@ namespace UnityEngine
             return true;
         }
 
-        // The active objects under the UI root, one a line, with texts, toggle states, buttons and slider values.
+        // The active objects under the UI root, one a line, with texts, toggle states, buttons, slider values and,
+        // last, the name of an image's sprite in <>.
         public static string Dump()
         {
             StringBuilder sb = new StringBuilder();
@@ -352,6 +329,11 @@ namespace UnityEngine
                 {
                     sb.Append(" (").Append(sl.value.ToString("0.##")).Append('/').Append(sl.maxValue.ToString("0.##")).Append(')');
                 }
+            }
+            UI.Image img = go.GetComponent<UI.Image>();
+            if (img != null && img.sprite != null && !string.IsNullOrEmpty(img.sprite.name))
+            {
+                sb.Append(" <").Append(img.sprite.name).Append('>');
             }
             sb.Append('\n');
             foreach (Transform t in go.transform.m_ltChild)

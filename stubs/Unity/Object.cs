@@ -88,7 +88,8 @@ namespace UnityEngine
 
         static readonly Dictionary<Type, List<FieldInfo>> s_mapFields = new Dictionary<Type, List<FieldInfo>>();
 
-        // Copies what Unity would serialize: public and [SerializeField] fields, object references mapped into the copy.
+        // Copies what Unity would serialize: public and [SerializeField] fields of values, strings, objects (mapped into
+        // the copy) and arrays or lists of them; listeners and other runtime state start afresh.
         static void CopyFields(Object aFrom, Object aTo, Dictionary<Object, Object> mapClone)
         {
             Type t = aFrom.GetType();
@@ -99,8 +100,7 @@ namespace UnityEngine
                 {
                     foreach (FieldInfo f in b.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly
-                            && !typeof(Delegate).IsAssignableFrom(f.FieldType) && !typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType))
+                        if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly && Copied(f.FieldType))
                         {
                             ltField.Add(f);
                         }
@@ -112,6 +112,19 @@ namespace UnityEngine
             {
                 f.SetValue(aTo, MapValue(f.GetValue(aFrom), mapClone));
             }
+        }
+
+        static bool Copied(Type t)
+        {
+            if (t.IsArray)
+            {
+                return Copied(t.GetElementType());
+            }
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                return Copied(t.GetGenericArguments()[0]);
+            }
+            return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t);
         }
 
         static object MapValue(object v, Dictionary<Object, Object> mapClone)
@@ -129,7 +142,7 @@ namespace UnityEngine
                 }
                 return aNew;
             }
-            if (v is IList lt && v.GetType().IsGenericType)
+            if (v is IList lt)
             {
                 IList ltNew = (IList)Activator.CreateInstance(v.GetType());
                 foreach (object e in lt)
@@ -145,7 +158,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> m_ltComponent = new List<Component>();
-        Transform m_aTransform;
+        readonly Transform m_aTransform;
         bool m_bActiveSelf = true;
         internal bool m_bAsset;     // a loaded view kept as template: never in the scene
         internal bool m_bKeep;      // kept with DontDestroyOnLoad
@@ -194,31 +207,17 @@ namespace UnityEngine
             m_ltComponent.Add(c);
         }
 
-        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-
-        public Component AddComponent(Type componentType)
+        public T AddComponent<T>() where T : Component
         {
-            Component c = AddComponentSilent(componentType);
-            if (c is MonoBehaviour mb)
-            {
-                mb.Sync();
-            }
+            T c = (T)AddComponentSilent(typeof(T));
+            (c as MonoBehaviour)?.Sync();
             return c;
         }
 
-        // Adds without running the life cycle (view loading and copies); a RectTransform replaces the Transform.
+        // Adds without running the life cycle (view loading and copies).
         internal Component AddComponentSilent(Type t)
         {
             Component c = (Component)Activator.CreateInstance(t, true);
-            if (c is Transform tr)
-            {
-                tr.TakeOver(m_aTransform);
-                m_ltComponent[m_ltComponent.IndexOf(m_aTransform)] = tr;
-                tr.m_aGameObject = this;
-                m_aTransform.m_bDestroyed = true;
-                m_aTransform = tr;
-                return tr;
-            }
             Attach(c);
             return c;
         }
@@ -235,7 +234,7 @@ namespace UnityEngine
             return default(T);
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> lt = new List<T>();
             Collect(lt, includeInactive);
@@ -244,7 +243,7 @@ namespace UnityEngine
 
         void Collect<T>(List<T> lt, bool bInactive)
         {
-            if (!bInactive && !activeInHierarchy && !m_bAsset)
+            if (!bInactive && !activeInHierarchy)
             {
                 return;
             }
@@ -391,8 +390,6 @@ namespace UnityEngine
         public override string name { get { return m_aGameObject.name; } set { m_aGameObject.name = value; } }
 
         public T GetComponent<T>() { return m_aGameObject.GetComponent<T>(); }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_aGameObject.GetComponentsInChildren<T>(includeInactive); }
     }
 
     public class Behaviour : Component

@@ -48,6 +48,7 @@ namespace UnityEngine
         static GameObject ParseView(string[] arrLine, string strPath)
         {
             List<GameObject> ltLevel = new List<GameObject>();
+            Dictionary<string, GameObject> mapByName = new Dictionary<string, GameObject>();
             foreach (string strRaw in arrLine)
             {
                 string strLine = strRaw.TrimEnd();
@@ -61,6 +62,7 @@ namespace UnityEngine
                 string strName = nColon < 0 ? strBody.TrimEnd(':') : strBody.Substring(0, nColon);
                 List<string> ltToken = Tokenize(nColon < 0 ? "" : strBody.Substring(nColon + 2));
                 GameObject go = new GameObject(strName, ltToken.Exists(s => s == "RectTransform"), true);
+                mapByName[strName] = go;
                 foreach (string strToken in ltToken)
                 {
                     if (strToken == "inactive")
@@ -73,7 +75,7 @@ namespace UnityEngine
                     }
                     else if (strToken != "RectTransform")
                     {
-                        AddFromView(go, strToken, strPath);
+                        AddFromView(go, strToken, strPath, mapByName);
                     }
                 }
                 if (nDepth > 0)
@@ -119,7 +121,7 @@ namespace UnityEngine
             return lt;
         }
 
-        static void AddFromView(GameObject go, string strToken, string strPath)
+        static void AddFromView(GameObject go, string strToken, string strPath, Dictionary<string, GameObject> mapByName)
         {
             int nBracket = strToken.IndexOf('(');
             string strType = nBracket < 0 ? strToken : strToken.Substring(0, nBracket);
@@ -150,7 +152,7 @@ namespace UnityEngine
                     string strSetting = sb.ToString();
                     sb.Clear();
                     int nEq = strSetting.IndexOf('=');
-                    SetMember(c, strSetting.Substring(0, nEq).Trim(), strSetting.Substring(nEq + 1), strPath);
+                    SetMember(c, strSetting.Substring(0, nEq).Trim(), strSetting.Substring(nEq + 1), strPath, mapByName);
                 }
             }
         }
@@ -183,7 +185,7 @@ namespace UnityEngine
             return tFound;
         }
 
-        static void SetMember(Component c, string strKey, string strValue, string strPath)
+        static void SetMember(Component c, string strKey, string strValue, string strPath, Dictionary<string, GameObject> mapByName)
         {
             const BindingFlags eFlags = BindingFlags.Instance | BindingFlags.Public;
             FieldInfo f = c.GetType().GetField(strKey, eFlags);
@@ -201,6 +203,11 @@ namespace UnityEngine
             else if (t.IsEnum)
             {
                 v = Enum.Parse(t, strValue.Trim(), true);
+            }
+            else if (t.IsSubclassOf(typeof(Component)))
+            {
+                // a component of an object named earlier in the same view (e.g. a Toggle's group)
+                v = mapByName[strValue.Trim()].m_ltComponent.Find(t.IsInstanceOfType);
             }
             else if (t == typeof(Color))
             {

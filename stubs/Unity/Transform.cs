@@ -80,24 +80,6 @@ namespace UnityEngine
             }
         }
 
-        // A RectTransform added to the object takes the place of its Transform.
-        internal void TakeOver(Transform old)
-        {
-            m_aParent = old.m_aParent;
-            if (!(m_aParent is null))
-            {
-                m_aParent.m_ltChild[m_aParent.m_ltChild.IndexOf(old)] = this;
-            }
-            m_ltChild.AddRange(old.m_ltChild);
-            foreach (Transform c in m_ltChild)
-            {
-                c.m_aParent = this;
-            }
-            m_vLocalPosition = old.m_vLocalPosition;
-            m_qLocalRotation = old.m_qLocalRotation;
-            m_vLocalScale = old.m_vLocalScale;
-        }
-
         public void SetAsLastSibling()
         {
             if (!(m_aParent is null))

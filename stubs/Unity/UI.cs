@@ -87,7 +87,7 @@ namespace UnityEngine.UI
 
         List<Toggle> Members()
         {
-            return new List<Toggle>(transform.root.GetComponentsInChildren<Toggle>(true)).FindAll(t => t.group == this);
+            return new List<Toggle>(transform.root.gameObject.GetComponentsInChildren<Toggle>(true)).FindAll(t => t.group == this);
         }
 
         internal void NotifyToggleOn(Toggle aOn, bool bSend)

@@ -561,7 +561,7 @@ public static class MyTools
     /// </summary>
     public static bool IsLoopCopeData(T_CopeSceneType eType)
     {
-        return eType == T_CopeSceneType.RealWuJin || eType == T_CopeSceneType.TaFang || (eType == T_CopeSceneType.Normal && PublicConst.bLoopNormal);
+        return eType == T_CopeSceneType.RealWuJin || eType == T_CopeSceneType.TaFang || eType == T_CopeSceneType.Normal;
     }
 
     /// <summary>

@@ -86,7 +86,7 @@ public enum T_TaskType
 public enum T_GuideStep
 {
     GuideStepNone = 0,
-    GuideStepStart = 1,
+    GuideStepStart = 1, GOTO_ChuanGuanButton = 1,
     GuideStepSelectSkill = 2, GuideStep2 = 2,
     GuideStepClearSkill = 3, GuideStep3 = 3,
     GuideStepBackDrift = 5,
@@ -94,7 +94,6 @@ public enum T_GuideStep
     GuideStepHeroUI = 7, GuideStep7 = 7,
     GuideStep8 = 8, eStep8 = 8,
     GuideStepHeroLvUp = 9, GuideStep9 = 9,
-    GOTO_ChuanGuanButton = 11,
     GOTO_ChuanGuanLoopPlayButton = 12,
     Fight = 13,
     GuideNewHomenKaiBao1 = 14,

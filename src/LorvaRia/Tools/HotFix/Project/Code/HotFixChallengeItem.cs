@@ -104,6 +104,7 @@ namespace HotFix
             aChallenge_ImageKuang = Find("Challenge_ImageKuang").GetComponent<Image>();
             aChallenge_ButtonStart = Find("CommonButton_B").GetComponent<Button>();
             HotFixTools.ButtonAddListener(aChallenge_ButtonStart, OnChallenge_ButtonStartClick);
+            HotFixTools.ButtonAddListener(Find("BaoXiangButton").GetComponent<Button>(), OnBaoXiangButtonClick);
             aStartText = Find("Text", aChallenge_ButtonStart.transform).GetComponent<Text>();
             aForward_Text = Find("Forward_Text").GetComponent<Text>();
             aNegative_Text = Find("Negative_Text").GetComponent<Text>();

@@ -45,6 +45,7 @@ namespace HotFix
             switch (a.type)
             {
                 case T_ItemType.BossItemScrap: return 7020002;
+                case T_ItemType.Gold: return ConstDefine.jinbi;
                 case T_ItemType.ItemTypeCommon: return a.sn;
                 case T_ItemType.Magic: return 7020001;
                 case T_ItemType.Skill: return a.sn;

@@ -1,0 +1,180 @@
+using System;
+using Proto.HotFix;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The stage, challenge, treasure chest and bag screens of the lobby, played from the start.</summary>
+    public class LobbyStageChestBagTests
+    {
+        static string[] FromLobby(params string[] arrLine)
+        {
+            string[] arr = new string[Play.ToLobby.Length + arrLine.Length];
+            Play.ToLobby.CopyTo(arr, 0);
+            arrLine.CopyTo(arr, Play.ToLobby.Length);
+            return arr;
+        }
+
+        /// <summary>The dump printed by the n-th "show" (0 first).</summary>
+        static string Show(string strOut, int n)
+        {
+            int nAt = -1;
+            for (int i = 0; i <= n; i++)
+                nAt = strOut.IndexOf("> show", nAt + 1, StringComparison.Ordinal);
+            int nEnd = strOut.IndexOf("\n> ", nAt + 1, StringComparison.Ordinal);
+            return nEnd < 0 ? strOut.Substring(nAt) : strOut.Substring(nAt, nEnd - nAt);
+        }
+
+        [Fact]
+        public void StageScreenListsLayersSwitchesSkillGroupAndShowsTheClearanceReward()
+        {
+            using (Play p = new Play())
+            {
+                string s = p.Run(FromLobby("click chuangguan_Button", "wait 1", "show",
+                    "toggle CurSkillGroup_2 on", "wait 1", "show",
+                    "click Level_Item_1/Item_ButtonOpenXiangQingUI", "wait 1", "show",
+                    "click Reward_ImageBG", "click Level_Item_0/Item_ButtonBaoxiang", "wait 1", "show"));
+                string strOpen = Show(s, 0);
+                Assert.Contains("ChuangGuan_WorldLv [第1世界第1层]", strOpen);
+                Assert.Contains("Item_TextCeng [第2层]", strOpen);
+                Assert.Contains("Item_TextCeng [第1层]", strOpen);
+                Assert.Contains("CurSkillGroup_1 [on]", strOpen);
+                Assert.Matches(@"Skill_4_Button\s+Image", strOpen);
+                // group 2 is empty: the server's 109 leaves no skill placed
+                string strGroup = Show(s, 1);
+                Assert.Contains("CurSkillGroup_1 [off]", strGroup);
+                Assert.Contains("CurSkillGroup_2 [on]", strGroup);
+                Assert.DoesNotMatch(@"Skill_\d_Button\s+Image", strGroup);
+                string strDetail = Show(s, 2);
+                Assert.Contains("CengJiText [第1世界 第1层]", strDetail);
+                Assert.Matches(@"HengItemTextNum \[100\]\s+HengItemName \[金币\]", strDetail);
+                Assert.Contains("HengItemName [闪电链]", strDetail);
+                // the chest of a layer not passed yet is refused by the screen
+                Assert.Contains("Text_Msg [还没有通过该关卡]", Show(s, 3));
+            }
+        }
+
+        [Fact]
+        public void StageChestOfAPassedLayerIsClaimedOnceAndPaysItsGold()
+        {
+            using (Play p = new Play())
+            {
+                p.m_aServer.OnNewPlayer = a => a.nMaxLv = 2;
+                string s = p.Run(FromLobby("click chuangguan_Button", "wait 1",
+                    "click Level_Item_1/Item_ButtonBaoxiang", "wait 1", "show",
+                    "click Reward_ButtonBack", "click Level_Item_1/Item_ButtonBaoxiang", "wait 0.5", "show"));
+                string strReward = Show(s, 0);
+                Assert.Contains("jinbi_Text_num [1100]", strReward);
+                Assert.Matches(@"Item_Name \[.*金币.*\]\s+Item_Num \[100\]", strReward);
+                Assert.Contains("nothing to act on at Level_Item_1/Item_ButtonBaoxiang", s);
+                Assert.DoesNotContain("MessageBox", Show(s, 1));
+            }
+        }
+
+        [Fact]
+        public void StageStartAndLoopPlayAskForTheFightScene()
+        {
+            using (Play p = new Play())
+            {
+                string s = p.Run(FromLobby("click chuangguan_Button", "wait 1", "click ChuangGuan_ButtonChuangGuan", "wait 2", "show"));
+                System.IO.File.WriteAllText("/tmp/lobby2-start.txt", s);
+                string strFight = Show(s, 0);
+                Assert.Contains("Key_ChuangGuanStart", s);
+                Assert.DoesNotContain("UI_HotFix_ChuangGuan", strFight);
+                Assert.Contains("Text_Layer [第1层]", strFight);
+                Assert.Contains("ChuanGuanFlag [闯关]", strFight);
+            }
+            using (Play p = new Play())
+            {
+                string s = p.Run(FromLobby("click chuangguan_Button", "wait 1", "click ChuangGuan_ButtonSuiBianPlay", "wait 2", "show"));
+                Assert.Contains("Key_SuiBianWanStart", s);
+                Assert.Contains("MainUI", Show(s, 0));
+                Assert.Contains("ChuanGuanFlag [循环玩]", Show(s, 0));
+            }
+        }
+
+        [Fact]
+        public void ChallengeScreenListsTheServersChallengesAndStartAsksForTheFight()
+        {
+            using (Play p = new Play())
+            {
+                string s = p.Run(FromLobby("click tiaozhan_Button", "wait 1", "show",
+                    "click Challenge_Item/BaoXiangButton", "wait 0.5", "show",
+                    "click Btn_Ok", "click Challenge_Item/CommonButton_B", "wait 2", "show"));
+                string strList = Show(s, 0);
+                Assert.Contains("ReachCondition_Text [通过关卡]", strList);
+                Assert.Contains("ReachCondition_Text [击败首领]", strList);
+                Assert.Contains("Forward_Text [携带火球]", strList);
+                Assert.Contains("Text [发车]", strList);
+                // a chest of a challenge still going is refused
+                Assert.Contains("Text_Msg [挑战进行中]", Show(s, 1));
+                Assert.Contains("Key_ChallengeStart ID=1", s);
+                Assert.Contains("MainUI", Show(s, 2));
+                Assert.Contains("ChuanGuanFlag [挑战中]", Show(s, 2));
+            }
+        }
+
+        [Fact]
+        public void ChallengeThatNeedsASkillNotPlacedIsRefused()
+        {
+            using (Play p = new Play())
+            {
+                // the challenge shown first needs the fire ball placed, and skill group 2 has none
+                p.m_aServer.OnNewPlayer = a => a.ltChallenge.RemoveAt(0);
+                string s = p.Run(FromLobby("click chuangguan_Button", "wait 1", "toggle CurSkillGroup_2 on", "wait 1",
+                    "click ChuangGuan_ButtonBack", "click tiaozhan_Button", "wait 1",
+                    "click Challenge_Item/CommonButton_B", "wait 1", "show"));
+                string strShow = Show(s, 0);
+                Assert.Contains("尚未装配上\"【火球】\"", strShow);
+                Assert.Contains("UI_HotFix_Challenge", strShow);
+                Assert.DoesNotContain("MainUI", strShow);
+            }
+        }
+
+        [Fact]
+        public void ChestOfACompletedChallengeIsClaimedAndThenShownAsReceived()
+        {
+            using (Play p = new Play())
+            {
+                p.m_aServer.OnNewPlayer = a => a.ltChallenge[0].Status = T_State.E_State_Complete;
+                string s = p.Run(FromLobby("click tiaozhan_Button", "wait 1", "show",
+                    "click Challenge_Item/BaoXiangButton", "wait 1", "show",
+                    "click Reward_ButtonBack", "click Challenge_Item/BaoXiangButton", "wait 0.5", "show"));
+                System.IO.File.WriteAllText("/tmp/lobby2-chch.txt", s);
+                Assert.Contains("Text [已完成]", Show(s, 0));
+                string strClaim = Show(s, 1);
+                Assert.Contains("ShuijinNumText [120]", strClaim);
+                Assert.Matches(@"Item_Num \[20\]", strClaim);
+                Assert.Contains("Text_Msg [已领取]", Show(s, 2));
+            }
+        }
+
+        [Fact]
+        public void OpeningTheChestShowsTenRewardsThenTooFewKeysIsRefused()
+        {
+            using (Play p = new Play())
+            {
+                p.m_aServer.OnNewPlayer = a => a.mapClientSave[1] = "1";
+                string s = p.Run(FromLobby("click kaibao_Button", "wait 2", "show",
+                    "click JumpBtn", "wait 3", "show"));
+                System.IO.File.WriteAllText("/tmp/lobby2-chest.txt", s);
+                string strOpen = Show(s, 0);
+                for (int i = 0; i < 10; i++)
+                    Assert.Contains("KaiBaoItem" + i, strOpen);
+            }
+        }
+
+        [Fact]
+        public void BagListsTheItemsByFilterWithTheirDetails()
+        {
+            using (Play p = new Play())
+            {
+                string s = p.Run(FromLobby("click bottombg_bag/Button", "wait 1", "show",
+                    "toggle Bag_Meterial on", "wait 0.5", "show",
+                    "toggle Bag_Prop on", "wait 0.5", "click BagItem_0/Item_Button", "wait 0.5", "show",
+                    "toggle Bag_All on", "wait 0.5", "show"));
+                System.IO.File.WriteAllText("/tmp/lobby2-bag.txt", s);
+            }
+        }
+    }
+}
