@@ -1,5 +1,4 @@
 using System;
-using Proto.HotFix;
 using Xunit;
 
 namespace Tests
@@ -77,11 +76,10 @@ namespace Tests
             using (Play p = new Play())
             {
                 string s = p.Run(FromLobby("click chuangguan_Button", "wait 1", "click ChuangGuan_ButtonChuangGuan", "wait 2", "show"));
-                System.IO.File.WriteAllText("/tmp/lobby2-start.txt", s);
                 string strFight = Show(s, 0);
                 Assert.Contains("Key_ChuangGuanStart", s);
                 Assert.DoesNotContain("UI_HotFix_ChuangGuan", strFight);
-                Assert.Contains("Text_Layer [第1层]", strFight);
+                Assert.Contains("MainUI", strFight);
                 Assert.Contains("ChuanGuanFlag [闯关]", strFight);
             }
             using (Play p = new Play())
@@ -140,27 +138,31 @@ namespace Tests
                 string s = p.Run(FromLobby("click tiaozhan_Button", "wait 1", "show",
                     "click Challenge_Item/BaoXiangButton", "wait 1", "show",
                     "click Reward_ButtonBack", "click Challenge_Item/BaoXiangButton", "wait 0.5", "show"));
-                System.IO.File.WriteAllText("/tmp/lobby2-chch.txt", s);
                 Assert.Contains("Text [已完成]", Show(s, 0));
                 string strClaim = Show(s, 1);
                 Assert.Contains("ShuijinNumText [120]", strClaim);
                 Assert.Matches(@"Item_Num \[20\]", strClaim);
-                Assert.Contains("Text_Msg [已领取]", Show(s, 2));
+                Assert.Contains("Text_Msg [奖励已领取]", Show(s, 2));
             }
         }
 
         [Fact]
-        public void OpeningTheChestShowsTenRewardsThenTooFewKeysIsRefused()
+        public void OpeningTheChestShowsTenRewardsTakesTheKeysThenTooFewKeysIsRefused()
         {
             using (Play p = new Play())
             {
-                p.m_aServer.OnNewPlayer = a => a.mapClientSave[1] = "1";
-                string s = p.Run(FromLobby("click kaibao_Button", "wait 2", "show",
-                    "click JumpBtn", "wait 3", "show"));
-                System.IO.File.WriteAllText("/tmp/lobby2-chest.txt", s);
+                // a player past the guide, whose first opening the guide would take over
+                p.m_aServer.OnNewPlayer = a => a.mapClientSave[HotFix.ClientSaveDataKey.Key_Guideover] = "1";
+                string s = p.Run(FromLobby("click kaibao_Button", "wait 2", "click JumpBtn", "wait 3", "show",
+                    "click CommonButton_faguang_Y", "click kaibao_Button", "wait 0.5", "show",
+                    "click Btn_Ok", "click bottombg_bag/Button", "wait 1", "show"));
                 string strOpen = Show(s, 0);
+                Assert.Contains("Key_LuckDraw", s);
                 for (int i = 0; i < 10; i++)
                     Assert.Contains("KaiBaoItem" + i, strOpen);
+                Assert.Equal(10, System.Text.RegularExpressions.Regex.Matches(strOpen, @"Forwad\s+(skillname|Image <hero)").Count);
+                Assert.Contains("Text_Msg [钥匙不足]", Show(s, 1));
+                Assert.DoesNotContain("<item7030001>", Show(s, 2));
             }
         }
 
@@ -171,9 +173,34 @@ namespace Tests
             {
                 string s = p.Run(FromLobby("click bottombg_bag/Button", "wait 1", "show",
                     "toggle Bag_Meterial on", "wait 0.5", "show",
-                    "toggle Bag_Prop on", "wait 0.5", "click BagItem_0/Item_Button", "wait 0.5", "show",
-                    "toggle Bag_All on", "wait 0.5", "show"));
-                System.IO.File.WriteAllText("/tmp/lobby2-bag.txt", s);
+                    "toggle Bag_Prop on", "wait 0.5", "click BagItem_0/Item_Button", "wait 0.5", "show"));
+                string strAll = Show(s, 0);
+                Assert.Contains("BagItem_2", strAll);
+                Assert.Matches(@"<item7030001>\s+Item_Num \[9\]", strAll);
+                Assert.Contains("SelectItem_Name [突破石]", strAll);
+                string strMaterial = Show(s, 1);
+                Assert.Contains("Bag_All [off]", strMaterial);
+                Assert.Contains("BagItem_1", strMaterial);
+                Assert.DoesNotContain("BagItem_2", strMaterial);
+                Assert.DoesNotContain("<item7030001>", strMaterial);
+                string strProp = Show(s, 2);
+                Assert.DoesNotContain("BagItem_1", strProp);
+                Assert.Contains("SelectItem_Name [宝箱钥匙]", strProp);
+                Assert.Contains("SelectItem_Num [9]", strProp);
+            }
+        }
+
+        [Fact]
+        public void BagFilterWithNothingInItHidesTheDetails()
+        {
+            using (Play p = new Play())
+            {
+                p.m_aServer.OnNewPlayer = a => a.mapItem.Remove(7030001);
+                string s = p.Run(FromLobby("click bottombg_bag/Button", "wait 1", "toggle Bag_Prop on", "wait 0.5", "show"));
+                string strProp = Show(s, 0);
+                Assert.Contains("Bag_Prop [on]", strProp);
+                Assert.DoesNotContain("BagItem_0", strProp);
+                Assert.DoesNotContain("Bag_SelectItem", strProp);
             }
         }
     }
