@@ -62,6 +62,7 @@ namespace Host
                     Thread.Sleep((int)fSleep);
                 }
             }
+            Application.Quit();
             return 0;
         }
 

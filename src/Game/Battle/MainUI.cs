@@ -45,6 +45,8 @@ public class MainUI
     private HotFixShowVictoryUILogic m_aShowVictory;
     private HotFixDaluandouxuanjinengLogicUI m_aDaluandou;
     private HotFixRandomRoomTipUILogic m_aRandomRoomTip;
+    // 随机房间提示打开过（它的界面加载过才能关）
+    private bool m_bRandomRoomTip;
     private Cmd_ShowDaLuanDouSelectSkill m_aSelectSkill;
 
     public void Init(MainGameSceneLogic aHost)
@@ -101,7 +103,10 @@ public class MainUI
         aCM.VRemoveListener(OnMidTips, CommandType.MidTips);
         m_aShowVictory.Release();
         m_aDaluandou.Release();
-        m_aRandomRoomTip.Release();
+        if (m_bRandomRoomTip)
+        {
+            m_aRandomRoomTip.Release();
+        }
         UnityEngine.Object.Destroy(m_aUIObj);
     }
 
@@ -307,6 +312,7 @@ public class MainUI
     public void OpenRandomRoomTip(string strName, string strDes, Action aClickCall)
     {
         m_fTipTime = 0;
+        m_bRandomRoomTip = true;
         m_aRandomRoomTip.SetDataBefore(aClickCall, strName, strDes, "", "");
     }
 
