@@ -787,6 +787,7 @@ namespace HotFix
             PublicConst.m_aCurCopeScene = Singleton<GameRunTimeData>.Instance.ltWujingCopeSceneData.Find(x => x.m_nSN == Singleton<GameData>.Instance.m_aSaveRunTimeData.m_nSceneSN);
             PublicConst.m_eCurSceneType = PublicConst.m_aCurCopeScene.m_eCopeSceneType;
             PublicConst.m_nCurCopeSceneIndex = Singleton<GameData>.Instance.m_aSaveRunTimeData.m_nCurCopeSceneIndex;
+            PublicConst.bLoopNormal = aRunTimSaveData.bLoopNormal; PublicConst.CurNormalMainLv = aRunTimSaveData.CurNormalMainLv; PublicConst.CurNormalLv = aRunTimSaveData.CurNormalLv;
 
             Cmd_StartGame aCreateFS = new Cmd_StartGame();
             HotFixSingleton<HotFixCommandManager>.Instance.VTriggerCommand(aCreateFS);
