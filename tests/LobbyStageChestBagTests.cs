@@ -6,50 +6,32 @@ namespace Tests
     /// <summary>The stage, challenge, treasure chest and bag screens of the lobby, played from the start.</summary>
     public class LobbyStageChestBagTests
     {
-        static string[] FromLobby(params string[] arrLine)
-        {
-            string[] arr = new string[Play.ToLobby.Length + arrLine.Length];
-            Play.ToLobby.CopyTo(arr, 0);
-            arrLine.CopyTo(arr, Play.ToLobby.Length);
-            return arr;
-        }
-
-        /// <summary>The dump printed by the n-th "show" (0 first).</summary>
-        static string Show(string strOut, int n)
-        {
-            int nAt = -1;
-            for (int i = 0; i <= n; i++)
-                nAt = strOut.IndexOf("> show", nAt + 1, StringComparison.Ordinal);
-            int nEnd = strOut.IndexOf("\n> ", nAt + 1, StringComparison.Ordinal);
-            return nEnd < 0 ? strOut.Substring(nAt) : strOut.Substring(nAt, nEnd - nAt);
-        }
-
         [Fact]
         public void StageScreenListsLayersSwitchesSkillGroupAndShowsTheClearanceReward()
         {
             using (Play p = new Play())
             {
-                string s = p.Run(FromLobby("click chuangguan_Button", "wait 1", "show",
+                string s = p.Run(Play.FromLobby("click chuangguan_Button", "wait 1", "show",
                     "toggle CurSkillGroup_2 on", "wait 1", "show",
                     "click Level_Item_1/Item_ButtonOpenXiangQingUI", "wait 1", "show",
                     "click Reward_ImageBG", "click Level_Item_0/Item_ButtonBaoxiang", "wait 1", "show"));
-                string strOpen = Show(s, 0);
+                string strOpen = Play.Show(s, 0);
                 Assert.Contains("ChuangGuan_WorldLv [第1世界第1层]", strOpen);
                 Assert.Contains("Item_TextCeng [第2层]", strOpen);
                 Assert.Contains("Item_TextCeng [第1层]", strOpen);
                 Assert.Contains("CurSkillGroup_1 [on]", strOpen);
                 Assert.Matches(@"Skill_4_Button\s+Image", strOpen);
                 // group 2 is empty: the server's 109 leaves no skill placed
-                string strGroup = Show(s, 1);
+                string strGroup = Play.Show(s, 1);
                 Assert.Contains("CurSkillGroup_1 [off]", strGroup);
                 Assert.Contains("CurSkillGroup_2 [on]", strGroup);
                 Assert.DoesNotMatch(@"Skill_\d_Button\s+Image", strGroup);
-                string strDetail = Show(s, 2);
+                string strDetail = Play.Show(s, 2);
                 Assert.Contains("CengJiText [第1世界 第1层]", strDetail);
                 Assert.Matches(@"HengItemTextNum \[100\]\s+HengItemName \[金币\]", strDetail);
                 Assert.Contains("HengItemName [闪电链]", strDetail);
                 // the chest of a layer not passed yet is refused by the screen
-                Assert.Contains("Text_Msg [还没有通过该关卡]", Show(s, 3));
+                Assert.Contains("Text_Msg [还没有通过该关卡]", Play.Show(s, 3));
             }
         }
 
@@ -59,14 +41,14 @@ namespace Tests
             using (Play p = new Play())
             {
                 p.m_aServer.OnNewPlayer = a => a.nMaxLv = 2;
-                string s = p.Run(FromLobby("click chuangguan_Button", "wait 1",
+                string s = p.Run(Play.FromLobby("click chuangguan_Button", "wait 1",
                     "click Level_Item_1/Item_ButtonBaoxiang", "wait 1", "show",
                     "click Reward_ButtonBack", "click Level_Item_1/Item_ButtonBaoxiang", "wait 0.5", "show"));
-                string strReward = Show(s, 0);
+                string strReward = Play.Show(s, 0);
                 Assert.Contains("jinbi_Text_num [1100]", strReward);
                 Assert.Matches(@"Item_Name \[.*金币.*\]\s+Item_Num \[100\]", strReward);
                 Assert.Contains("nothing to act on at Level_Item_1/Item_ButtonBaoxiang", s);
-                Assert.DoesNotContain("MessageBox", Show(s, 1));
+                Assert.DoesNotContain("MessageBox", Play.Show(s, 1));
             }
         }
 
@@ -75,8 +57,8 @@ namespace Tests
         {
             using (Play p = new Play())
             {
-                string s = p.Run(FromLobby("click chuangguan_Button", "wait 1", "click ChuangGuan_ButtonChuangGuan", "wait 2", "show"));
-                string strFight = Show(s, 0);
+                string s = p.Run(Play.FromLobby("click chuangguan_Button", "wait 1", "click ChuangGuan_ButtonChuangGuan", "wait 2", "show"));
+                string strFight = Play.Show(s, 0);
                 Assert.Contains("Key_ChuangGuanStart", s);
                 Assert.DoesNotContain("UI_HotFix_ChuangGuan", strFight);
                 Assert.Contains("MainUI", strFight);
@@ -84,10 +66,10 @@ namespace Tests
             }
             using (Play p = new Play())
             {
-                string s = p.Run(FromLobby("click chuangguan_Button", "wait 1", "click ChuangGuan_ButtonSuiBianPlay", "wait 2", "show"));
+                string s = p.Run(Play.FromLobby("click chuangguan_Button", "wait 1", "click ChuangGuan_ButtonSuiBianPlay", "wait 2", "show"));
                 Assert.Contains("Key_SuiBianWanStart", s);
-                Assert.Contains("MainUI", Show(s, 0));
-                Assert.Contains("ChuanGuanFlag [循环玩]", Show(s, 0));
+                Assert.Contains("MainUI", Play.Show(s, 0));
+                Assert.Contains("ChuanGuanFlag [循环玩]", Play.Show(s, 0));
             }
         }
 
@@ -96,19 +78,19 @@ namespace Tests
         {
             using (Play p = new Play())
             {
-                string s = p.Run(FromLobby("click tiaozhan_Button", "wait 1", "show",
+                string s = p.Run(Play.FromLobby("click tiaozhan_Button", "wait 1", "show",
                     "click Challenge_Item/BaoXiangButton", "wait 0.5", "show",
                     "click Btn_Ok", "click Challenge_Item/CommonButton_B", "wait 2", "show"));
-                string strList = Show(s, 0);
+                string strList = Play.Show(s, 0);
                 Assert.Contains("ReachCondition_Text [通过关卡]", strList);
                 Assert.Contains("ReachCondition_Text [击败首领]", strList);
                 Assert.Contains("Forward_Text [携带火球]", strList);
                 Assert.Contains("Text [发车]", strList);
                 // a chest of a challenge still going is refused
-                Assert.Contains("Text_Msg [挑战进行中]", Show(s, 1));
+                Assert.Contains("Text_Msg [挑战进行中]", Play.Show(s, 1));
                 Assert.Contains("Key_ChallengeStart ID=1", s);
-                Assert.Contains("MainUI", Show(s, 2));
-                Assert.Contains("ChuanGuanFlag [挑战中]", Show(s, 2));
+                Assert.Contains("MainUI", Play.Show(s, 2));
+                Assert.Contains("ChuanGuanFlag [挑战中]", Play.Show(s, 2));
             }
         }
 
@@ -119,10 +101,10 @@ namespace Tests
             {
                 // the challenge shown first needs the fire ball placed, and skill group 2 has none
                 p.m_aServer.OnNewPlayer = a => a.ltChallenge.RemoveAt(0);
-                string s = p.Run(FromLobby("click chuangguan_Button", "wait 1", "toggle CurSkillGroup_2 on", "wait 1",
+                string s = p.Run(Play.FromLobby("click chuangguan_Button", "wait 1", "toggle CurSkillGroup_2 on", "wait 1",
                     "click ChuangGuan_ButtonBack", "click tiaozhan_Button", "wait 1",
                     "click Challenge_Item/CommonButton_B", "wait 1", "show"));
-                string strShow = Show(s, 0);
+                string strShow = Play.Show(s, 0);
                 Assert.Contains("尚未装配上\"【火球】\"", strShow);
                 Assert.Contains("UI_HotFix_Challenge", strShow);
                 Assert.DoesNotContain("MainUI", strShow);
@@ -135,14 +117,14 @@ namespace Tests
             using (Play p = new Play())
             {
                 p.m_aServer.OnNewPlayer = a => a.ltChallenge[0].Status = T_State.E_State_Complete;
-                string s = p.Run(FromLobby("click tiaozhan_Button", "wait 1", "show",
+                string s = p.Run(Play.FromLobby("click tiaozhan_Button", "wait 1", "show",
                     "click Challenge_Item/BaoXiangButton", "wait 1", "show",
                     "click Reward_ButtonBack", "click Challenge_Item/BaoXiangButton", "wait 0.5", "show"));
-                Assert.Contains("Text [已完成]", Show(s, 0));
-                string strClaim = Show(s, 1);
+                Assert.Contains("Text [已完成]", Play.Show(s, 0));
+                string strClaim = Play.Show(s, 1);
                 Assert.Contains("ShuijinNumText [120]", strClaim);
                 Assert.Matches(@"Item_Num \[20\]", strClaim);
-                Assert.Contains("Text_Msg [奖励已领取]", Show(s, 2));
+                Assert.Contains("Text_Msg [奖励已领取]", Play.Show(s, 2));
             }
         }
 
@@ -153,16 +135,16 @@ namespace Tests
             {
                 // a player past the guide, whose first opening the guide would take over
                 p.m_aServer.OnNewPlayer = a => a.mapClientSave[HotFix.ClientSaveDataKey.Key_Guideover] = "1";
-                string s = p.Run(FromLobby("click kaibao_Button", "wait 2", "click JumpBtn", "wait 3", "show",
+                string s = p.Run(Play.FromLobby("click kaibao_Button", "wait 2", "click JumpBtn", "wait 3", "show",
                     "click CommonButton_faguang_Y", "click kaibao_Button", "wait 0.5", "show",
                     "click Btn_Ok", "click bottombg_bag/Button", "wait 1", "show"));
-                string strOpen = Show(s, 0);
+                string strOpen = Play.Show(s, 0);
                 Assert.Contains("Key_LuckDraw", s);
                 for (int i = 0; i < 10; i++)
                     Assert.Contains("KaiBaoItem" + i, strOpen);
                 Assert.Equal(10, System.Text.RegularExpressions.Regex.Matches(strOpen, @"Forwad\s+(skillname|Image <hero)").Count);
-                Assert.Contains("Text_Msg [钥匙不足]", Show(s, 1));
-                Assert.DoesNotContain("<item7030001>", Show(s, 2));
+                Assert.Contains("Text_Msg [钥匙不足]", Play.Show(s, 1));
+                Assert.DoesNotContain("<item7030001>", Play.Show(s, 2));
             }
         }
 
@@ -171,19 +153,19 @@ namespace Tests
         {
             using (Play p = new Play())
             {
-                string s = p.Run(FromLobby("click bottombg_bag/Button", "wait 1", "show",
+                string s = p.Run(Play.FromLobby("click bottombg_bag/Button", "wait 1", "show",
                     "toggle Bag_Meterial on", "wait 0.5", "show",
                     "toggle Bag_Prop on", "wait 0.5", "click BagItem_0/Item_Button", "wait 0.5", "show"));
-                string strAll = Show(s, 0);
+                string strAll = Play.Show(s, 0);
                 Assert.Contains("BagItem_2", strAll);
                 Assert.Matches(@"<item7030001>\s+Item_Num \[9\]", strAll);
                 Assert.Contains("SelectItem_Name [突破石]", strAll);
-                string strMaterial = Show(s, 1);
+                string strMaterial = Play.Show(s, 1);
                 Assert.Contains("Bag_All [off]", strMaterial);
                 Assert.Contains("BagItem_1", strMaterial);
                 Assert.DoesNotContain("BagItem_2", strMaterial);
                 Assert.DoesNotContain("<item7030001>", strMaterial);
-                string strProp = Show(s, 2);
+                string strProp = Play.Show(s, 2);
                 Assert.DoesNotContain("BagItem_1", strProp);
                 Assert.Contains("SelectItem_Name [宝箱钥匙]", strProp);
                 Assert.Contains("SelectItem_Num [9]", strProp);
@@ -196,8 +178,8 @@ namespace Tests
             using (Play p = new Play())
             {
                 p.m_aServer.OnNewPlayer = a => a.mapItem.Remove(7030001);
-                string s = p.Run(FromLobby("click bottombg_bag/Button", "wait 1", "toggle Bag_Prop on", "wait 0.5", "show"));
-                string strProp = Show(s, 0);
+                string s = p.Run(Play.FromLobby("click bottombg_bag/Button", "wait 1", "toggle Bag_Prop on", "wait 0.5", "show"));
+                string strProp = Play.Show(s, 0);
                 Assert.Contains("Bag_Prop [on]", strProp);
                 Assert.DoesNotContain("BagItem_0", strProp);
                 Assert.DoesNotContain("Bag_SelectItem", strProp);

@@ -5,11 +5,6 @@ namespace Tests
 {
     public class LobbyTaskSigninBottleTempleGuideTests
     {
-        static string[] Lines(params string[] arrLine)
-        {
-            return Play.ToLobby.Concat(arrLine).ToArray();
-        }
-
         // the part of a dump from the line naming strFrom to the line naming strTo
         static string Part(string strOut, string strFrom, string strTo)
         {
@@ -22,14 +17,13 @@ namespace Tests
         {
             using (Play p = new Play())
             {
-                string s = p.Run(Lines(
+                string s = p.Run(Play.FromLobby(new[] {
                     // a picked bottle and two fireball level-ups (the second with cards from the GM panel)
                     "click piaoliuping_Button", "wait 0.5", "click Beach_Group/DriftingBottle/Image", "wait 0.5",
                     "click Reward_ButtonBack", "click CommonBack",
                     "click bottombg_skill/Button", "wait 0.5", "click SkillCard_Item_3", "wait 0.3",
-                    "click CurSkill_ButtonShengJi", "wait 0.3", "click Up_Button", "wait 0.5", "click Btn_Ok",
-                    "click ButtonFirst", "type InputField 2", "type InputField_2 8001001", "type InputField_3 4",
-                    "type InputField_5 0", "click ButtonAdd", "wait 0.5", "click Reward_ButtonBack", "click HideHide/ButtonBack",
+                    "click CurSkill_ButtonShengJi", "wait 0.3", "click Up_Button", "wait 0.5", "click Btn_Ok" }
+                    .Concat(Play.Give(2, 8001001, 4, 0)).Concat(new[] {
                     "click CurSkill_ButtonShengJi", "wait 0.3", "click Up_Button", "wait 0.5", "click Btn_Ok",
                     "click UI_HotFix_Skill/CommonBack",
                     "click lanhuo_Button", "wait 0.5", "show",
@@ -37,7 +31,7 @@ namespace Tests
                     "click EveryDay_Item/Item_ButtonTiaoZhuan", "wait 0.5", "show",
                     "click ChuangGuan_ButtonBack", "click lanhuo_Button", "wait 0.5",
                     "click EveryDay_Item/Item_ButtonLingJiang", "wait 0.5", "click Reward_ButtonBack", "show",
-                    "toggle ToggleGroup_Main on", "wait 0.3", "click Main_Item_0/Item_ButtonLingJiang", "wait 0.5", "show"));
+                    "toggle ToggleGroup_Main on", "wait 0.3", "click Main_Item_0/Item_ButtonLingJiang", "wait 0.5", "show" }).ToArray()));
                 string[] arrShow = s.Split("> show");
                 string strTasks = arrShow[1];
                 Assert.Contains("捞起漂流瓶 1/1", strTasks);
@@ -66,7 +60,7 @@ namespace Tests
         {
             using (Play p = new Play())
             {
-                string s = p.Run(Lines("show", "click huodong_Button", "wait 0.5",
+                string s = p.Run(Play.FromLobby("show", "click huodong_Button", "wait 0.5",
                     "click SigninItem0/CommonButton_faguang_Y", "wait 0.5", "click Reward_ButtonBack",
                     "click SigninItem0/CommonButton_faguang_Y", "show", "click ButtonBack", "wait 0.3", "show"));
                 string[] arrShow = s.Split("> show");
@@ -86,7 +80,7 @@ namespace Tests
         {
             using (Play p = new Play())
             {
-                string s = p.Run(Lines("click piaoliuping_Button", "wait 0.5", "show",
+                string s = p.Run(Play.FromLobby("click piaoliuping_Button", "wait 0.5", "show",
                     "click Beach_Group/DriftingBottle/Image", "wait 0.5", "show",
                     "click UI_HotFix_DriftingBottle/DriftingBottle/Image", "wait 0.3", "show"));
                 string[] arrShow = s.Split("> show");
@@ -104,7 +98,7 @@ namespace Tests
         {
             using (Play p = new Play())
             {
-                string s = p.Run(Lines("click bottombg_shendian/Button", "wait 0.5", "show",
+                string s = p.Run(Play.FromLobby("click bottombg_shendian/Button", "wait 0.5", "show",
                     "click Temple_ButtonBack", "click bottombg_shendian/Button", "wait 0.5",
                     "click Temple_Item_0/CommonButton_O", "wait 0.5", "show",
                     "click Btn_Ok", "click Temple_Item_0/CommonButton_O", "wait 0.3", "show"));
@@ -128,12 +122,12 @@ namespace Tests
         {
             using (Play p = new Play())
             {
-                string s = p.Run(Lines("show", "click chuangguan_Button", "wait 0.5", "show"));
+                string s = p.Run(Play.FromLobby("show", "click chuangguan_Button", "wait 0.5", "show"));
                 string[] arrShow = s.Split("> show");
                 Assert.Contains("Text [欢迎！先去闯关看看吧。]", arrShow[1]);
                 Assert.DoesNotContain("GuideUI", arrShow[2]);
 
-                s = p.Run(Lines("show", "click bottombg_skill/Button", "wait 0.5", "show"));
+                s = p.Run(Play.FromLobby("show", "click bottombg_skill/Button", "wait 0.5", "show"));
                 arrShow = s.Split("> show");
                 Assert.Contains("Text [在这里选择出战技能。]", arrShow[1]);
                 Assert.Contains("Text [点一张技能卡看看。]", arrShow[2]);

@@ -91,10 +91,44 @@ namespace Tests
         /// <summary>The lines that take a new player from the start to the lobby.</summary>
         public static readonly string[] ToLobby = { "wait 2", "click Text_EnterBtn", "wait 3" };
 
+        /// <summary>These lines played from the lobby.</summary>
+        public static string[] FromLobby(params string[] arrLine)
+        {
+            string[] arr = new string[ToLobby.Length + arrLine.Length];
+            ToLobby.CopyTo(arr, 0);
+            arrLine.CopyTo(arr, ToLobby.Length);
+            return arr;
+        }
+
+        /// <summary>The GM panel's "add": type (T_ItemType), sn, count, level; the reward screen and the panel are closed after.</summary>
+        public static string[] Give(int nType, int nSN, int nNum, int nLv)
+        {
+            return new[] { "click ButtonFirst", "type InputField " + nType, "type InputField_2 " + nSN, "type InputField_3 " + nNum,
+                "type InputField_5 " + nLv, "click ButtonAdd", "wait 0.5", "click Reward_ButtonBack", "click HideHide/ButtonBack" };
+        }
+
+        /// <summary>The dump printed by the n-th "show" (0 first).</summary>
+        public static string Show(string strOut, int n)
+        {
+            int nAt = -1;
+            for (int i = 0; i <= n; i++)
+                nAt = strOut.IndexOf("> show", nAt + 1, StringComparison.Ordinal);
+            int nEnd = strOut.IndexOf("\n> ", nAt + 1, StringComparison.Ordinal);
+            return nEnd < 0 ? strOut.Substring(nAt) : strOut.Substring(nAt, nEnd - nAt);
+        }
+
         /// <summary>The last screen dump in a host's output.</summary>
         public static string LastShow(string strOut)
         {
             return strOut.Substring(strOut.LastIndexOf("> show", StringComparison.Ordinal));
+        }
+
+        // The design tables load once, before any test: the tests that read them and the servers started by
+        // others run at once in this process, and two first reads at the same time would each make their own.
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void LoadDesign()
+        {
+            GC.KeepAlive(Singleton<GameRunTimeData>.Instance);
         }
 
         static int FreePort()

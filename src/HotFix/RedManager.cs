@@ -6,7 +6,6 @@ namespace HotFix
     /// <summary>A red point: its count is its own plus its children's; watchers are told when it changes.</summary>
     public class RedPointNode
     {
-        public string strPath;
         public int pointNum;
         public int nSelfNum;
         public RedPointNode aParent;
@@ -52,7 +51,7 @@ namespace HotFix
         {
             RedPointNode aNode;
             if (m_mapNode.TryGetValue(strPath, out aNode)) return aNode;
-            aNode = new RedPointNode { strPath = strPath };
+            aNode = new RedPointNode();
             m_mapNode.Add(strPath, aNode);
             int nDot = strPath.LastIndexOf('.');
             if (nDot > 0)

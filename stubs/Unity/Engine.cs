@@ -342,26 +342,6 @@ namespace UnityEngine
             }
         }
 
-        // Destroys every object and clears scene, time and loop state, for a fresh run in the same process.
-        public static void Reset()
-        {
-            foreach (GameObject go in s_ltRoot.ToArray())
-            {
-                Object.DestroyImmediate(go);
-            }
-            s_ltRoot.Clear();
-            s_ltBehaviour.Clear();
-            s_ltPendingStart.Clear();
-            s_ltCoroutine.Clear();
-            s_ltDestroy.Clear();
-            DG.Tweening.DOTween.s_ltTween.Clear();
-            Resources.s_mapAsset.Clear();
-            SceneManagement.SceneManager.Clear();
-            Time.deltaTime = Time.unscaledDeltaTime = Time.time = 0;
-            Time.timeScale = 1;
-            Time.frameCount = 0;
-            Application.bQuit = false;
-        }
     }
 
     public static class Debug

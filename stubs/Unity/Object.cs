@@ -27,10 +27,6 @@ namespace UnityEngine
 
         public static implicit operator bool(Object o) { return !(o is null) && !o.m_bDestroyed; }
 
-        public override bool Equals(object o) { return ReferenceEquals(this, o); }
-
-        public override int GetHashCode() { return base.GetHashCode(); }
-
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         // Destroyed at the end of the frame, like Unity.

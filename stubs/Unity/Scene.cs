@@ -46,13 +46,6 @@ namespace UnityEngine.SceneManagement
             s_strPending = null;
             EngineHost.Guard(() => sceneLoaded?.Invoke(s_aActive, LoadSceneMode.Single));
         }
-
-        internal static void Clear()
-        {
-            s_aActive = new Scene();
-            s_strPending = null;
-            sceneLoaded = null;
-        }
     }
 }
 

@@ -24,6 +24,8 @@ public class MainGameSceneLogic : MonoBehaviour
 
     private Transform m_aCamera;
     private bool m_bFixCamera;
+    // 钩肥限时（副本的 fIimiedTime），时间到按击杀数排名结束
+    private float m_fGouFeiTime;
     public float m_fCameraSize = 7f;
 
     void Start()
@@ -45,6 +47,11 @@ public class MainGameSceneLogic : MonoBehaviour
             Singleton<PlayerManager>.Instance.PlayerControlCom.RestoreRunTimeData(aSave);
             nFuHuoCount = aSave.nFuHuoCount;
             PublicConst.m_nCurSceneLinkMonsterSN = aSave.nCurSceneLinkMonsterSN;
+        }
+        IimitedTimeCopeScene aTimeCope = PublicConst.m_aCurCopeScene as IimitedTimeCopeScene;
+        if (PublicConst.m_eCurSceneType == T_CopeSceneType.ShouWeiZhanJing && aTimeCope != null)
+        {
+            m_fGouFeiTime = aTimeCope.fIimiedTime;
         }
         ReBindCameraFollow();
         ResetInitPlayerUI();
@@ -86,6 +93,10 @@ public class MainGameSceneLogic : MonoBehaviour
         {
             Singleton<PlayerManager>.Instance.Tick(Time.deltaTime);
             m_aSceneControl.Tick(Time.deltaTime);
+            if (m_fGouFeiTime > 0 && (m_fGouFeiTime -= Time.deltaTime) <= 0)
+            {
+                Singleton<CommandManager>.Instance.VTriggerCommand(new Cmd_GouFeiOver());
+            }
         }
         m_aMainUI.Tick(Time.unscaledDeltaTime);
     }
@@ -212,6 +223,7 @@ public class MainGameSceneLogic : MonoBehaviour
     // 进了新的一层：显示层数；回到普通层时去掉随机房间名
     public void SetMainUILayer()
     {
+        m_aMainUI.OpenChangeScene();
         m_aMainUI.SetLayer(GetCurLayer());
         if (PublicConst.m_eCurSubSceneType == T_CopeSceneType.Normal)
         {

@@ -45,9 +45,13 @@ public class MainUI
     private HotFixShowVictoryUILogic m_aShowVictory;
     private HotFixDaluandouxuanjinengLogicUI m_aDaluandou;
     private HotFixRandomRoomTipUILogic m_aRandomRoomTip;
+    private HotFixShowBossTipUILogic m_aBossTip;
+    private HotFixChangeSceneUILogic m_aChangeScene;
+    private HotFixJuNeiChallengeLook m_aChallengeLook;
     // 随机房间提示打开过（它的界面加载过才能关）
     private bool m_bRandomRoomTip;
     private Cmd_ShowDaLuanDouSelectSkill m_aSelectSkill;
+    private Action<int> m_aServerResult;
 
     public void Init(MainGameSceneLogic aHost)
     {
@@ -82,6 +86,20 @@ public class MainUI
         m_aDaluandou.m_aMainUI = this;
         m_aRandomRoomTip = new HotFixRandomRoomTipUILogic();
         m_aRandomRoomTip.Init();
+        m_aBossTip = new HotFixShowBossTipUILogic();
+        m_aBossTip.Init();
+        m_aChangeScene = new HotFixChangeSceneUILogic();
+        m_aChangeScene.Init();
+        m_aChallengeLook = new HotFixJuNeiChallengeLook();
+        m_aChallengeLook.Init();
+        ChallengeData aChallenge = Singleton<ChallengeDataManager>.Instance.m_aCurChallengeData;
+        if (aChallenge != null)
+        {
+            // 挑战开局先看一眼这次挑战（品质框），确认后关掉
+            string strKuang = "Assets/Art/pgbundle/Altas/package_altascommone2_copywutou/wutou.spriteatlas:kuang" + ((int)aChallenge.eQua + 1);
+            m_aChallengeLook.SetData(strKuang, strKuang);
+            m_aChallengeLook.aJuNeiChallenge_ButtonQueRen.onClick.AddListener(m_aChallengeLook.Close);
+        }
 
         CommandManager aCM = Singleton<CommandManager>.Instance;
         aCM.VAddListener(OnShowGoToNextScene, CommandType.ShowGoToNextScene);
@@ -106,6 +124,9 @@ public class MainUI
         if (m_bRandomRoomTip)
         {
             m_aRandomRoomTip.Release();
+        m_aBossTip.Release();
+        m_aChangeScene.Release();
+        m_aChallengeLook.Release();
         }
         UnityEngine.Object.Destroy(m_aUIObj);
     }
@@ -122,6 +143,10 @@ public class MainUI
             m_aHPText.text = Mathf.RoundToInt(m_aPlayer.m_aPlayerData.CurHP) + "/" + Mathf.RoundToInt(m_aPlayer.m_aPlayerData.CurMaxHP);
             m_aGoldText.text = m_aPlayer.GetCurRunGold().ToString();
         }
+        if (m_aBossTip.bOpen)
+        {
+            m_aBossTip.Update();
+        }
         if (!bAuto)
         {
             return;
@@ -134,7 +159,7 @@ public class MainUI
         {
             OnTalkClick();
         }
-        if (m_aRandomRoomTip.bOpen || m_aDaluandou.bOpen)
+        if (m_aRandomRoomTip.bOpen || m_aDaluandou.bOpen || m_aBossTip.bOpen)
         {
             if ((m_fTipTime += fUnscaledDeltaTime) >= fAutoChoiceTime)
             {
@@ -149,6 +174,10 @@ public class MainUI
         if (m_aRandomRoomTip.bOpen)
         {
             m_aRandomRoomTip.OnButtonClick();
+        }
+        if (m_aBossTip.bOpen)
+        {
+            m_aBossTip.OnButtonClick();
         }
         if (m_aDaluandou.bOpen)
         {
@@ -267,7 +296,16 @@ public class MainUI
     {
         m_aSelectSkill = cmd as Cmd_ShowDaLuanDouSelectSkill;
         m_fTipTime = 0;
+        bool bFirst = m_aDaluandou.m_aButton == null;
         m_aDaluandou.HandleShowDaLuanDouSelectSkill(m_aSelectSkill.ltCurSkillData, m_aSelectSkill.ltSkillData, m_aSelectSkill.bKill, m_aSelectSkill.bGodSkill, m_aSelectSkill.bNormalSkill);
+        if (bFirst)
+        {
+            // 界面第一次加载：接上格子和按钮（跳过、上阵、取消）
+            m_aDaluandou.Start();
+            m_aDaluandou.m_aButton.GetComponent<Button>().onClick.AddListener(m_aDaluandou.OnNotSelect);
+            m_aDaluandou.m_aShangzhengBtn.GetComponent<Button>().onClick.AddListener(m_aDaluandou.OnShangZhenBtn);
+            m_aDaluandou.m_aCurSkill.GetComponent<Button>().onClick.AddListener(m_aDaluandou.OnCancelButton);
+        }
     }
 
     // 选好了技能格（null 为跳过）
@@ -316,6 +354,19 @@ public class MainUI
         m_aRandomRoomTip.SetDataBefore(aClickCall, strName, strDes, "", "");
     }
 
+    // Boss 来了：暂停，提示 1.5 秒后可以点掉
+    public void OpenBossTip(string strName, string strDes, string strIcon)
+    {
+        m_fTipTime = 0;
+        m_aBossTip.SetDataBefore(null, strIcon, strName, strDes, new Color(1f, 0.2f, 0.2f));
+    }
+
+    // 换场景（进下一层、进出随机房间）时的过场，一秒后自己关掉
+    public void OpenChangeScene()
+    {
+        m_aChangeScene.Open();
+    }
+
     public void ShowSceneRandomSkill(List<int> ltSkillSN)
     {
         List<string> ltName = new List<string>();
@@ -352,19 +403,26 @@ public class MainUI
     {
         m_bResult = true;
         m_aHost.bPuse = true;
-        m_aShowVictory.OnShowVictoryUIEvent(nLayer, ltReward, 0, bVictory, eShengJiang, bChallenge, eChallengeQua, bFirstPass);
+        // 名次由随后的 Cmd_PlayerVictory 带来
+        m_aServerResult = nPaiming => m_aShowVictory.OnShowVictoryUIEvent(nLayer, ltReward, nPaiming, bVictory, eShengJiang, bChallenge, eChallengeQua, bFirstPass);
     }
 
     // 没有服务器结算的玩法：用本局所得显示结算
     private void OnPlayerVictory(IEngineCommandData cmd)
     {
         m_aHost.bPuse = true;
+        Cmd_PlayerVictory aCmd = cmd as Cmd_PlayerVictory;
+        if (m_aServerResult != null)
+        {
+            m_aServerResult(aCmd.nPaiming);
+            m_aServerResult = null;
+            return;
+        }
         if (m_bResult)
         {
             return;
         }
         m_bResult = true;
-        Cmd_PlayerVictory aCmd = cmd as Cmd_PlayerVictory;
         m_aShowVictory.nGoldNum = aCmd.nGoldNum;
         m_aShowVictory.OnShowVictoryUIEvent(m_aHost.GetCurLayer(), new List<RewardVO_Client>(), aCmd.nPaiming, aCmd.bRealVictory, ShengJiangOrEqual.E_Client, false, T_Quality.Non_Define, false);
     }

@@ -142,14 +142,6 @@ public static class MyTools
     }
 
     /// <summary>
-    /// 在 [0, nCount) 里随机一个
-    /// </summary>
-    public static int RandomFun(int nCount)
-    {
-        return Random.Range(0, nCount);
-    }
-
-    /// <summary>
     /// 金币：基础数 × 层数，上下浮动 fRandom
     /// </summary>
     public static int GetRandomGold(int nLv, float fBase, float fRandom)
@@ -193,7 +185,7 @@ public static class MyTools
         for (int i = 0; i < nCount; i++)
         {
             T_Quality eQua = (T_Quality)RandomFun(ltWeight);
-            List<SkillData> ltSkill = ltPool.FindAll(a => a.m_eQuality == eQua);
+            List<SkillData> ltSkill = ltPool.FindAll(a => a != null && a.m_eQuality == eQua);
             if (ltSkill.Count == 0)
             {
                 nGold += GetRandomGold(PublicConst.CurNormalLv, ConstDefine.nSceneGoldBase, aRunTime.m_aConfigData.fRandomGold);

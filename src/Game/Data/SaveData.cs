@@ -172,7 +172,6 @@ public class PlayGameSaveData
     public int m_nLeiJiDengLu;
     public int m_nLianXuDengLu;
     public string m_strLastDengLuDay;
-    public List<KeyValue> ltBossVictory = new List<KeyValue>();
     public List<int> ltDlcVictory = new List<int>();
     public List<KeyValue> ltUseSkill = new List<KeyValue>();
     public List<int> ltChengJiu = new List<int>();

@@ -29,8 +29,8 @@ namespace HotFix
         /// <param name="bNormalSkill"></param>
         public void HandleShowDaLuanDouSelectSkill(List<int> ltCurSkillData, List<int> ltSkillData, bool bKill, bool bGodSkill, bool bNormalSkill)
         {
-            Open();
             SetData(ltCurSkillData, ltSkillData, bKill, bGodSkill, bNormalSkill);
+            Open();
         }
         //UI控件、组件
         public List<LobbyMiniSkillButton> ltSelectSkill = new List<LobbyMiniSkillButton>();

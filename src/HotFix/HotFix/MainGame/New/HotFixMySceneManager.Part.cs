@@ -23,13 +23,16 @@ namespace HotFix
         }
 
         /// <summary>
-        /// Boss要出来了：像特殊敌人一样用中间提示告诉玩家
+        /// Boss要出来了：中间提示，并打开Boss提示界面（这一层的Boss）
         /// </summary>
         protected void ShowBossTips(string strPath)
         {
+            DesignEnemyPawnData aBoss = arrBossPath != null && arrBossPath.Count > 0 ? Singleton<GameRunTimeData>.Instance.GetDesignDataBaseBySN<DesignEnemyPawnData>(T_DesignData.DesignEnemyPawnData, arrBossPath[0]) : null;
+            string strName = aBoss != null ? aBoss.m_strItemName : System.IO.Path.GetFileNameWithoutExtension(strPath ?? "");
             Cmd_MidTips cmd = new Cmd_MidTips();
-            cmd.str = string.Format("第{0}层 BOSS {1}来袭", m_aParentSceneManagerBase.nEndLessIndex + 1, string.IsNullOrEmpty(strPath) ? "" : System.IO.Path.GetFileNameWithoutExtension(strPath));
+            cmd.str = string.Format("第{0}层 BOSS {1}来袭", m_aParentSceneManagerBase.nEndLessIndex + 1, strName);
             Singleton<CommandManager>.Instance.VQueueCommand(cmd);
+            m_aSceneLogic.m_aMainUI.OpenBossTip(strName, cmd.str, aBoss != null ? aBoss.strUIAni : strPath);
         }
 
         /// <summary>
