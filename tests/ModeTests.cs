@@ -42,17 +42,24 @@ public sealed class ModeSession : IDisposable
                 return true;
             }
         }
-        return aDone();
+        bool bDoneDbg = aDone();
+        if (!bDoneDbg) File.AppendAllText("/tmp/modes-fail.txt", "==== " + Environment.StackTrace.Split('\n')[2] + "\n" + EngineHost.Dump());
+        return bDoneDbg;
     }
 
-    /// <summary>Starts the cope nSN as the lobby does; nSubCopeSN names the random room a stage puts on every other layer.</summary>
+    /// <summary>
+    /// Back to the lobby, then the cope nSN is started from it as its buttons start a cope; nSubCopeSN names the
+    /// random room a stage then puts on every other layer.
+    /// </summary>
     public static HotFixParentSceneManagerBase Fight(int nSN, int nSubCopeSN = 0)
     {
+        HotFixLogicManager.Instance.ChangeToSceneByType(HotFixT_LogicSceneType.E_Lobby);
+        HotFixLobbySceneLogic aLobby = HotFixLogicManager.Instance.m_aCurSceneLogic as HotFixLobbySceneLogic;
+        Assert.True(Until(() => aLobby.m_aLobbyUI != null, 2));
         PublicConst.subcopesn = nSubCopeSN;
         PublicConst.m_aCurCopeScene = Singleton<GameRunTimeData>.Instance.ltWujingCopeSceneData.Find(a => a.m_nSN == nSN);
         PublicConst.m_eCurSceneType = PublicConst.m_aCurCopeScene.m_eCopeSceneType;
-        HotFixLogicManager.Instance.ChangeToSceneByType(HotFixT_LogicSceneType.E_Fight);
-        Singleton<CommandManager>.Instance.VQueueCommand(new Cmd_ChangeToFightScene { bFightScene = true, strSceneName = PublicConst.m_aCurCopeScene.m_strSceneName });
+        aLobby.m_aLobbyUI.StartGameEvent();
         Assert.True(Until(() => Parent() != null, 5));
         return Parent();
     }
@@ -87,9 +94,18 @@ public class ModeTests : IClassFixture<ModeSession>
     }
 
     [Fact]
-    public void StageInsertsARandomRoomFromItsListOnLayerThreeWithItsRuleTip()
+    public void GuideFightHasNoRandomRoomTheNextStageGetsOneOnLayerThreeWithItsRuleTip()
     {
-        HotFixParentSceneManagerBase p = ModeSession.Fight(1);
+        HotFixParentSceneManagerBase p;
+        if (MyTools.bGuideFirstFight())
+        {
+            p = ModeSession.Fight(1);
+            bool bRoom = false;
+            Assert.True(ModeSession.Until(() => (bRoom |= p.SubCopeSceneData != null) || Screen().Contains("EndUI"), 120));
+            Assert.False(bRoom);
+            Assert.False(MyTools.bGuideFirstFight());
+        }
+        p = ModeSession.Fight(1);
         Assert.True(ModeSession.Until(() => p.SubCopeSceneData != null, 120));
         Assert.Equal(2, p.nEndLessIndex);
         CopeSceneData aRoom = p.SubCopeSceneData;
@@ -166,7 +182,7 @@ public class ModeTests : IClassFixture<ModeSession>
             {
                 if (c.nSN == 6003 && !((EnemyControl)c).bIsBoss) setBoss.Add(c.nID);
             }
-            return aRoom.m_bGameEnd;
+            return aRoom.bVeictyJieSuan || aRoom.bDefeatedJieSuan;
         }, 70));
         Assert.True(aRoom.bVeictyJieSuan);
         Assert.Equal(2, setBoss.Count);
@@ -187,6 +203,178 @@ public class ModeTests : IClassFixture<ModeSession>
         Assert.All(ltLent, a => Assert.Contains(a.m_nSN, ltUnLock));
         Assert.True(ModeSession.Until(() => p.SubCopeSceneData == null, 60));
         Assert.Equal(ltOwn, aPlayer.m_aPlayerData.m_ltSkillData.GetRange(1, aPlayer.m_aPlayerData.m_ltSkillData.Count - 1).ConvertAll(a => a != null ? a.m_nSN : 0));
+    }
+
+    [Fact]
+    public void ZoneRoomIsWonEarlyByHoldingTheCentre()
+    {
+        HotFixParentSceneManagerBase p = ModeSession.Fight(1, 106);
+        Assert.True(ModeSession.Until(() => p.SubCopeSceneData != null, 120));
+        HotFixIimitedTimeDouqiSceneManager aRoom = Assert.IsType<HotFixIimitedTimeDouqiSceneManager>(p.m_aMySceneManager);
+        Assert.True(ModeSession.Until(() => aRoom.m_fCurTime < 40, 10));
+        Transform aCentre = GameObject.Find("CenterBox").transform;
+        Assert.True(ModeSession.Until(() =>
+        {
+            Singleton<PlayerManager>.Instance.PlayerControlCom.SetPos(aCentre.position);
+            return aRoom.bVeictyJieSuan;
+        }, 10));
+        Assert.True(aRoom.m_fSpTime <= 0);
+        Assert.True(aRoom.m_fCurTime > 30);
+    }
+
+    [Fact]
+    public void ResourceRoomLaysOutItsGoldAndIsLeftByTalkingInTheCentre()
+    {
+        HotFixParentSceneManagerBase p = ModeSession.Fight(1, 107);
+        Assert.True(ModeSession.Until(() => p.SubCopeSceneData != null, 120));
+        HotFixZiYuanSceneManager aRoom = Assert.IsType<HotFixZiYuanSceneManager>(p.m_aMySceneManager);
+        Assert.Equal(0, Singleton<PlayerManager>.Instance.GetEnemyWaveCount());
+        Assert.True(ModeSession.Until(() => Screen().Contains("Btn_Talk"), 20));
+        Assert.True(EngineHost.Click("Btn_Talk"));
+        Assert.True(ModeSession.Until(() => p.SubCopeSceneData == null, 5));
+        Assert.True(aRoom.bVeictyJieSuan);
+    }
+
+    // The rooms that put a stand-in hero in the player's place: the player's own hero comes back when the room ends,
+    // won by its rule or lost with the room's penalty told in a message.
+    static void ReplacedHeroRoom(int nSN, Type aManager, int nHp)
+    {
+        HotFixParentSceneManagerBase p = ModeSession.Fight(1, nSN);
+        Assert.True(ModeSession.Until(() => p.SubCopeSceneData != null, 120));
+        HotFixReplacePlayerManager aRoom = Assert.IsAssignableFrom<HotFixReplacePlayerManager>(p.m_aMySceneManager);
+        Assert.IsType(aManager, aRoom);
+        PlayerControl aOwn = Singleton<PlayerManager>.Instance.PlayerControlCom;
+        Assert.True(ModeSession.Until(() => Singleton<PlayerManager>.Instance.PlayerControlCom != aOwn, 10));
+        Assert.Equal(nHp, Singleton<PlayerManager>.Instance.PlayerControlCom.m_aPlayerData.CurMaxHP);
+        Assert.True(ModeSession.Until(() => aRoom.bVeictyJieSuan || aRoom.bDefeatedJieSuan, 70));
+        if (aRoom.bDefeatedJieSuan)
+        {
+            Assert.True(ModeSession.Until(() => Screen().Contains("Text_Msg [失败的代价：攻击-10]"), 3));
+            Assert.True(EngineHost.Click("Btn_Ok"));
+        }
+        Assert.True(ModeSession.Until(() => p.SubCopeSceneData == null, 10));
+        Assert.Same(aOwn, Singleton<PlayerManager>.Instance.PlayerControlCom);
+    }
+
+    [Fact]
+    public void DodgeRoomGivesAThreeHpStandInAndGivesTheHeroBack()
+    {
+        ReplacedHeroRoom(108, typeof(HotFixShanBiSceneManager), 3);
+    }
+
+    [Fact]
+    public void DeathGodRoomGivesAThreeHpStandInAndGivesTheHeroBack()
+    {
+        ReplacedHeroRoom(109, typeof(HotFixSiShenSceneManager), 3);
+    }
+
+    [Fact]
+    public void SwordsmanRoomIsDecidedByWhichSideFallsFirst()
+    {
+        ReplacedHeroRoom(110, typeof(HotFixShenjianshouSceneManager), 1);
+    }
+
+    // A shop room played by hand: its rule tip is closed, then the player walks onto a ware and talks to buy it.
+    static PlayerControl ShopRoom(int nSN, Type aManager, out HotFixParentSceneManagerBase p)
+    {
+        HotFixParentSceneManagerBase pp = p = ModeSession.Fight(1, nSN);
+        Assert.True(ModeSession.Until(() => pp.SubCopeSceneData != null, 120));
+        Assert.IsType(aManager, p.m_aMySceneManager);
+        PlayerControl aPlayer = Singleton<PlayerManager>.Instance.PlayerControlCom;
+        aPlayer.bUseAuto = false;
+        // the tip can be closed after a moment, and the room starts then; the player comes with 20 gold picked up
+        Assert.True(ModeSession.Until(() => EngineHost.Click("RandomRoomTips") && !Screen().Contains("RandomRoomTipsName"), 3));
+        Assert.Equal(1f, Time.timeScale);
+        aPlayer.AddItemByOtherControl(ItemBase.GoldSN, 20);
+        return aPlayer;
+    }
+
+    static void Talk(PlayerControl aPlayer, Vector3 vPos)
+    {
+        aPlayer.SetPos(new Vector3(10, 7, 2));
+        ModeSession.Until(() => false, 0.2f);
+        aPlayer.SetPos(vPos);
+        Assert.True(ModeSession.Until(() => Screen().Contains("Btn_Talk"), 2));
+        Assert.True(EngineHost.Click("Btn_Talk"));
+        ModeSession.Until(() => false, 0.3f);
+    }
+
+    [Fact]
+    public void ShopRoomSellsForRunGoldRefusesWhatCostsTooMuchAndIsLeftAtTheCentre()
+    {
+        HotFixParentSceneManagerBase p;
+        PlayerControl aPlayer = ShopRoom(111, typeof(HotFixShopSceneManager), out p);
+        int nGold = aPlayer.GetCurRunGold();
+        Talk(aPlayer, GameObject.Find("ShopPos2").transform.position);
+        Assert.Contains("Text_Tips [金币不足]", Screen());
+        Assert.Equal(nGold, aPlayer.GetCurRunGold());
+        Talk(aPlayer, GameObject.Find("ShopPos1").transform.position);
+        Assert.Equal(nGold - 5, aPlayer.GetCurRunGold());
+        Assert.True(aPlayer.m_amapItemData.ContainsKey(7040001));
+        Talk(aPlayer, GameObject.Find("CenterBox").transform.position);
+        Assert.True(ModeSession.Until(() => p.SubCopeSceneData == null, 5));
+        aPlayer.bUseAuto = true;
+    }
+
+    [Fact]
+    public void SummonShopSellsOneSummonThenClearsItsWares()
+    {
+        HotFixParentSceneManagerBase p;
+        PlayerControl aPlayer = ShopRoom(112, typeof(HotFixSummonShopSceneManager), out p);
+        SceneSummonItemCom[] arrWare = Array.ConvertAll(new[] { "ShopPos1", "ShopPos2", "ShopPos3" }, n => TriggerCom.FindNearest(GameObject.Find(n).transform.position) as SceneSummonItemCom);
+        Assert.All(arrWare, a => Assert.NotNull(a));
+        int nGold = aPlayer.GetCurRunGold();
+        Talk(aPlayer, Array.Find(arrWare, a => a.nPrice == 5).transform.position);
+        Assert.Equal(nGold - 5, aPlayer.GetCurRunGold());
+        Assert.All(new[] { "ShopPos1", "ShopPos2", "ShopPos3" }, n => Assert.IsNotType<SceneSummonItemCom>(TriggerCom.FindNearest(GameObject.Find(n).transform.position)));
+        Talk(aPlayer, GameObject.Find("CenterBox").transform.position);
+        Assert.True(ModeSession.Until(() => p.SubCopeSceneData == null, 5));
+        aPlayer.bUseAuto = true;
+    }
+
+    [Fact]
+    public void MirrorRoomSendsTheHerosHalfStrengthMirrorAsItsBoss()
+    {
+        HotFixParentSceneManagerBase p = ModeSession.Fight(1, 113);
+        Assert.True(ModeSession.Until(() => p.SubCopeSceneData != null, 120));
+        HotFixMirrorSceneManager aRoom = Assert.IsType<HotFixMirrorSceneManager>(p.m_aMySceneManager);
+        PlayerControl aPlayer = Singleton<PlayerManager>.Instance.PlayerControlCom;
+        EnemyControl aMirror = null;
+        Assert.True(ModeSession.Until(() => (aMirror = Singleton<PlayerManager>.Instance.m_ltControlBase.Find(c => c.nSN == PublicConst.MirrorHeroSN) as EnemyControl) != null, 10));
+        Assert.True(aMirror.bIsBoss);
+        Assert.Equal(aPlayer.m_aPlayerData.m_mapBaseAttribute[T_BaseCharacterAttribute.E_MaxHP] / 2, aMirror.m_aPlayerData.m_mapBaseAttribute[T_BaseCharacterAttribute.E_MaxHP]);
+        Assert.True(ModeSession.Until(() => p.SubCopeSceneData == null, 70));
+        Assert.True(aRoom.bVeictyJieSuan);
+    }
+
+    [Fact]
+    public void BossHuntIsWonByItsOneBossAndMovesTheHuntToTheNextBoss()
+    {
+        BossSceneSaveData aSave = Singleton<GameData>.Instance.GetBossDataByType(0);
+        int nIndex = aSave.nCurIndex, nVictory = aSave.nVictory;
+        HotFixParentSceneManagerBase p = ModeSession.Fight(6);
+        Assert.IsType<HotFixBossSceneManager>(p.m_aMySceneManager);
+        Assert.True(ModeSession.Until(() => Singleton<PlayerManager>.Instance.m_ltControlBase.Exists(c => c.nSN == 6003), 10));
+        Assert.Single(Singleton<PlayerManager>.Instance.m_ltControlBase.FindAll(c => c is EnemyControl));
+        Assert.True(ModeSession.Until(() => Screen().Contains("Text_Msg [首领已被打倒，下一个首领更强]"), 60));
+        Assert.Equal(nIndex + 1, aSave.nCurIndex);
+        Assert.Equal(nVictory + 1, aSave.nVictory);
+        Assert.True(EngineHost.Click("Btn_Ok"));
+        Assert.True(ModeSession.Until(() => Screen().Contains("EndUI"), 5));
+    }
+
+    [Fact]
+    public void EndlessCopeGoesOnPastItsLayersUntilThePlayerGivesUp()
+    {
+        // past the guide's first fight (giving up is refused in it)
+        HotFixSingleton<HotFixGameData>.Instance.AddGuideStep(T_GuideStep.Fight);
+        HotFixParentSceneManagerBase p = ModeSession.Fight(8);
+        Assert.IsType<HotFixRealWujinSceneManager>(p.m_aMySceneManager);
+        Assert.True(ModeSession.Until(() => p.nEndLessIndex >= 7, 300, 0));
+        Assert.True(EngineHost.Click("Btn_Menu"));
+        Assert.True(ModeSession.Until(() => EngineHost.Click("SheZhi_ButtonGameOver"), 2));
+        Assert.True(ModeSession.Until(() => Screen().Contains("EndUI"), 5));
+        Assert.True(PublicConst.bTiaolou);
     }
 
     [Fact]

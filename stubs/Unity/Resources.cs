@@ -130,7 +130,8 @@ namespace UnityEngine
             {
                 throw new InvalidDataException(strPath + ": no component type " + strType);
             }
-            Component c = go.AddComponentSilent(t);
+            // "Transform(localPosition=x y z)" sets the object's own Transform
+            Component c = t == typeof(Transform) ? go.transform : go.AddComponentSilent(t);
             if (nBracket < 0)
             {
                 return;
@@ -208,6 +209,11 @@ namespace UnityEngine
             {
                 // a component of an object named earlier in the same view (e.g. a Toggle's group)
                 v = mapByName[strValue.Trim()].m_ltComponent.Find(t.IsInstanceOfType);
+            }
+            else if (t == typeof(Vector3))
+            {
+                float[] arr = Array.ConvertAll(strValue.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries), x => float.Parse(x, CultureInfo.InvariantCulture));
+                v = new Vector3(arr[0], arr[1], arr[2]);
             }
             else if (t == typeof(Color))
             {

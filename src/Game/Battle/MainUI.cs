@@ -124,7 +124,11 @@ public class MainUI
         if (m_bRandomRoomTip)
         {
             m_aRandomRoomTip.Release();
-        m_aBossTip.Release();
+        if (m_aBossTip.m_aBG != null)
+        {
+            // 它的 Close 要用到界面，没打开过的不用关
+            m_aBossTip.Release();
+        }
         m_aChangeScene.Release();
         m_aChallengeLook.Release();
         }

@@ -71,6 +71,8 @@ public static class PublicConst
 
     //--------------------------------------------------------场景物件
     public static int MoveItemSN = 6001;
+    // 镜像房间里玩家的镜像
+    public static int MirrorHeroSN = 6100;
     public static int SceneShopSN = 1;
     public static string ItemBasePath = "Assets/Data/Battle/ItemBase.prefab";
     public static string PortalPath = "Assets/Data/Battle/Portal.prefab";

@@ -88,7 +88,7 @@ namespace HotFix
             {
 
                 HotFixEnemyPath st = new HotFixEnemyPath();
-                st.strPath = "Prefer/Enemy/self/MirrorHero";
+                st.m_aPawnData = Singleton<GameRunTimeData>.Instance.GetDesignDataBaseBySN<DesignEnemyPawnData>(T_DesignData.E_EnemyPawnData, PublicConst.MirrorHeroSN);
                 st.nWaveCount = 0;
                 st.bWave = true;
                 st.nType = (T_EnemyType)(type);
