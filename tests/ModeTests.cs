@@ -42,9 +42,7 @@ public sealed class ModeSession : IDisposable
                 return true;
             }
         }
-        bool bDoneDbg = aDone();
-        if (!bDoneDbg) File.AppendAllText("/tmp/modes-fail.txt", "==== " + Environment.StackTrace.Split('\n')[2] + "\n" + EngineHost.Dump());
-        return bDoneDbg;
+        return aDone();
     }
 
     /// <summary>
@@ -343,7 +341,13 @@ public class ModeTests : IClassFixture<ModeSession>
         Assert.True(ModeSession.Until(() => (aMirror = Singleton<PlayerManager>.Instance.m_ltControlBase.Find(c => c.nSN == PublicConst.MirrorHeroSN) as EnemyControl) != null, 10));
         Assert.True(aMirror.bIsBoss);
         Assert.Equal(aPlayer.m_aPlayerData.m_mapBaseAttribute[T_BaseCharacterAttribute.E_MaxHP] / 2, aMirror.m_aPlayerData.m_mapBaseAttribute[T_BaseCharacterAttribute.E_MaxHP]);
-        Assert.True(ModeSession.Until(() => p.SubCopeSceneData == null, 70));
+        // once the mirror falls the player walks into the portal it leaves
+        Assert.True(ModeSession.Until(() =>
+        {
+            GameObject aPortal = GameObject.Find("Portal");
+            if (aPortal != null) aPlayer.SetPos(aPortal.transform.position);
+            return p.SubCopeSceneData == null;
+        }, 70));
         Assert.True(aRoom.bVeictyJieSuan);
     }
 
@@ -378,6 +382,24 @@ public class ModeTests : IClassFixture<ModeSession>
     }
 
     [Fact]
+    public void TowerDefenceOffersBuffsAndSkillsThenAHeroAndIsWonAfterItsLastWave()
+    {
+        HotFixParentSceneManagerBase p = ModeSession.Fight(9);
+        Assert.IsType<HotFixTaFangSceneManager>(p.m_aMySceneManager);
+        PlayerControl aPlayer = Singleton<PlayerManager>.Instance.PlayerControlCom;
+        Assert.True(ModeSession.Until(() => p.nSceneDataIndex == 1 && Screen().Contains("Btn_Choice3"), 120));
+        Assert.True(EngineHost.Click("Btn_Choice2"));
+        Assert.True(ModeSession.Until(() => p.nSceneDataIndex == 2 && Screen().Contains("Btn_Choice3"), 120));
+        string strHero = Screen();
+        Assert.Contains("Text [法师]", strHero);
+        Assert.Contains("Text [游侠]", strHero);
+        Assert.True(EngineHost.Click("Btn_Choice1"));
+        Assert.Single(Singleton<PlayerManager>.Instance.m_ltAIPlayerControl);
+        Assert.True(ModeSession.Until(() => Screen().Contains("EndUI"), 120));
+        Assert.Equal(3 * Singleton<GameRunTimeData>.Instance.m_aConfigData.TaFangAddMoShi, aPlayer.nMoShiNum);
+    }
+
+    [Fact]
     public void MagicStoneRoomIsWonOnceTheStonesAreGathered()
     {
         HotFixParentSceneManagerBase p = ModeSession.Fight(1, 105);
@@ -399,11 +421,15 @@ public class ModeLobbyTests
     {
         using (Tests.Play p = new Tests.Play())
         {
-            string s = p.Run(Tests.Play.FromLobby("click boss_Button", "wait 1", "show", "click Btn_Choice1", "wait 21", "show", "click Btn_Ok", "wait 2", "show"));
+            // giving up is refused in the player's first fight (the guide's); the menu pauses the clock
+            string s = p.Run(Tests.Play.FromLobby("click boss_Button", "wait 1", "show", "click Btn_Choice1", "wait 1",
+                "click Btn_Menu", "wait 0.5", "click SheZhi_ButtonGameOver", "wait 0.5", "show", "click Btn_Ok", "click MainMenu_ButtonBack",
+                "wait 20", "show", "click Btn_Ok", "wait 2", "show"));
             Assert.Contains("Key_GouFeiStart", s);
             Assert.Contains("Btn_Choice3", Tests.Play.Show(s, 0));
-            Assert.Matches(@"Text_Msg \[你:[1-9]\d*", Tests.Play.Show(s, 1));
-            Assert.Contains("TitleText [本局排名：第1名]", Tests.Play.Show(s, 2));
+            Assert.Contains("Text_Msg [新手引导战斗中不能放弃]", Tests.Play.Show(s, 1));
+            Assert.Matches(@"Text_Msg \[你:[1-9]\d*", Tests.Play.Show(s, 2));
+            Assert.Contains("TitleText [本局排名：第1名]", Tests.Play.Show(s, 3));
         }
     }
 
@@ -429,7 +455,6 @@ public class ModeLobbyTests
         {
             p.m_aServer.OnNewPlayer = a => a.ltChallenge.RemoveAt(0);
             string s = p.Run(Tests.Play.FromLobby("click tiaozhan_Button", "wait 1", "click Challenge_Item/CommonButton_B", "wait 2", "show", "wait 20", "show"));
-            System.IO.File.WriteAllText("/tmp/modes-ch.txt", s);
             Assert.Contains("ReachCondition=击败首领", s.Replace("ConditonName=", "ReachCondition="));
             Assert.Contains("ChuanGuanFlag [挑战中]", Tests.Play.Show(s, 0));
             Assert.Contains("EndUI", Tests.Play.Show(s, 1));

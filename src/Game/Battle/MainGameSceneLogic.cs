@@ -87,6 +87,19 @@ public class MainGameSceneLogic : MonoBehaviour
         Singleton<PlayerManager>.Instance.PlayerControlCom = aPlayer;
     }
 
+    // 塔防招来的英雄：电脑控制，和玩家一队
+    public void AddTaFangHero(int nHeroSN)
+    {
+        DesignPlayerPawnData aHero = Singleton<GameRunTimeData>.Instance.m_aAllHeroData[nHeroSN];
+        GameObject aObj = Singleton<ResouceLoadManager>.Instance.LoadObj(aHero.m_astrMolude);
+        aObj.transform.position = Singleton<PlayerManager>.Instance.PlayerControlCom.GetPos();
+        PlayerControl aAI = new PlayerControl();
+        aAI.AttachPawn(aObj.GetComponent<Pawn>(), aHero.m_astrMolude);
+        aAI.Init(nHeroSN, T_PlayerType.AI, T_Camp.E_PlayerTeam);
+        aAI.InitOnSkill(nHeroSN, new List<SkillData>());
+        Singleton<PlayerManager>.Instance.m_ltAIPlayerControl.Add(aAI);
+    }
+
     void Update()
     {
         if (!bPuse)

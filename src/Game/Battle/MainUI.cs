@@ -108,6 +108,8 @@ public class MainUI
         aCM.VAddListener(OnShowPlayerDefeat, CommandType.ShowPlayerDefeat);
         aCM.VAddListener(OnShowPlayerTalkBtn, CommandType.ShowPlayerTalkBtn);
         aCM.VAddListener(OnMidTips, CommandType.MidTips);
+        aCM.VAddListener(OnShowTaFangSelectHero, CommandType.ShowTaFangSelectHero);
+        aCM.VAddListener(OnShowTaFangSelectSkill, CommandType.ShowTaFangSelectSkill);
     }
 
     public void Release()
@@ -119,6 +121,8 @@ public class MainUI
         aCM.VRemoveListener(OnShowPlayerDefeat, CommandType.ShowPlayerDefeat);
         aCM.VRemoveListener(OnShowPlayerTalkBtn, CommandType.ShowPlayerTalkBtn);
         aCM.VRemoveListener(OnMidTips, CommandType.MidTips);
+        aCM.VRemoveListener(OnShowTaFangSelectHero, CommandType.ShowTaFangSelectHero);
+        aCM.VRemoveListener(OnShowTaFangSelectSkill, CommandType.ShowTaFangSelectSkill);
         m_aShowVictory.Release();
         m_aDaluandou.Release();
         if (m_bRandomRoomTip)
@@ -274,6 +278,60 @@ public class MainUI
         {
             m_aHost.GotoNextScene();
             return;
+        }
+        ShowChoice(ltName, ltAction);
+    }
+
+    // 塔防：三选一招一个英雄来守
+    private void OnShowTaFangSelectHero(IEngineCommandData cmd)
+    {
+        List<string> ltName = new List<string>();
+        List<Action> ltAction = new List<Action>();
+        foreach (int nSN in (cmd as Cmd_ShowTaFangSelectHero).ltHero)
+        {
+            ltName.Add(Singleton<GameRunTimeData>.Instance.m_aAllHeroData[nSN].m_strItemName);
+            ltAction.Add(() => m_aHost.AddTaFangHero(nSN));
+        }
+        ShowChoice(ltName, ltAction);
+    }
+
+    // 塔防：三选一，buff 加给玩家，技能装进玩家的第一个空技能格（没有空格就换掉最后一格）
+    private void OnShowTaFangSelectSkill(IEngineCommandData cmd)
+    {
+        Cmd_ShowTaFangSelectSkill aCmd = cmd as Cmd_ShowTaFangSelectSkill;
+        List<string> ltName = new List<string>();
+        List<Action> ltAction = new List<Action>();
+        foreach (BuffDataRealBase a in aCmd._ltBuffDataBase)
+        {
+            ltName.Add(a.m_strBuffName);
+            ltAction.Add(() => m_aPlayer.AddSpecialBuff(a));
+        }
+        foreach (int nSN in aCmd.ltSkillData)
+        {
+            ltName.Add(Singleton<GameRunTimeData>.Instance.GetSkillDataBySN(nSN).m_strSkillName);
+            ltAction.Add(() =>
+            {
+                List<SkillData> lt = m_aPlayer.m_aPlayerData.m_ltSkillData;
+                List<int> ltSN = new List<int>();
+                for (int i = 1; i < lt.Count; i++)
+                {
+                    ltSN.Add(lt[i] != null ? lt[i].m_nSN : 0);
+                }
+                int nFree = ltSN.IndexOf(0);
+                if (nFree < 0)
+                {
+                    nFree = ltSN.Count - 1;
+                }
+                if (nFree < 0)
+                {
+                    ltSN.Add(nSN);
+                }
+                else
+                {
+                    ltSN[nFree] = nSN;
+                }
+                m_aPlayer.RefreshSkill(ltSN);
+            });
         }
         ShowChoice(ltName, ltAction);
     }
