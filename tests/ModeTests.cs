@@ -226,6 +226,8 @@ public class ModeTests : IClassFixture<ModeSession>
         HotFixParentSceneManagerBase p = ModeSession.Fight(1, 107);
         Assert.True(ModeSession.Until(() => p.SubCopeSceneData != null, 120));
         HotFixZiYuanSceneManager aRoom = Assert.IsType<HotFixZiYuanSceneManager>(p.m_aMySceneManager);
+        PlayerControl aPlayer = Singleton<PlayerManager>.Instance.PlayerControlCom;
+        Assert.Equal(4, Singleton<PlayerManager>.Instance.m_amapItemBase[aPlayer.nID].FindAll(a => a.m_eItemType == T_GameItemType.Gold).Count);
         Assert.Equal(0, Singleton<PlayerManager>.Instance.GetEnemyWaveCount());
         Assert.True(ModeSession.Until(() => Screen().Contains("Btn_Talk"), 20));
         Assert.True(EngineHost.Click("Btn_Talk"));
@@ -454,10 +456,16 @@ public class ModeLobbyTests
         using (Tests.Play p = new Tests.Play())
         {
             p.m_aServer.OnNewPlayer = a => a.ltChallenge.RemoveAt(0);
-            string s = p.Run(Tests.Play.FromLobby("click tiaozhan_Button", "wait 1", "click Challenge_Item/CommonButton_B", "wait 2", "show", "wait 20", "show"));
-            Assert.Contains("ReachCondition=击败首领", s.Replace("ConditonName=", "ReachCondition="));
-            Assert.Contains("ChuanGuanFlag [挑战中]", Tests.Play.Show(s, 0));
-            Assert.Contains("EndUI", Tests.Play.Show(s, 1));
+            string s = p.Run(Tests.Play.FromLobby("click tiaozhan_Button", "wait 1", "click Challenge_Item/CommonButton_B", "wait 2", "show",
+                "click JuNeiChallenge_ButtonQueRen", "wait 30", "show"));
+            Assert.Contains("ConditonName=击败首领", s);
+            string strStart = Tests.Play.Show(s, 0);
+            Assert.Contains("ChuanGuanFlag [挑战中]", strStart);
+            Assert.Contains("JuNeiChallenge_ImageTitle <kuang2>", strStart);
+            string strEnd = Tests.Play.Show(s, 1);
+            Assert.DoesNotContain("HotFix_UI_JuNeiTiaoZhan", strEnd);
+            Assert.Contains("Text_Tips [第1层 BOSS 史莱姆王来袭]", strEnd);
+            Assert.Contains("Other_Title [挑战奖励 x1.2]", strEnd);
         }
     }
 }

@@ -97,6 +97,8 @@ public class MainUI
         {
             // 挑战开局先看一眼这次挑战（品质框），确认后关掉
             string strKuang = "Assets/Art/pgbundle/Altas/package_altascommone2_copywutou/wutou.spriteatlas:kuang" + ((int)aChallenge.eQua + 1);
+            // SetData 用到界面上的图，界面先打开
+            m_aChallengeLook.Open();
             m_aChallengeLook.SetData(strKuang, strKuang);
             m_aChallengeLook.aJuNeiChallenge_ButtonQueRen.onClick.AddListener(m_aChallengeLook.Close);
         }
