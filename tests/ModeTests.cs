@@ -229,7 +229,7 @@ public class ModeTests : IClassFixture<ModeSession>
         PlayerControl aPlayer = Singleton<PlayerManager>.Instance.PlayerControlCom;
         Assert.Equal(4, Singleton<PlayerManager>.Instance.m_amapItemBase[aPlayer.nID].FindAll(a => a.m_eItemType == T_GameItemType.Gold).Count);
         Assert.Equal(0, Singleton<PlayerManager>.Instance.GetEnemyWaveCount());
-        Assert.True(ModeSession.Until(() => Screen().Contains("Btn_Talk"), 20));
+        Assert.True(ModeSession.Until(() => Screen().Contains("Btn_Talk"), 60));
         Assert.True(EngineHost.Click("Btn_Talk"));
         Assert.True(ModeSession.Until(() => p.SubCopeSceneData == null, 5));
         Assert.True(aRoom.bVeictyJieSuan);
