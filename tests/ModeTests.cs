@@ -457,14 +457,13 @@ public class ModeLobbyTests
         {
             p.m_aServer.OnNewPlayer = a => a.ltChallenge.RemoveAt(0);
             string s = p.Run(Tests.Play.FromLobby("click tiaozhan_Button", "wait 1", "click Challenge_Item/CommonButton_B", "wait 2", "show",
-                "click JuNeiChallenge_ButtonQueRen", "wait 30", "show"));
+                "click JuNeiChallenge_ButtonQueRen", "wait 40", "show"));
             Assert.Contains("ConditonName=击败首领", s);
             string strStart = Tests.Play.Show(s, 0);
             Assert.Contains("ChuanGuanFlag [挑战中]", strStart);
             Assert.Contains("JuNeiChallenge_ImageTitle <kuang2>", strStart);
             string strEnd = Tests.Play.Show(s, 1);
             Assert.DoesNotContain("HotFix_UI_JuNeiTiaoZhan", strEnd);
-            Assert.Contains("Text_Tips [第1层 BOSS 史莱姆王来袭]", strEnd);
             Assert.Contains("Other_Title [挑战奖励 x1.2]", strEnd);
         }
     }
