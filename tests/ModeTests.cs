@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using HotFix;
 using UnityEngine;
@@ -18,7 +16,7 @@ public sealed class ModeSession : IDisposable
 
     public ModeSession()
     {
-        int nHttp = FreePort(), nTcp = FreePort();
+        int nHttp = Tests.Play.FreePort(), nTcp = Tests.Play.FreePort();
         m_aServer.Start(nHttp, nTcp);
         Environment.SetEnvironmentVariable("LOGIN_WEB_URL", "http://127.0.0.1:" + nHttp + "/user_login/login");
         Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json"));
@@ -66,15 +64,6 @@ public sealed class ModeSession : IDisposable
     {
         HotFixMainGameSceneLogic a = HotFixLogicManager.Instance.m_aCurSceneLogic as HotFixMainGameSceneLogic;
         return MainGameSceneLogic.Instance != null && a != null ? a.m_aParentSceneManagerBase : null;
-    }
-
-    static int FreePort()
-    {
-        TcpListener aListener = new TcpListener(IPAddress.Loopback, 0);
-        aListener.Start();
-        int nPort = ((IPEndPoint)aListener.LocalEndpoint).Port;
-        aListener.Stop();
-        return nPort;
     }
 
     public void Dispose()

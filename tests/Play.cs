@@ -134,7 +134,7 @@ namespace Tests
             GC.KeepAlive(Singleton<GameRunTimeData>.Instance);
         }
 
-        static int FreePort()
+        internal static int FreePort()
         {
             TcpListener aListener = new TcpListener(IPAddress.Loopback, 0);
             aListener.Start();
