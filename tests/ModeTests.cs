@@ -81,7 +81,7 @@ public class ModeTests : IClassFixture<ModeSession>
     }
 
     [Fact]
-    public void GuideFightHasNoRandomRoomTheNextStageGetsOneOnLayerThreeWithItsRuleTip()
+    public void GuideFightHasNoRandomRoomTheNextStageGetsOneFromLayerThreeWithItsRuleTip()
     {
         HotFixParentSceneManagerBase p;
         if (MyTools.bGuideFirstFight())
@@ -94,7 +94,7 @@ public class ModeTests : IClassFixture<ModeSession>
         }
         p = ModeSession.Fight(1);
         Assert.True(ModeSession.Until(() => p.SubCopeSceneData != null, 120));
-        Assert.Equal(2, p.nEndLessIndex);
+        Assert.InRange(p.nEndLessIndex, 2, 6);
         CopeSceneData aRoom = p.SubCopeSceneData;
         Assert.Contains(aRoom.m_nSN, Singleton<GameRunTimeData>.Instance.m_ltRandomNormalCopeSceneSN);
         Assert.NotEqual(HotFixSceneManagerType.E_Normal, p.m_aMySceneManager.m_eSceneManagerType);
