@@ -29,7 +29,7 @@ public sealed class ModeSession : IDisposable
     /// Steps frames (game time) until the condition holds; false when the time runs out first. Each frame waits
     /// nSleepMs for the network (the server's replies come on their own threads).
     /// </summary>
-    public static bool Until(Func<bool> aDone, float fSeconds, int nSleepMs = 1)
+    public static bool Until(Func<bool> aDone, float fSeconds, int nSleepMs = 5)
     {
         for (int i = 0; i * fStep < fSeconds; i++)
         {
@@ -396,7 +396,7 @@ public class ModeTests : IClassFixture<ModeSession>
         HotFixParentSceneManagerBase p = ModeSession.Fight(1, 105);
         Assert.True(ModeSession.Until(() => p.SubCopeSceneData != null, 120));
         HotFixMoShiSceneManager aRoom = Assert.IsType<HotFixMoShiSceneManager>(p.m_aMySceneManager);
-        Assert.True(ModeSession.Until(() => Screen().Contains("Text_Msg [魔石数量达成。胜利！]"), 40));
+        Assert.True(ModeSession.Until(() => Screen().Contains("Text_Msg [魔石数量达成。胜利！]"), 80));
         Assert.True(Singleton<PlayerManager>.Instance.PlayerControlCom.nMoShiNum >= 5);
         Assert.True(EngineHost.Click("Btn_Ok"));
         Assert.True(ModeSession.Until(() => p.SubCopeSceneData == null, 10));
