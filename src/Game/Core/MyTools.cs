@@ -163,13 +163,23 @@ public static class MyTools
     }
 
     /// <summary>
-    /// 离 vExcept 距离在 [nMinR, nMaxR] 之间的随机位置
+    /// 离 vExcept 距离在 [nMinR, nMaxR] 之间、地图里能走的随机位置（找不到时拉回墙内）
     /// </summary>
     public static Vector3 GetRandomPosExcept(Vector3 vExcept, int nMinR, int nMaxR = DefaultSpawnR)
     {
-        double fAngle = Random.Range(0f, (float)(Math.PI * 2));
-        float fDistance = Random.Range((float)nMinR, (float)nMaxR);
-        return new Vector3(vExcept.x + (float)Math.Cos(fAngle) * fDistance, vExcept.y + (float)Math.Sin(fAngle) * fDistance, vExcept.z);
+        MapManager aMap = Singleton<MapManager>.Instance;
+        Vector3 vPos = vExcept;
+        for (int i = 0; i < 10; i++)
+        {
+            double fAngle = Random.Range(0f, (float)(Math.PI * 2));
+            float fDistance = Random.Range((float)nMinR, (float)nMaxR);
+            vPos = new Vector3(vExcept.x + (float)Math.Cos(fAngle) * fDistance, vExcept.y + (float)Math.Sin(fAngle) * fDistance, vExcept.z);
+            if (aMap.CanWalk(vPos) && aMap.ClampInMap(vPos) == vPos)
+            {
+                return vPos;
+            }
+        }
+        return aMap.ClampInMap(vPos);
     }
 
     /// <summary>
