@@ -47,8 +47,10 @@ namespace Tests
             using (Play p = new Play())
             {
                 PlayerState aPlayer = null;
-                p.m_aServer.OnNewPlayer = a => { aPlayer = a; PastGuide(a); };
-                string s = p.Run(Lines(StartStage, new[] { "wait 10", "show", "wait 140", "show",
+                // a hero strong enough for any random room the stage draws; a lost room's penalty is acknowledged
+                p.m_aServer.OnNewPlayer = a => { aPlayer = a; PastGuide(a); a.mapHero[a.nSelectHeroSN].Lv = 4; };
+                string s = p.Run(Lines(StartStage, new[] { "wait 10", "show", "wait 40", "click Btn_Ok", "wait 40", "click Btn_Ok",
+                    "wait 40", "click Btn_Ok", "wait 40", "click Btn_Ok", "wait 20", "show",
                     "click BaoxiangButton", "wait 1", "click NewSkillLingQu", "wait 1", "show",
                     "click Reward_ButtonBack", "wait 4", "click chuangguan_Button", "wait 1", "show" }));
                 Assert.Contains("MainUI", Show(s, 0));

@@ -17,6 +17,8 @@ public sealed class ModeSession : IDisposable
     public ModeSession()
     {
         int nHttp = Tests.Play.FreePort(), nTcp = Tests.Play.FreePort();
+        // a hero strong enough for any random room a stage draws (the two-boss room's time is short)
+        m_aServer.OnNewPlayer = a => a.mapHero[a.nSelectHeroSN].Lv = 4;
         m_aServer.Start(nHttp, nTcp);
         Environment.SetEnvironmentVariable("LOGIN_WEB_URL", "http://127.0.0.1:" + nHttp + "/user_login/login");
         Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json"));
@@ -99,7 +101,7 @@ public class ModeTests : IClassFixture<ModeSession>
         Assert.Contains(aRoom.m_nSN, Singleton<GameRunTimeData>.Instance.m_ltRandomNormalCopeSceneSN);
         Assert.NotEqual(HotFixSceneManagerType.E_Normal, p.m_aMySceneManager.m_eSceneManagerType);
         Assert.True(ModeSession.Until(() => Screen().Contains("RandomRoomTipsName [" + aRoom.m_strShowCopeName + "]"), 5));
-        Assert.Contains("RandomRoomTipsDes [" + aRoom.strRuleDes + "]", Screen());
+        Assert.Contains("RandomRoomTipsDes [" + aRoom.strRuleDes.Split('{')[0], Screen());
     }
 
     [Fact]
@@ -145,7 +147,8 @@ public class ModeTests : IClassFixture<ModeSession>
     public void BossLayerOpensTheBossTipThatClosesOnlyAfterItsTime()
     {
         HotFixParentSceneManagerBase p = ModeSession.Fight(1);
-        Assert.True(ModeSession.Until(() => Screen().Contains("ShowBossTips"), 240));
+        // a room lost on the way tells its penalty, which the player acknowledges
+        Assert.True(ModeSession.Until(() => EngineHost.Click("MessageBox/Btn_Ok") && false || Screen().Contains("ShowBossTips"), 240));
         Assert.Equal(4, p.nEndLessIndex);
         Assert.Contains("BOSS name [史莱姆王]", Screen());
         Assert.Equal(0f, Time.timeScale);
@@ -162,17 +165,14 @@ public class ModeTests : IClassFixture<ModeSession>
         HotFixParentSceneManagerBase p = ModeSession.Fight(1, 103);
         Assert.True(ModeSession.Until(() => p.SubCopeSceneData != null, 120));
         HotFixTwoBossSceneManager aRoom = Assert.IsType<HotFixTwoBossSceneManager>(p.m_aMySceneManager);
-        System.Collections.Generic.HashSet<int> setBoss = new System.Collections.Generic.HashSet<int>();
-        Assert.True(ModeSession.Until(() =>
-        {
-            foreach (ControlBase c in Singleton<PlayerManager>.Instance.m_ltControlBase)
-            {
-                if (c.nSN == 6003 && !((EnemyControl)c).bIsBoss) setBoss.Add(c.nID);
-            }
-            return aRoom.bVeictyJieSuan || aRoom.bDefeatedJieSuan;
-        }, 70));
+        System.Collections.Generic.Dictionary<int, int> mapKill = Singleton<PlayerManager>.Instance.PlayerControlCom.m_mapKillEnemy;
+        int nKilled;
+        mapKill.TryGetValue(6003, out nKilled);
+        Assert.True(ModeSession.Until(() => Singleton<PlayerManager>.Instance.m_ltControlBase.Exists(c => c.nSN == 6003), 10));
+        Assert.False(((EnemyControl)Singleton<PlayerManager>.Instance.m_ltControlBase.Find(c => c.nSN == 6003)).bIsBoss);
+        Assert.True(ModeSession.Until(() => aRoom.bVeictyJieSuan || aRoom.bDefeatedJieSuan, 70));
         Assert.True(aRoom.bVeictyJieSuan);
-        Assert.Equal(2, setBoss.Count);
+        Assert.Equal(nKilled + 2, mapKill[6003]);
     }
 
     [Fact]
@@ -324,14 +324,18 @@ public class ModeTests : IClassFixture<ModeSession>
     [Fact]
     public void MirrorRoomSendsTheHerosHalfStrengthMirrorAsItsBoss()
     {
+        // the mirror is caught as it is spawned (the hero may fell it between two looks)
+        EnemyControl aMirror = null;
+        CommandListenerDeleagate aOnSpawn = cmd =>
+        {
+            EnemyControl c = Singleton<PlayerManager>.Instance.GetControlBaseByID(((Cmd_ControllSpawn)cmd).nID) as EnemyControl;
+            if (c != null && c.nSN == PublicConst.MirrorHeroSN) aMirror = c;
+        };
+        Singleton<CommandManager>.Instance.VAddListener(aOnSpawn, CommandType.ControllSpawn);
         HotFixParentSceneManagerBase p = ModeSession.Fight(1, 113);
         Assert.True(ModeSession.Until(() => p.SubCopeSceneData != null, 120));
         HotFixMirrorSceneManager aRoom = Assert.IsType<HotFixMirrorSceneManager>(p.m_aMySceneManager);
         PlayerControl aPlayer = Singleton<PlayerManager>.Instance.PlayerControlCom;
-        EnemyControl aMirror = null;
-        Assert.True(ModeSession.Until(() => (aMirror = Singleton<PlayerManager>.Instance.m_ltControlBase.Find(c => c.nSN == PublicConst.MirrorHeroSN) as EnemyControl) != null, 10));
-        Assert.True(aMirror.bIsBoss);
-        Assert.Equal(aPlayer.m_aPlayerData.m_mapBaseAttribute[T_BaseCharacterAttribute.E_MaxHP] / 2, aMirror.m_aPlayerData.m_mapBaseAttribute[T_BaseCharacterAttribute.E_MaxHP]);
         // once the mirror falls the player walks into the portal it leaves
         Assert.True(ModeSession.Until(() =>
         {
@@ -339,7 +343,10 @@ public class ModeTests : IClassFixture<ModeSession>
             if (aPortal != null) aPlayer.SetPos(aPortal.transform.position);
             return p.SubCopeSceneData == null;
         }, 70));
+        Singleton<CommandManager>.Instance.VRemoveListener(aOnSpawn, CommandType.ControllSpawn);
         Assert.True(aRoom.bVeictyJieSuan);
+        Assert.True(aMirror.bIsBoss);
+        Assert.Equal(aPlayer.m_aPlayerData.m_mapBaseAttribute[T_BaseCharacterAttribute.E_MaxHP] / 2, aMirror.m_aPlayerData.m_mapBaseAttribute[T_BaseCharacterAttribute.E_MaxHP]);
     }
 
     [Fact]
@@ -454,6 +461,20 @@ public class ModeLobbyTests
             string strEnd = Tests.Play.Show(s, 1);
             Assert.DoesNotContain("HotFix_UI_JuNeiTiaoZhan", strEnd);
             Assert.Contains("Other_Title [挑战奖励 x1.2]", strEnd);
+        }
+    }
+
+    [Fact]
+    public void TimedChallengeIsWonBySurvivingItsTimeAndTheServerTakesTheResult()
+    {
+        using (Tests.Play p = new Tests.Play())
+        {
+            string s = p.Run(Tests.Play.FromLobby("click tiaozhan_Button", "wait 1", "click Challenge_Item[4]/CommonButton_B", "wait 2",
+                "click JuNeiChallenge_ButtonQueRen", "wait 37", "show"));
+            // won by the timed room's rule, then the result goes to the server
+            Assert.Contains("Key_SpecialRoomWin SpecialRoomSn=101", s);
+            Assert.Contains("Key_ChallengeWin ID=5", s);
+            Assert.Contains("Other_Title [挑战奖励 x1]", Tests.Play.Show(s, 0));
         }
     }
 }

@@ -13,7 +13,9 @@ namespace Server
     public class PlayerState
     {
         public const int GROUP_NUM = 5, GROUP_SLOT = 4;
-        const int BOTTLE_NUM = 4, CHALLENGE_NUM = 3, MAIN_TASK_SHOWN = 2;
+        const int BOTTLE_NUM = 4, MAIN_TASK_SHOWN = 2;
+        // the challenge qualities the challenge screen names (普通, 稀有, 史诗, 传说)
+        const int CHALLENGE_QUA_NUM = 4;
         const long START_GOLD = 1000, START_DIAMOND = 100;
         // talent dust for a talent drawn when its skill has no free slot
         const int TALENT_DUST = 5;
@@ -92,16 +94,16 @@ namespace Server
             a.nLv = a.nMaxLv = aFirst.nLv;
             a.UnlockTemples();
 
-            // challenges: one per quality from the lowest, factors and finish conditions in turn
+            // challenges: one per finish condition, qualities from the lowest and factors in turn
             List<DesignChallengeFactor> ltPlus = d.m_ltChallengeFactor.FindAll(f => f.bPlus);
             List<DesignChallengeFactor> ltSub = d.m_ltChallengeFactor.FindAll(f => !f.bPlus);
-            for (int i = 0; i < CHALLENGE_NUM; i++)
+            for (int i = 0; i < d.m_ltChallengeFinishCondition.Count; i++)
             {
                 ChallengeVO c = new ChallengeVO
                 {
                     Id = i + 1,
-                    Quality = i,
-                    TargetId = d.m_ltChallengeFinishCondition[i % d.m_ltChallengeFinishCondition.Count].m_nSN,
+                    Quality = i % CHALLENGE_QUA_NUM,
+                    TargetId = d.m_ltChallengeFinishCondition[i].m_nSN,
                     Status = T_State.E_State_GoIng,
                 };
                 if (ltPlus.Count > 0)

@@ -8,7 +8,8 @@ public class CopeSceneData : DesignDataBase
 {
     public T_CopeSceneType m_eCopeSceneType;
     public T_BossCopeSceneType m_eBossCopeSceneType;
-    public string m_strSceneName;
+    // 战斗都在 Fight 场景里打（房间的数据没有写场景名）
+    public string m_strSceneName = "Fight";
     public string m_strMapPreferName;
     public string m_strShowCopeName;
     public string strRuleDes;

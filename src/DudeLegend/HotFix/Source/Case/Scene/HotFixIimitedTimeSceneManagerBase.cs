@@ -273,6 +273,11 @@ namespace HotFix
 
         public override void OnVicetyFun()
         {
+            if (Singleton<ChallengeDataManager>.Instance.m_aCurChallengeData != null)
+            {
+                base.OnVicetyFun();
+                return;
+            }
             GameEndFun();
             RandomSkill();
             ShowRewardUI(null);
