@@ -470,11 +470,14 @@ public class ModeLobbyTests
         using (Tests.Play p = new Tests.Play())
         {
             string s = p.Run(Tests.Play.FromLobby("click tiaozhan_Button", "wait 1", "click Challenge_Item[4]/CommonButton_B", "wait 2",
-                "click JuNeiChallenge_ButtonQueRen", "wait 37", "show"));
+                "click JuNeiChallenge_ButtonQueRen", "wait 37", "show", "click Reward_ButtonBack", "wait 4", "show"));
             // won by the timed room's rule, then the result goes to the server
             Assert.Contains("Key_SpecialRoomWin SpecialRoomSn=101", s);
             Assert.Contains("Key_ChallengeWin ID=5", s);
             Assert.Contains("Other_Title [挑战奖励 x1]", Tests.Play.Show(s, 0));
+            // back in the lobby, its guide (left open when the fight began) points at the new lobby's buttons
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(Tests.Play.Show(s, 1), "UI_HotFix_Lobby"));
+            Assert.DoesNotContain("Exception", s);
         }
     }
 }

@@ -189,7 +189,7 @@ namespace HotFix
                 return;
             }
 
-            if (m_strCurSelectName != aGuideData.m_aSelectName || m_strCurParentSelectName != aGuideData.m_aParentSelectName)
+            if (m_strCurSelectName != aGuideData.m_aSelectName || m_strCurParentSelectName != aGuideData.m_aParentSelectName || null == m_aCurSelectObj)
             {
                 GameObject aNoAtHomeToUI = null;
                 if (null != m_aCurSelectObj)
