@@ -65,6 +65,9 @@ namespace Tests
                 string strLobby = Show(s, 3);
                 Assert.DoesNotContain("MainUI", strLobby);
                 Assert.Contains("ChuangGuan_WorldLv [第1世界第2层]", strLobby);
+                // the stage's monster preview (its view also named the boss tip's picture in the fight)
+                Assert.Contains("GuaiWu_ShiLaiMu", strLobby);
+                Assert.DoesNotContain("Exception", s);
             }
         }
 

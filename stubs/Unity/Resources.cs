@@ -22,7 +22,9 @@ namespace UnityEngine
         // scene: instantiate it to use it. Any other asset type gives a blank asset named after the file.
         public static T Load<T>(string path) where T : Object
         {
-            if (!s_mapAsset.TryGetValue(path, out Object aAsset))
+            // one asset per path and type: a view and a sprite may be asked for under the same path
+            string strKey = typeof(T).Name + ":" + path;
+            if (!s_mapAsset.TryGetValue(strKey, out Object aAsset))
             {
                 if (typeof(T) == typeof(GameObject))
                 {
@@ -34,7 +36,7 @@ namespace UnityEngine
                     aAsset = (Object)Activator.CreateInstance(typeof(T), true);
                     aAsset.name = Path.GetFileNameWithoutExtension(path);
                 }
-                s_mapAsset[path] = aAsset;
+                s_mapAsset[strKey] = aAsset;
             }
             return aAsset as T;
         }
