@@ -260,6 +260,9 @@ public class ModeTests : IClassFixture<ModeSession>
     [Fact]
     public void SwordsmanRoomIsDecidedByWhichSideFallsFirst()
     {
+        // the swordsmen's skill steps up every interval: five skills in a row from the configured one
+        int nFirst = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltShenJianShouSkill[0];
+        for (int i = 0; i < 5; i++) Assert.NotNull(Singleton<GameRunTimeData>.Instance.GetSkillDataBySN(nFirst + i));
         ReplacedHeroRoom(110, typeof(HotFixShenjianshouSceneManager), 1);
     }
 
