@@ -148,7 +148,11 @@ public class ModeTests : IClassFixture<ModeSession>
     {
         HotFixParentSceneManagerBase p = ModeSession.Fight(1);
         // a room lost on the way tells its penalty, which the player acknowledges
-        Assert.True(ModeSession.Until(() => EngineHost.Click("MessageBox/Btn_Ok") && false || Screen().Contains("ShowBossTips"), 240));
+        Assert.True(ModeSession.Until(() =>
+        {
+            EngineHost.Click("MessageBox/Btn_Ok");
+            return Screen().Contains("ShowBossTips");
+        }, 240));
         Assert.Equal(4, p.nEndLessIndex);
         Assert.Contains("BOSS name [史莱姆王]", Screen());
         Assert.Equal(0f, Time.timeScale);
