@@ -405,6 +405,38 @@ public class ModeTests : IClassFixture<ModeSession>
     }
 
     [Fact]
+    public void BossHuntEndlessAndTowerDefenceComeAsRoomsOfAStageAndTheStageGoesOnAfterThem()
+    {
+        foreach (int nSN in new[] { 6, 8, 9 })
+        {
+            Assert.Contains(nSN, Singleton<GameRunTimeData>.Instance.m_ltRandomNormalCopeSceneSN);
+            HotFixParentSceneManagerBase p = ModeSession.Fight(1, nSN);
+            Assert.True(ModeSession.Until(() => p.SubCopeSceneData != null, 120));
+            HotFixMySceneManager aRoom = p.m_aMySceneManager;
+            Assert.True(ModeSession.Until(() => Singleton<PlayerManager>.Instance.GetEnemyWaveCount() > 0, 10));
+            var ltEnemy = Singleton<PlayerManager>.Instance.m_ltControlBase.FindAll(c => c is EnemyControl);
+            if (nSN == 6)
+            {
+                // the hunt's one boss, alone
+                Assert.IsType<HotFixBossSceneManager>(aRoom);
+                Assert.Equal(p.SubCopeSceneData.nBossSN, Assert.Single(ltEnemy).nSN);
+            }
+            else if (nSN == 8)
+            {
+                Assert.IsType<HotFixRealWujinSceneManager>(aRoom);
+            }
+            else
+            {
+                // tower defence: they come in from the right edge
+                Assert.IsType<HotFixTaFangSceneManager>(aRoom);
+                Assert.All(ltEnemy, c => Assert.True(c.transform.position.x > 20));
+            }
+            Assert.True(ModeSession.Until(() => { EngineHost.Click("Btn_Choice1"); return p.SubCopeSceneData == null; }, 60));
+            Assert.Contains("Text_Layer [第4层]", Screen());
+        }
+    }
+
+    [Fact]
     public void MagicStoneRoomIsWonOnceTheStonesAreGathered()
     {
         HotFixParentSceneManagerBase p = ModeSession.Fight(1, 105);
