@@ -100,6 +100,11 @@ public class ModeTests : IClassFixture<ModeSession>
         CopeSceneData aRoom = p.SubCopeSceneData;
         Assert.Contains(aRoom.m_nSN, Singleton<GameRunTimeData>.Instance.m_ltRandomNormalCopeSceneSN);
         Assert.NotEqual(HotFixSceneManagerType.E_Normal, p.m_aMySceneManager.m_eSceneManagerType);
+        if (aRoom.m_nSN < 100)
+        {
+            // the boss hunt, endless and tower defence copes start without a rule tip
+            return;
+        }
         Assert.True(ModeSession.Until(() => Screen().Contains("RandomRoomTipsName [" + aRoom.m_strShowCopeName + "]"), 5));
         Assert.Contains("RandomRoomTipsDes [" + aRoom.strRuleDes.Split('{')[0], Screen());
     }
