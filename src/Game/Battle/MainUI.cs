@@ -130,6 +130,7 @@ public class MainUI
         if (m_bRandomRoomTip)
         {
             m_aRandomRoomTip.Release();
+        }
         if (m_aBossTip.m_aBG != null)
         {
             // 它的 Close 要用到界面，没打开过的不用关
@@ -137,7 +138,6 @@ public class MainUI
         }
         m_aChangeScene.Release();
         m_aChallengeLook.Release();
-        }
         UnityEngine.Object.Destroy(m_aUIObj);
     }
 
