@@ -166,6 +166,18 @@ public class ModeTests : IClassFixture<ModeSession>
         Assert.Contains("ShowBossTips", Screen());
         Assert.True(ModeSession.Until(() => !Screen().Contains("ShowBossTips"), 5));
         Assert.Equal(1f, Time.timeScale);
+
+        // the boss falls and leaves its portal; the player walks round a wall that stands straight between them
+        Assert.True(ModeSession.Until(() => GameObject.Find("Portal") != null, 60));
+        Vector3 vPortal = GameObject.Find("Portal").transform.position;
+        MapManager aMap = Singleton<MapManager>.Instance;
+        int nSide = vPortal.x < aMap.nWidth / 2 ? 1 : -1;
+        for (int x = 1; x < aMap.nWidth - 1; x++)
+            for (int y = 1; y < aMap.nHeight - 1; y++)
+                aMap.m_arrGrid[x, y] = x == (int)vPortal.x + 2 * nSide && Math.Abs(y - (int)vPortal.y) <= 2 ? 1 : 0;
+        aMap.SaveSDF();
+        Singleton<PlayerManager>.Instance.PlayerControlCom.SetPos(new Vector3(vPortal.x + 4.5f * nSide, vPortal.y, 0));
+        Assert.True(ModeSession.Until(() => p.nEndLessIndex == 5, 30));
     }
 
     [Fact]

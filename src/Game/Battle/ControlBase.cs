@@ -225,11 +225,12 @@ public class ControlBase
     }
 
     /// <summary>
-    /// 朝目标点走一步，不出地图、不进墙
+    /// 朝目标点走一步，不出地图、不进墙；有墙挡着时绕过去
     /// </summary>
     protected void MoveTo(Vector2 vTarget, float fDeltaTime)
     {
         Vector2 vPos = GetPos();
+        vTarget = Singleton<MapManager>.Instance.NextStep(vPos, vTarget);
         float fDist = Vector2.Distance(vPos, vTarget);
         float fStep = System.Math.Min(m_aPlayerData.CurMoveSpeed * fDeltaTime, fDist);
         if (fStep <= 0)

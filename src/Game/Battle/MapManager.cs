@@ -77,6 +77,55 @@ public class MapManager : Singleton<MapManager>
         return m_arrSDF != null ? m_arrSDF[x, y] > 0 : m_arrGrid[x, y] != 1;
     }
 
+    /// <summary>
+    /// 从 vFrom 去 vTo 先朝哪走：直线上没有墙就直走；否则沿格子的最短路走向下一格的中心（走不到时直走）
+    /// </summary>
+    public Vector2 NextStep(Vector2 vFrom, Vector2 vTo)
+    {
+        float fDist = Vector2.Distance(vFrom, vTo);
+        bool bClear = true;
+        for (float f = 0; bClear && f < fDist; f += 0.25f)
+        {
+            bClear = CanWalk(new Vector2(vFrom.x + (vTo.x - vFrom.x) * f / fDist, vFrom.y + (vTo.y - vFrom.y) * f / fDist));
+        }
+        if (m_arrGrid == null || bClear || !CanWalk(vFrom) || !CanWalk(vTo))
+        {
+            return vTo;
+        }
+        // 从终点那格往外一圈圈数步数，直到起点那格
+        int[,] arrStep = new int[nWidth, nHeight];
+        Queue<Vector2Int> queue = new Queue<Vector2Int>();
+        queue.Enqueue(new Vector2Int((int)vTo.x, (int)vTo.y));
+        arrStep[(int)vTo.x, (int)vTo.y] = 1;
+        int[] arrDX = { 1, -1, 0, 0 };
+        int[] arrDY = { 0, 0, 1, -1 };
+        while (queue.Count > 0 && arrStep[(int)vFrom.x, (int)vFrom.y] == 0)
+        {
+            Vector2Int v = queue.Dequeue();
+            for (int i = 0; i < 4; i++)
+            {
+                int x = v.x + arrDX[i];
+                int y = v.y + arrDY[i];
+                if (CanWalk(new Vector2(x + 0.5f, y + 0.5f)) && arrStep[x, y] == 0)
+                {
+                    arrStep[x, y] = arrStep[v.x, v.y] + 1;
+                    queue.Enqueue(new Vector2Int(x, y));
+                }
+            }
+        }
+        int nFromX = (int)vFrom.x, nFromY = (int)vFrom.y;
+        for (int i = 0; i < 4 && arrStep[nFromX, nFromY] > 0; i++)
+        {
+            int x = nFromX + arrDX[i];
+            int y = nFromY + arrDY[i];
+            if (CanWalk(new Vector2(x + 0.5f, y + 0.5f)) && arrStep[x, y] == arrStep[nFromX, nFromY] - 1)
+            {
+                return new Vector2(x + 0.5f, y + 0.5f);
+            }
+        }
+        return vTo;
+    }
+
     // 拉回到四周墙以内
     public Vector3 ClampInMap(Vector3 vPos)
     {
