@@ -149,10 +149,12 @@ namespace Tests
             string strRefused = Play.Show(s, 0);
             Assert.Contains("Item_Text [Lv.1  英雄等级上限 3  技能等级上限 3  可领取]", strRefused);
             Assert.Contains("Text_Msg [世界等级未达到 Lv.2]", strRefused);
+            Assert.Contains("hero_ButtonWorld (button)\n      worldExpRedPoint", strRefused);
             string strClaimed = Play.Show(s, 1);
             Assert.Contains("Item_Text [Lv.1  英雄等级上限 3  技能等级上限 3  已领取]", strClaimed);
             Assert.Contains("Item_Name [<color=#b460ff>钻石</color>]", strClaimed);
             Assert.Contains("zuanshi_Text_num [120]", strClaimed);
+            Assert.DoesNotContain("worldExpRedPoint", strClaimed);
         }
     }
 }
