@@ -20,12 +20,14 @@ namespace Tests
             string strList = Play.Show(s, 0);
             Assert.Contains("Right_Hero_Name [剑士]", strList);
             Assert.Contains("Details_Name [生命]\n          Details_Value [1000]", strList);
+            Assert.Contains("Details_Name [攻击]\n          Details_Value [100]", strList);
+            Assert.Contains("Details_Name [暴击]\n          Details_Value [10%]", strList);
             Assert.Contains("Hero_Lv [1]", strList);
             Assert.Contains("Hero_Slider_Num [2/2]", strList);
             Assert.Contains("Hero_Item_1", strList);
             string strTalent = Play.Show(s, 1);
             Assert.Contains("Toggle_ShuXing [off]", strTalent);
-            Assert.Contains("Talent_GameObject_Name [Lv2 攻击+10]", strTalent);
+            Assert.Contains("TalentGameObject_Icon <suo>\n          Talent_GameObject_Name [Lv2 攻击+10]", strTalent);
             Assert.DoesNotContain("Attribute_Details", strTalent);
             Assert.Contains("Hero_StoryUI\n    StoryUI_ButtonBack (button)\n    Story_Text [    剑士的故事", Play.Show(s, 2));
         }
@@ -53,9 +55,11 @@ namespace Tests
             string strUp = Play.Show(s, 0);
             Assert.Contains("CaiLiaoRealIcon <hero101>\n        CaiLiaoNum [2/2]", strUp);
             Assert.Contains("CaiLiaoNum [1000/200]", strUp);
+            Assert.Contains("TiaoMuItemName [攻击]\n        UpTiaoMuUpValue [+10]", strUp);
             string strDone = Play.Show(s, 1);
             Assert.Contains("Text_Msg [英雄升级成功]", strDone);
             Assert.Contains("Hero_Lv [2]", strDone);
+            Assert.Contains("Details_Name [攻击]\n          Details_Value [110]", strDone);
             Assert.Contains("CurHero_CardNumber [0/4]", strDone);
             Assert.Contains("JinBi_Num [800]", strDone);
             Assert.DoesNotContain("UI_HotFix_Common_Up", strDone);

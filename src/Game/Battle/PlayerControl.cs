@@ -51,8 +51,8 @@ public class PlayerControl : ControlBase
         map[T_BaseCharacterAttribute.ATTACK] = aData.m_nMaxAttack;
         map[T_BaseCharacterAttribute.E_MaxMP] = aData.m_nMaxMp;
         map[T_BaseCharacterAttribute.RevertMp] = aData.m_nRevertMp;
-        // 英雄表的暴击率是百分数
-        map[T_BaseCharacterAttribute.Crit] = aData.m_nCrit / 100f;
+        // 英雄表的暴击率是小数（0.1 即 10%）
+        map[T_BaseCharacterAttribute.Crit] = aData.m_nCrit;
         map[T_BaseCharacterAttribute.CritValue] = aData.m_nCritValue;
         map[T_BaseCharacterAttribute.ATTACKSPEED] = aData.m_nAttackSpeed;
         map[T_BaseCharacterAttribute.MoveSpeed] = aData.m_nMoveSpeed;

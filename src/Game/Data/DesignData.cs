@@ -84,7 +84,7 @@ public class DesignPlayerPawnData : DesignPawnData
     public float m_nMaxAttack;
     public float m_nMaxMp;
     public int m_nRevertMp;
-    public int m_nCrit;
+    public float m_nCrit;
     public float m_nCritValue;
     public float m_nAttackSpeed;
     public float m_nMoveSpeed;
