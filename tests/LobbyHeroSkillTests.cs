@@ -97,13 +97,14 @@ namespace Tests
         public void SkillGroupSwitchAndPlacingASkill()
         {
             string s = Run(new[] { "click bottombg_skill/Button", "wait 1", "show", "toggle CurSkillGroup_2 on", "wait 1", "show",
-                "click SkillCard_Item_3", "wait 0.3", "click CurSkill_ButtonShangZhen", "wait 0.3", "click ShangZhenUI_Skill_2", "wait 1", "show" });
+                "click SkillCard_Item_3", "wait 0.3", "click CurSkill_ButtonShangZhen", "wait 0.3", "show", "click ShangZhenUI_Skill_2", "wait 1", "show" });
             Assert.Contains("Skill_4_Button\n        Image <skill1004>", Play.Show(s, 0));
             string strGroup2 = Play.Show(s, 1);
             Assert.Contains("CurSkillGroup_1 [off]", strGroup2);
             Assert.Contains("CurSkillGroup_2 [on]", strGroup2);
             Assert.DoesNotContain("Image <skill100", strGroup2);
-            string strPlaced = Play.Show(s, 2);
+            Assert.Contains("Lv_Text [1]\n    SkillCard_name [火球]", Play.Show(s, 2));
+            string strPlaced = Play.Show(s, 3);
             Assert.Contains("Skill_2_Button\n        Image <skill1001>", strPlaced);
             Assert.Contains("CurSkill_GameObjectYiShangZhen", strPlaced);
             Assert.DoesNotContain("Skill_ShangZhenUI", strPlaced);

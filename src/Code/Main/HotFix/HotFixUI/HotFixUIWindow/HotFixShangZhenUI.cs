@@ -115,6 +115,7 @@ namespace HotFix
                 }
                 m_aShangZhenUI_Skill[i].GetComponent<Image>().sprite = Singleton<UIManager>.Instance.SetSpriteFromSpriteAtlas(data.SkillIconPath);
             }
+            SetSkillCardData();
         }
         /// <summary>
         /// 设置技能卡牌信息
