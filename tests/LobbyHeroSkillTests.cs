@@ -135,13 +135,15 @@ namespace Tests
         [Fact]
         public void TalentDetailOpensFromAFilledSlot()
         {
-            string s = Run(Play.Give(5, 2001, 1, 1), new[] { "click bottombg_skill/Button", "wait 1", "click SkillCard_Item_3", "wait 0.3",
-                "toggle Toggle_TianFu on", "wait 0.3", "click SoltNum2/TianFuItem_Button", "wait 0.3", "show", "click Btn_Ok",
+            string s = Run(Play.Give(5, 2001, 1, 1), new[] { "click bottombg_skill/Button", "wait 1", "click SkillCard_Item_0", "wait 0.3",
+                "toggle Toggle_TianFu on", "wait 0.3", "click SoltNum1/TianFuItem_Button", "wait 0.3", "show", "click Btn_Ok",
+                "click SkillCard_Item_3", "wait 0.3", "click SoltNum2/TianFuItem_Button", "wait 0.3", "show", "click Btn_Ok",
                 "click SoltNum1/TianFuItem_Button", "wait 0.5", "show" });
-            string strEmpty = Play.Show(s, 0);
-            Assert.Contains("SoltNum1\n        TianFuItem_Cao <tian_fu_cao_1>\n        TianFuItem_BaoShi <tian_fu_bao_shi_1>", strEmpty);
-            Assert.Contains("Text_Msg [天赋未解锁]", strEmpty);
-            string strDetail = Play.Show(s, 1);
+            Assert.Contains("Text_Msg [天赋槽为空]", Play.Show(s, 0));
+            string strLocked = Play.Show(s, 1);
+            Assert.Contains("SoltNum1\n        TianFuItem_Cao <tian_fu_cao_1>\n        TianFuItem_BaoShi <tian_fu_bao_shi_1>", strLocked);
+            Assert.Contains("Text_Msg [天赋未解锁]", strLocked);
+            string strDetail = Play.Show(s, 2);
             Assert.Contains("UI_HotFix_Common_TianFu", strDetail);
             Assert.Contains("TianFu_TextXiangQing [天赋1（第1阶）]", strDetail);
         }
