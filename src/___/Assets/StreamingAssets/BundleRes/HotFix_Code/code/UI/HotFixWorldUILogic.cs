@@ -92,7 +92,7 @@ namespace HotFix
             PlayerLvGetReward_S2C aS2C = PlayerLvGetReward_S2C.Parser.ParseFrom(obj.Bytes);
             Singleton<GameData>.Instance.m_aSaveData.ltWorldRewardRecieve.Add(aS2C.Sn);
             Singleton<GameData>.Instance.InitListWorldSaveData();
-            HotFixSingleton<RedManager>.Instance.SetInvoke("Lobby.worldExp", Singleton<GameData>.Instance.m_aSaveData.ltWorldLvRewardSaveData.FindAll(a => a.bCanReceive && !a.bReceived).Count);
+            HotFixSingleton<RedManager>.Instance.InitRedSystem();
             m_aWorldLoopScroll.RefreshCells();
         }
     }
