@@ -35,10 +35,10 @@ namespace Tests
             return Regex.Match(strShow, @"Text_Layer \[(.*?)\]").Groups[1].Value;
         }
 
+        // where play stands after the guide's first fight and the skill steps the lobby leads through after it
         static void PastGuide(PlayerState a)
         {
-            a.mapClientSave[ClientSaveDataKey.Key_Guideover] = "1";
-            a.mapClientSave[ClientSaveDataKey.Key_Guide] = (int)T_GuideStep.Fight + ":" + (int)T_GuideStep.GuideNewHomenKaiBao1;
+            a.mapClientSave[ClientSaveDataKey.Key_Guide] = "1:4:2:3:";
         }
 
         [Fact]
@@ -108,21 +108,29 @@ namespace Tests
         }
 
         [Fact]
-        public void ContinueLastFightResumesTheSavedLayer()
+        public void ContinueLastFightResumesTheSavedLayerOfAChallengeThatThenEndsAsTheChallenge()
         {
             using (Play p = new Play())
             {
                 PlayerState aPlayer = null;
                 p.m_aServer.OnNewPlayer = a => { aPlayer = a; PastGuide(a); };
-                p.Run(Lines(StartStage, new[] { "wait 35", "show" }));
+                // the stage challenge (from layer 5 on), left before its layer is won
+                p.Run(Lines(new[] { "click tiaozhan_Button", "wait 1", "click Challenge_Item/CommonButton_B", "wait 2",
+                    "click JuNeiChallenge_ButtonQueRen", "wait 8" }));
                 Assert.NotNull(aPlayer.aFightSave);
+                Assert.Equal(1, aPlayer.aFightSave.SaveRunTimeChallengData.Id);
                 int nLayer = aPlayer.aFightSave.EndLessIndex + 1;
                 Assert.True(nLayer >= 2);
 
-                string s = p.Run(Lines(new[] { "click chuangguan_Button", "wait 0.5", "show", "click Btn_Ok", "wait 3", "show" }));
+                string s = p.Run(Lines(new[] { "click chuangguan_Button", "wait 0.5", "show", "click Btn_Ok", "wait 3", "show",
+                    "click JuNeiChallenge_ButtonQueRen", "click Btn_Menu", "click SheZhi_ButtonGameOver", "wait 3", "show" }));
                 Assert.Contains("Text_Msg [继续上次战斗]", Show(s, 0));
                 Assert.DoesNotContain("UI_HotFix_ChuangGuan", Show(s, 0));
                 Assert.Equal("第" + nLayer + "层", Layer(Show(s, 1)));
+                // given up, it ends as the challenge it was, not as a stage
+                Assert.Contains("Key_ChallengeFail ID=1", s);
+                Assert.Contains("TitleText [挑战失败]", Show(s, 2));
+                Assert.DoesNotContain("Key_ChuangGuanfail", s);
             }
         }
 

@@ -535,12 +535,12 @@ public static class MyTools
     }
 
     /// <summary>
-    /// 第二场引导战斗：打完了首场，还没走到开宝箱引导
+    /// 第二场引导战斗：打完了首场，大厅接着的选技能引导还没走完
     /// </summary>
     public static bool bGuideSecondFight()
     {
         GameData aGameData = Singleton<GameData>.Instance;
-        return aGameData.HavGuideStep((int)T_GuideStep.Fight) && !aGameData.HavGuideStep((int)T_GuideStep.GuideNewHomenKaiBao1);
+        return aGameData.HavGuideStep((int)T_GuideStep.Fight) && !aGameData.HavGuideStep((int)T_GuideStep.GuideStepClearSkill);
     }
 
     /// <summary>

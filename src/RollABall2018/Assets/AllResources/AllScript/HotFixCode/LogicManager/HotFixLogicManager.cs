@@ -788,6 +788,9 @@ namespace HotFix
             PublicConst.m_eCurSceneType = PublicConst.m_aCurCopeScene.m_eCopeSceneType;
             PublicConst.m_nCurCopeSceneIndex = Singleton<GameData>.Instance.m_aSaveRunTimeData.m_nCurCopeSceneIndex;
             PublicConst.bLoopNormal = aRunTimSaveData.bLoopNormal; PublicConst.CurNormalMainLv = aRunTimSaveData.CurNormalMainLv; PublicConst.CurNormalLv = aRunTimSaveData.CurNormalLv;
+            SaveRunTimeChallengData aChallenge = aRunTimSaveData.aSaveRunTimeChallengData;
+            Singleton<ChallengeDataManager>.Instance.SetCurChallengeData(aChallenge != null ? aChallenge.nID : 0);
+            Singleton<ChallengeDataManager>.Instance.ChangeChallengeState(aChallenge != null && aChallenge.bRunTimeFinish ? T_State.Challenge_Achieve : T_State.E_State_GoIng);
 
             Cmd_StartGame aCreateFS = new Cmd_StartGame();
             HotFixSingleton<HotFixCommandManager>.Instance.VTriggerCommand(aCreateFS);
