@@ -78,14 +78,15 @@ namespace Tests
             {
                 PlayerState aPlayer = null;
                 p.m_aServer.OnNewPlayer = a => aPlayer = a;
-                // the guide's first fight can't be given up
-                string s = p.Run(Lines(StartStage, new[] { "wait 3", "click Btn_Menu", "click SheZhi_ButtonGameOver", "wait 0.5", "show" }));
+                // the guide's first fight can't be given up; music and sound are turned off
+                string s = p.Run(Lines(StartStage, new[] { "wait 3", "click Btn_Menu", "click SheZhi_ButtonGameOver", "wait 0.5", "show",
+                    "click Btn_Ok", "click Toggle_SheZhi", "toggle SheZhi_ToggleBGM off", "toggle SheZhi_ToggleYinXiao off" }));
                 Assert.Contains("Text_Msg [新手引导战斗中不能放弃]", Show(s, 0));
                 Assert.Contains("UI_Fix_MainMenu", Show(s, 0));
 
                 PastGuide(aPlayer);
                 s = p.Run(Lines(StartStage, new[] { "wait 6", "click Btn_Menu", "wait 0.5", "show", "wait 4", "show",
-                    "click Toggle_SheZhi", "toggle SheZhi_ToggleBGM off", "show", "click MainMenu_ButtonBack", "wait 12", "show",
+                    "click Toggle_SheZhi", "show", "click MainMenu_ButtonBack", "wait 12", "show",
                     "click Btn_Menu", "click SheZhi_ButtonGameOver", "wait 3", "show",
                     "click Reward_ButtonBack", "wait 4", "click chuangguan_Button", "wait 1", "show" }));
                 string strOpen = Show(s, 0), strLater = Show(s, 1);
@@ -93,9 +94,11 @@ namespace Tests
                 // paused: nothing moves while the menu is open
                 Assert.Equal(Regex.Match(strOpen, @"Text_HP \[.*?\]\s+Text_Gold \[.*?\]").Value, Regex.Match(strLater, @"Text_HP \[.*?\]\s+Text_Gold \[.*?\]").Value);
                 Assert.Equal(Layer(strOpen), Layer(strLater));
+                // the settings kept from the last time
                 string strSetting = Show(s, 2);
                 Assert.Contains("Toggle_ShuXing [off]", strSetting);
                 Assert.Contains("SheZhi_ToggleBGM [off]", strSetting);
+                Assert.Contains("SheZhi_ToggleYinXiao [off]", strSetting);
                 // closed: the fight goes on
                 Assert.DoesNotContain("UI_Fix_MainMenu", Show(s, 3));
                 Assert.NotEqual(Regex.Match(strOpen, @"Text_HP \[.*?\]\s+Text_Gold \[.*?\]\s+Text_SceneSkill").Value + Layer(strOpen),

@@ -28,16 +28,15 @@ public class AudioTools : Singleton<AudioTools>
 }
 
 /// <summary>
-/// 音效
+/// 音效（开关在玩家存档里）
 /// </summary>
 public class AudioManager : Singleton<AudioManager>
 {
-    public bool bOpenSound = true;
     private AudioSource m_aSoundSource;
 
     public void PlaySound(string strPath)
     {
-        if (!bOpenSound)
+        if (!Singleton<GameData>.Instance.m_aSaveData.bOpenSound)
         {
             return;
         }

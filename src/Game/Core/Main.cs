@@ -126,15 +126,18 @@ public class Main : MonoBehaviour
         Time.timeScale = m_nPauseCount > 0 ? 0f : 1f;
     }
 
+    // 音效、背景音乐的开关存进玩家存档：设置页打开时读的就是它
     void OnCmdOpenSound(IEngineCommandData cmd)
     {
-        AudioManager.Instance.bOpenSound = (cmd as Cmd_OpenSound).bOpen;
+        Singleton<GameData>.Instance.m_aSaveData.bOpenSound = (cmd as Cmd_OpenSound).bOpen;
+        Singleton<GameData>.Instance.SavePlayerData(true);
     }
 
     void OnCmdOpenBG(IEngineCommandData cmd)
     {
         bool bOpen = (cmd as Cmd_OpenBG).bOpen;
         Singleton<GameData>.Instance.OpenBG = bOpen;
+        Singleton<GameData>.Instance.SavePlayerData(true);
         AudioTools.Instance.SetBGMVolume(bOpen ? 1f : 0f);
     }
 }
