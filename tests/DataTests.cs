@@ -139,7 +139,7 @@ public class DataTests
     [Fact]
     public void ChallengeFactorsComeFromTheSavedIds()
     {
-        Singleton<GameData>.Instance.InitChallengeSaveData(77, T_Quality.Blue, new List<int> { 8001, 8101 }, 9003, T_State.E_State_GoIng);
+        Singleton<GameData>.Instance.InitChallengeSaveData(77, T_Quality.Blue, new List<int> { 8001, 8101 }, 9001, T_State.E_State_GoIng);
         ChallengeDataManager aManager = Singleton<ChallengeDataManager>.Instance;
         aManager.GetChallengeData();
         aManager.SetCurChallengeData(77);
@@ -147,7 +147,8 @@ public class DataTests
         Assert.True(aManager.HasFactorDataTypeKey(T_FactorDataType.E_GoldRate));
         Assert.Equal(5, aManager.GetCurFactorData(T_FactorDataType.T_FactorDataType_Index).fValue);
         Assert.False(aManager.HasFactorDataTypeKey(T_FactorDataType.ForceSkill));
-        Assert.True(aManager.HasFinishConditionTypeKey(T_ChallengeFinishConditionType.LiulianDaluandouShengli));
+        Assert.Equal(9001, aManager.m_aCurChallengeData.m_aFinishCondition.m_nSN);
+        Assert.False(aManager.HasFinishConditionTypeKey(T_ChallengeFinishConditionType.LiulianDaluandouShengli));
 
         aManager.ChangeChallengeState(T_State.Challenge_Achieve);
         Assert.True(aManager.m_aCurChallengeData.bRunTimeFinish);

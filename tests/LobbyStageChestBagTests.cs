@@ -112,23 +112,6 @@ namespace Tests
         }
 
         [Fact]
-        public void ChestOfACompletedChallengeIsClaimedAndThenShownAsReceived()
-        {
-            using (Play p = new Play())
-            {
-                p.m_aServer.OnNewPlayer = a => a.ltChallenge[0].Status = T_State.E_State_Complete;
-                string s = p.Run(Play.FromLobby("click tiaozhan_Button", "wait 1", "show",
-                    "click Challenge_Item/BaoXiangButton", "wait 1", "show",
-                    "click Reward_ButtonBack", "click Challenge_Item/BaoXiangButton", "wait 0.5", "show"));
-                Assert.Contains("Text [已完成]", Play.Show(s, 0));
-                string strClaim = Play.Show(s, 1);
-                Assert.Contains("ShuijinNumText [120]", strClaim);
-                Assert.Matches(@"Item_Num \[20\]", strClaim);
-                Assert.Contains("Text_Msg [奖励已领取]", Play.Show(s, 2));
-            }
-        }
-
-        [Fact]
         public void OpeningTheChestShowsTenRewardsTakesTheKeysThenTooFewKeysIsRefused()
         {
             using (Play p = new Play())

@@ -521,19 +521,27 @@ public class ModeLobbyTests
     }
 
     [Fact]
-    public void TimedChallengeIsWonBySurvivingItsTimeAndTheServerTakesTheResult()
+    public void TimedChallengeIsWonBySurvivingItsTimeThenItsChestIsClaimedOnce()
     {
         using (Tests.Play p = new Tests.Play())
         {
-            string s = p.Run(Tests.Play.FromLobby("click tiaozhan_Button", "wait 1", "click Challenge_Item[4]/CommonButton_B", "wait 2",
-                "click JuNeiChallenge_ButtonQueRen", "wait 37", "show", "click Reward_ButtonBack", "wait 4", "show"));
-            // won by the timed room's rule, then the result goes to the server
+            string s = p.Run(Tests.Play.FromLobby("click tiaozhan_Button", "wait 1", "click Challenge_Item[3]/CommonButton_B", "wait 2",
+                "click JuNeiChallenge_ButtonQueRen", "wait 37", "show", "click Reward_ButtonBack", "wait 4", "show",
+                "click tiaozhan_Button", "wait 1", "show", "click Challenge_Item[3]/BaoXiangButton", "wait 1", "show",
+                "click Reward_ButtonBack", "click Challenge_Item[3]/BaoXiangButton", "wait 0.5", "show"));
+            // won by the timed room's rule, then the result goes to the server, which takes the win as the condition met
             Assert.Contains("Key_SpecialRoomWin SpecialRoomSn=101", s);
-            Assert.Contains("Key_ChallengeWin ID=5", s);
-            Assert.Contains("Other_Title [挑战奖励 x1]", Tests.Play.Show(s, 0));
+            Assert.Contains("Key_ChallengeWin ID=4", s);
+            Assert.Contains("Other_Title [挑战奖励 x2]", Tests.Play.Show(s, 0));
             // back in the lobby, its guide (left open when the fight began) points at the new lobby's buttons
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(Tests.Play.Show(s, 1), "UI_HotFix_Lobby"));
             Assert.DoesNotContain("Exception", s);
+            // its chest: 20 diamonds times the quality's rate, once
+            Assert.Contains("Text [已完成]", Tests.Play.Show(s, 2));
+            string strClaim = Tests.Play.Show(s, 3);
+            Assert.Contains("ShuijinNumText [140]", strClaim);
+            Assert.Matches(@"Item_Num \[40\]", strClaim);
+            Assert.Contains("Text_Msg [奖励已领取]", Tests.Play.Show(s, 4));
         }
     }
 }

@@ -523,7 +523,9 @@ namespace Server
             return Reply(s, HotFixCmdEnum.ChallengeBattleStartS2C, new ChallengeBattleStart_S2C { Id = nId });
         }
 
-        // the drops are scaled by the challenge quality's reward rate; reaching its condition in a win completes it
+        // the drops are scaled by the challenge quality's reward rate; a win completes the challenge when its condition
+        // is met: one the fight counts itself (a brawl streak, magic stones) as the client reports it, the others
+        // (pass the stage, beat the boss, the tide, hold out the time) by the win itself
         int OnChallengeEnd(Session s, byte[] b)
         {
             ChallengeBattleEnd_C2S c = ChallengeBattleEnd_C2S.Parser.ParseFrom(b);
@@ -532,7 +534,9 @@ namespace Server
                 return PlayerState.ERR_PARAM;
             ChallengeBattleEnd_S2C a = new ChallengeBattleEnd_S2C { Id = c.Id, Victory = c.ResultVO != null && c.ResultVO.Victory };
             AddAll(a.Reward, EndFight(s, c.ResultVO, Design.GetChallangeQualityByQua((T_Quality)ch.Quality).rewardScale));
-            if (a.Victory && c.Finish && ch.Status == T_State.E_State_GoIng)
+            ChallengeFinishCondition f = Design.m_ltChallengeFinishCondition.Find(x => x.m_nSN == ch.TargetId);
+            bool bMet = c.Finish || (f != null && f.m_eFinishConditionType == default(T_ChallengeFinishConditionType));
+            if (a.Victory && bMet && ch.Status == T_State.E_State_GoIng)
             {
                 ch.Status = T_State.E_State_Complete;
                 s.m_aPlayer.OnTask(T_TaskType.ChallengeLv, 1);
