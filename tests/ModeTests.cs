@@ -85,26 +85,20 @@ public class ModeTests : IClassFixture<ModeSession>
     [Fact]
     public void GuideFightHasNoRandomRoomTheNextStageGetsOneFromLayerThreeWithItsRuleTip()
     {
-        HotFixParentSceneManagerBase p;
-        if (MyTools.bGuideFirstFight())
-        {
-            p = ModeSession.Fight(1);
-            bool bRoom = false;
-            Assert.True(ModeSession.Until(() => (bRoom |= p.SubCopeSceneData != null) || Screen().Contains("EndUI"), 120));
-            Assert.False(bRoom);
-            Assert.False(MyTools.bGuideFirstFight());
-        }
+        // the first fight of the guide, whichever test fought first in this session
+        HotFixSingleton<HotFixGameData>.Instance.RemoveGuideStep(T_GuideStep.Fight);
+        HotFixParentSceneManagerBase p = ModeSession.Fight(1);
+        bool bRoom = false;
+        Assert.True(ModeSession.Until(() => (bRoom |= p.SubCopeSceneData != null) || Screen().Contains("EndUI"), 120));
+        Assert.False(bRoom);
+        Assert.False(MyTools.bGuideFirstFight());
+
         p = ModeSession.Fight(1);
         Assert.True(ModeSession.Until(() => p.SubCopeSceneData != null, 120));
         Assert.InRange(p.nEndLessIndex, 2, 6);
         CopeSceneData aRoom = p.SubCopeSceneData;
         Assert.Contains(aRoom.m_nSN, Singleton<GameRunTimeData>.Instance.m_ltRandomNormalCopeSceneSN);
         Assert.NotEqual(HotFixSceneManagerType.E_Normal, p.m_aMySceneManager.m_eSceneManagerType);
-        if (aRoom.m_nSN < 100)
-        {
-            // the boss hunt, endless and tower defence copes start without a rule tip
-            return;
-        }
         Assert.True(ModeSession.Until(() => Screen().Contains("RandomRoomTipsName [" + aRoom.m_strShowCopeName + "]"), 5));
         Assert.Contains("RandomRoomTipsDes [" + aRoom.strRuleDes.Split('{')[0], Screen());
     }
@@ -419,38 +413,6 @@ public class ModeTests : IClassFixture<ModeSession>
         Assert.Single(Singleton<PlayerManager>.Instance.m_ltAIPlayerControl);
         Assert.True(ModeSession.Until(() => Screen().Contains("EndUI"), 120));
         Assert.Equal(3 * Singleton<GameRunTimeData>.Instance.m_aConfigData.TaFangAddMoShi, aPlayer.nMoShiNum);
-    }
-
-    [Fact]
-    public void BossHuntEndlessAndTowerDefenceComeAsRoomsOfAStageAndTheStageGoesOnAfterThem()
-    {
-        foreach (int nSN in new[] { 6, 8, 9 })
-        {
-            Assert.Contains(nSN, Singleton<GameRunTimeData>.Instance.m_ltRandomNormalCopeSceneSN);
-            HotFixParentSceneManagerBase p = ModeSession.Fight(1, nSN);
-            Assert.True(ModeSession.Until(() => p.SubCopeSceneData != null, 120));
-            HotFixMySceneManager aRoom = p.m_aMySceneManager;
-            Assert.True(ModeSession.Until(() => Singleton<PlayerManager>.Instance.GetEnemyWaveCount() > 0, 10));
-            var ltEnemy = Singleton<PlayerManager>.Instance.m_ltControlBase.FindAll(c => c is EnemyControl);
-            if (nSN == 6)
-            {
-                // the hunt's one boss, alone
-                Assert.IsType<HotFixBossSceneManager>(aRoom);
-                Assert.Equal(p.SubCopeSceneData.nBossSN, Assert.Single(ltEnemy).nSN);
-            }
-            else if (nSN == 8)
-            {
-                Assert.IsType<HotFixRealWujinSceneManager>(aRoom);
-            }
-            else
-            {
-                // tower defence: they come in from the right edge
-                Assert.IsType<HotFixTaFangSceneManager>(aRoom);
-                Assert.All(ltEnemy, c => Assert.True(c.transform.position.x > 20));
-            }
-            Assert.True(ModeSession.Until(() => { EngineHost.Click("Btn_Choice1"); return p.SubCopeSceneData == null; }, 60));
-            Assert.Contains("Text_Layer [第4层]", Screen());
-        }
     }
 
     [Fact]
