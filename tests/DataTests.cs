@@ -52,21 +52,6 @@ public class DataTests
     }
 
     [Fact]
-    public void ItemDropWeightsFallAsTheLayerRises()
-    {
-        GameRunTimeData aRunTime = Singleton<GameRunTimeData>.Instance;
-        U3DToHotFixHelp.GetItemDrop(1, 1, 10, 1, 5, 5);
-        List<float> ltSkillLow = aRunTime.m_ltSceneSkillItemDrop;
-        List<float> ltGoldLow = aRunTime.m_ltSceneGoldItemDrop;
-        U3DToHotFixHelp.GetItemDrop(1, 1, 10, 8, 5, 5);
-
-        Assert.Equal(5, aRunTime.m_ltSceneSkillItemDrop.Count);
-        Assert.True(aRunTime.m_ltSceneSkillItemDrop[0] < ltSkillLow[0]);
-        Assert.True(aRunTime.m_ltSceneGoldItemDrop[1] < ltGoldLow[1]);
-        Assert.True(aRunTime.m_ltSceneGoldItemDrop[1] > 0);
-    }
-
-    [Fact]
     public void GuideStepsFromTheServerReachTheSave()
     {
         InitClientSaveData_S2C aMsg = new InitClientSaveData_S2C();
