@@ -116,7 +116,8 @@ namespace Tests
             string s = Run(Play.Give(2, 8001001, 4, 0), new[] { "click bottombg_skill/Button", "wait 1", "click SkillCard_Item_3", "wait 0.3",
                 "click CurSkill_ButtonShengJi", "wait 0.3", "click Up_Button", "wait 1", "show", "click Btn_Ok",
                 "click CurSkill_ButtonShengJi", "wait 0.3", "click Up_Button", "wait 1", "click Btn_Ok", "click CurSkill_ButtonTuPo", "wait 0.3", "show",
-                "click Up_Button", "wait 1", "show", "click Reward_ButtonBack", "click CommonBack", "wait 0.5", "show" });
+                "click Up_Button", "wait 1", "show", "click Reward_ButtonBack", "click CommonBack", "wait 0.5", "show",
+                "click bottombg_bag/Button", "wait 1", "show" });
             string strLv2 = Play.Show(s, 0);
             Assert.Contains("Text_Msg [技能升级成功]", strLv2);
             Assert.Contains("SkillCard_Name [火球]\n          SkillCard_LV [2]", strLv2);
@@ -126,7 +127,10 @@ namespace Tests
             Assert.Contains("CaiLiaoRealIcon <item7020003>\n        CaiLiaoNum [5/5]", strBreak);
             Assert.Contains("JinBi_Text [700]", strBreak);
             string strBroken = Play.Show(s, 2);
+            // the break's row gives world exp and god stones, which the bag then holds
             Assert.Contains("TitleText [突破奖励]", strBroken);
+            Assert.Matches(@"Item_Name \[.*神石.*\]\s+Item_Num \[5\]", strBroken);
+            Assert.Contains("<item7020006>", Play.Show(s, 4));
             Assert.Contains("CurSkill_ButtonShengJi (button)", strBroken);
             Assert.DoesNotContain("CurSkill_ButtonTuPo", strBroken);
             Assert.Contains("jingyantiao_num [50/100]", Play.Show(s, 3));

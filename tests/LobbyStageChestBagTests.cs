@@ -36,17 +36,22 @@ namespace Tests
         }
 
         [Fact]
-        public void StageChestOfAPassedLayerIsClaimedOnceAndPaysItsGold()
+        public void StageChestOfAPassedLayerIsClaimedOnceAndPaysItsGoldAndCards()
         {
             using (Play p = new Play())
             {
-                p.m_aServer.OnNewPlayer = a => a.nMaxLv = 2;
+                Server.PlayerState aPlayer = null;
+                int nCards = 0;
+                p.m_aServer.OnNewPlayer = a => { aPlayer = a; a.nMaxLv = 2; nCards = a.mapSkill[8001001].Num; };
                 string s = p.Run(Play.FromLobby("click chuangguan_Button", "wait 1",
                     "click Level_Item_1/Item_ButtonBaoxiang", "wait 1", "show",
                     "click Reward_ButtonBack", "click Level_Item_1/Item_ButtonBaoxiang", "wait 0.5", "show"));
                 string strReward = Play.Show(s, 0);
                 Assert.Contains("jinbi_Text_num [1100]", strReward);
                 Assert.Matches(@"Item_Name \[.*金币.*\]\s+Item_Num \[100\]", strReward);
+                // and the skill cards its detail screen lists
+                Assert.Matches(@"Item_Name \[.*火球.*\]\s+Item_Num \[1\]", strReward);
+                Assert.Equal(nCards + 1, aPlayer.mapSkill[8001001].Num);
                 Assert.Contains("nothing to act on at Level_Item_1/Item_ButtonBaoxiang", s);
                 Assert.DoesNotContain("MessageBox", Play.Show(s, 1));
             }

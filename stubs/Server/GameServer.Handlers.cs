@@ -304,7 +304,7 @@ namespace Server
             return Reply(s, HotFixCmdEnum.SkillLvUpS2C, new SkillLvUp_S2C { Info = k });
         }
 
-        // a break opens the talent slots and gives the world exp of the skill's break table
+        // a break opens the talent slots and gives the world exp and the items of the skill's break table
         int OnSkillBreak(Session s, byte[] b)
         {
             PlayerState p = s.m_aPlayer;
@@ -317,14 +317,16 @@ namespace Server
             if (nErr != 0)
                 return nErr;
             SkillBreak aBreak = Design.GetSkillBreakDataBySN(nSN);
+            SkillBreakLvUp_S2C r = new SkillBreakLvUp_S2C { Info = k };
             if (aBreak != null && k.BreakLv < aBreak.ltUpData.Count)
             {
                 k.SoltNum += aBreak.ltUpData[k.BreakLv].nSolt;
                 p.AddWorldExp(aBreak.ltUpData[k.BreakLv].nWorldExp);
+                AddAll(r.Reward, p.Give(aBreak.ltUpData[k.BreakLv].ltReward, 1));
             }
             k.BreakLv++;
             p.setSkillDirty.Add(nSN);
-            return Reply(s, HotFixCmdEnum.SkillBreakLvUpS2C, new SkillBreakLvUp_S2C { Info = k });
+            return Reply(s, HotFixCmdEnum.SkillBreakLvUpS2C, r);
         }
 
         int OnSkillSetUse(Session s, byte[] b)
@@ -428,7 +430,11 @@ namespace Server
             if (d == null || p.ltStageReward.Contains(nSN) || !(p.nMaxMainLv > d.nMainLv || (p.nMaxMainLv == d.nMainLv && p.nMaxLv > d.nLv)))
                 return PlayerState.ERR_CONDITION;
             p.ltStageReward.Add(nSN);
-            ShowReward(s, p.Give(d.ltItem ?? new List<CommonItemClass>(), 1));
+            // its items and the skill cards its detail screen lists
+            List<RewardVO> lt = p.Give(d.ltItem ?? new List<CommonItemClass>(), 1);
+            for (int i = 0; d.ltSkillSN != null && i < d.ltSkillSN.Count; i++)
+                lt.Add(p.Give(T_ItemType.Skill, d.ltSkillSN[i], d.ltSkillNum[i], 0));
+            ShowReward(s, lt);
             return Reply(s, HotFixCmdEnum.ChuangGuanGetRewardS2C, new ChuangGuanGetReward_S2C { Sn = nSN });
         }
 

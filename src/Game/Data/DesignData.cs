@@ -302,6 +302,8 @@ public class BreakSkillUpData
     public float m_fSkillBreakUpValue;
     public List<KeyValue> ltAddBaseCharacterAttribute;
     public float m_fAddBaseCharacterAttribute;
+    // what the break gives into the bag
+    public List<CommonItemClass> ltReward = new List<CommonItemClass>();
 }
 
 public class SkillBreak : DesignDataBase
