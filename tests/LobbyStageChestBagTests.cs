@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 
 namespace Tests
@@ -121,18 +122,25 @@ namespace Tests
         {
             using (Play p = new Play())
             {
-                // a player past the guide, whose first opening the guide would take over
-                p.m_aServer.OnNewPlayer = a => a.mapClientSave[HotFix.ClientSaveDataKey.Key_Guideover] = "1";
-                string s = p.Run(Play.FromLobby("click kaibao_Button", "wait 2", "click JumpBtn", "wait 3", "show",
-                    "click CommonButton_faguang_Y", "click kaibao_Button", "wait 0.5", "show",
-                    "click Btn_Ok", "click bottombg_bag/Button", "wait 1", "show"));
-                string strOpen = Play.Show(s, 0);
+                // a new player: the first opening is the guide's (step 16), the next one, with keys from the GM panel, shows its cards
+                Server.PlayerState aPlayer = null;
+                p.m_aServer.OnNewPlayer = a => aPlayer = a;
+                string[] arrFirst = Play.FromLobby("click kaibao_Button", "wait 2", "show", "click bg", "wait 0.3");
+                string[] arrNext = { "click kaibao_Button", "wait 2", "click JumpBtn", "wait 3", "show",
+                    "click bg", "click CommonButton_faguang_Y", "click kaibao_Button", "wait 0.5", "show",
+                    "click Btn_Ok", "click bottombg_bag/Button", "wait 1", "show" };
+                string s = p.Run(arrFirst.Concat(Play.Give(0, 7030001, 9, 0)).Concat(arrNext).ToArray());
+                Assert.Contains("Text [宝箱里的奖励已经收下了，集齐钥匙再来开吧。]", Play.Show(s, 0));
+                Assert.Contains("16", aPlayer.mapClientSave[HotFix.ClientSaveDataKey.Key_Guide].Split(':'));
+                string strOpen = Play.Show(s, 1);
                 Assert.Contains("Key_LuckDraw", s);
                 for (int i = 0; i < 10; i++)
                     Assert.Contains("KaiBaoItem" + i, strOpen);
                 Assert.Equal(10, System.Text.RegularExpressions.Regex.Matches(strOpen, @"Forwad\s+(skillname|Image <hero)").Count);
-                Assert.Contains("Text_Msg [钥匙不足]", Play.Show(s, 1));
-                Assert.DoesNotContain("<item7030001>", Play.Show(s, 2));
+                // the cards all shown, the guide's step 15 points at the chest's button
+                Assert.Contains("Text [十张卡都翻开了，点确定收下奖励。]", strOpen);
+                Assert.Contains("Text_Msg [钥匙不足]", Play.Show(s, 2));
+                Assert.DoesNotContain("<item7030001>", Play.Show(s, 3));
             }
         }
 
