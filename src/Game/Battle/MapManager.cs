@@ -99,7 +99,8 @@ public class MapManager : Singleton<MapManager>
         arrStep[(int)vTo.x, (int)vTo.y] = 1;
         int[] arrDX = { 1, -1, 0, 0 };
         int[] arrDY = { 0, 0, 1, -1 };
-        while (queue.Count > 0 && arrStep[(int)vFrom.x, (int)vFrom.y] == 0)
+        int nFromX = (int)vFrom.x, nFromY = (int)vFrom.y;
+        while (queue.Count > 0 && arrStep[nFromX, nFromY] == 0)
         {
             Vector2Int v = queue.Dequeue();
             for (int i = 0; i < 4; i++)
@@ -113,7 +114,6 @@ public class MapManager : Singleton<MapManager>
                 }
             }
         }
-        int nFromX = (int)vFrom.x, nFromY = (int)vFrom.y;
         for (int i = 0; i < 4 && arrStep[nFromX, nFromY] > 0; i++)
         {
             int x = nFromX + arrDX[i];
