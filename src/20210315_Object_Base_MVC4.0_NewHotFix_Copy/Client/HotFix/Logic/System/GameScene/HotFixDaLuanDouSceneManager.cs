@@ -136,10 +136,12 @@ namespace HotFix
 
             }
             int nRandPool = Singleton<GameRunTimeData>.Instance.arrDaluandouSkillSN.Count + Singleton<GameRunTimeData>.Instance.arrDaluandouPlayerSkillSN.Count;
+            HashSet<int> setTriedIndex = new HashSet<int>();
 
             do
             {
                 int nSkillIndex = UnityEngine.Random.Range(0, nRandPool);
+                setTriedIndex.Add(nSkillIndex);
                 int nSkillSn = 0;
                 if (nSkillIndex < Singleton<GameRunTimeData>.Instance.arrDaluandouSkillSN.Count)
                 {
@@ -168,7 +170,7 @@ namespace HotFix
                 {
                     break;
                 }
-            } while (true);
+            } while (setTriedIndex.Count < nRandPool);
 
             aCmd_ShowDaLuanDouSelectSkill.ltCurSkillData = ltrandomValues;
             aCmd_ShowDaLuanDouSelectSkill.ltSkillData = lstrandomSkillSN;
