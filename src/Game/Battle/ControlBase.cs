@@ -383,7 +383,7 @@ public class MoveItemControl : EnemyControl
 
     protected override void DoAI(float fDeltaTime)
     {
-        if (Vector2.Distance(GetPos(), m_vWalkTo) < 0.1f)
+        if (Vector2.Distance(GetPos(), m_vWalkTo) < 0.1f || !Singleton<MapManager>.Instance.CanWalk(m_vWalkTo))
         {
             Vector2 vPos = GetPos();
             m_vWalkTo = new Vector2(vPos.x + Random.Range(-3f, 3f), vPos.y + Random.Range(-3f, 3f));
