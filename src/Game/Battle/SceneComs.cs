@@ -105,7 +105,7 @@ public abstract class TriggerCom : MonoBehaviour
         }
         else
         {
-            OnExit(aPlayer.transform);
+            OnExit(aPlayer != null ? aPlayer.transform : null);
         }
     }
 
