@@ -106,6 +106,7 @@ public class Main : MonoBehaviour
     void OnCmdChangeScene(IEngineCommandData cmd)
     {
         m_nPauseCount = 0;
+        Time.timeScale = 1f;
     }
 
     void OnCmdChangeToFightScene(IEngineCommandData cmd)
