@@ -13,8 +13,8 @@ public class DataTests
         aData.InitSigninData();
         Assert.Equal(7, aData.m_aSaveData.ltSigninSaveData.Count);
 
-        // day 3: days 1 and 2 signed, day 1 already received
-        aData.UpdateSigninData(3, 0b011, 0b001);
+        // day 4: days 1 and 2 signed, day 1 already received, day 3 missed, today not signed yet
+        aData.UpdateSigninData(4, 0b011, 0b001);
         Assert.Equal(SigninSaveData.T_State.GetedRw, aData.m_aSaveData.ltSigninSaveData[0].nState);
         Assert.Equal(SigninSaveData.T_State.CanGetRw, aData.m_aSaveData.ltSigninSaveData[1].nState);
         Assert.Equal(SigninSaveData.T_State.UncanGetRw, aData.m_aSaveData.ltSigninSaveData[2].nState);

@@ -506,7 +506,7 @@ public class GameData
             int nBit = 1 << (a.nDay - 1);
             if ((nRewardInfo & nBit) != 0) a.nState = SigninSaveData.T_State.GetedRw;
             else if ((nSignInfo & nBit) != 0) a.nState = SigninSaveData.T_State.CanGetRw;
-            else if (a.nDay <= nCurDay) a.nState = SigninSaveData.T_State.UncanGetRw;
+            else if (a.nDay < nCurDay) a.nState = SigninSaveData.T_State.UncanGetRw;
             else a.nState = SigninSaveData.T_State.None;
         }
     }
