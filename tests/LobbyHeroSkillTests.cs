@@ -82,7 +82,8 @@ namespace Tests
         [Fact]
         public void SkillScreenShowsTheCardsOfTheChosenType()
         {
-            string s = Run(new[] { "click bottombg_skill/Button", "wait 1", "show", "toggle SkillToggle_Item[2]/Toggle_toggle on", "wait 0.5", "show" });
+            string s = Run(new[] { "click bottombg_skill/Button", "wait 1", "show", "toggle SkillToggle_Item[2]/Toggle_toggle on", "wait 0.5", "show",
+                "click CommonBack", "wait 0.5", "click bottombg_skill/Button", "wait 1", "show" });
             string strAll = Play.Show(s, 0);
             Assert.Contains("SkillCard_Name [火球]", strAll);
             Assert.Contains("SkillCard_Name [能量盾]", strAll);
@@ -91,6 +92,10 @@ namespace Tests
             Assert.Contains("SkillCard_Name [冰箭]", strDanDao);
             Assert.Contains("SkillCard_Name [飞刀]", strDanDao);
             Assert.DoesNotContain("SkillCard_Name [火球]", strDanDao);
+            // opened again, the screen shows the type chosen before
+            string strAgain = Play.Show(s, 2);
+            Assert.Contains("Toggle_toggle [on]\n          Toggle_BG\n          Toggle_Icon <dan_dao>", strAgain);
+            Assert.Contains("SkillCard_Name [冰箭]", strAgain);
         }
 
         [Fact]

@@ -709,7 +709,7 @@ namespace HotFix
                 {
                     if (a.m_aSkillData.m_nSN > b.m_aSkillData.m_nSN)
                         return 1;
-                    return -1;
+                    return a.m_aSkillData.m_nSN < b.m_aSkillData.m_nSN ? -1 : 0;
                 }
                 return 1;
             });
@@ -757,6 +757,8 @@ namespace HotFix
             }
             else
             {
+                T_Random_SkillType eLastType = aHotFixSkillToggleItem.m_eType;
+                aHotFixSkillToggleItem = m_ltHotFixSkillToggleItem.Find(t => t.m_eType == eLastType);
                 aHotFixSkillToggleItem.aToggle_toggle.isOn = true;
                 aHotFixSkillToggleItem.aRedPoint.SetActive(false);
             }
@@ -972,7 +974,7 @@ namespace HotFix
         {
             SkillData aData = Singleton<GameRunTimeData>.Instance.GetDesignDataBaseBySN<SkillData>(T_DesignData.Skill, nSkillSN);
             DesignWordLvData aWordLv = Singleton<GameRunTimeData>.Instance.GetCurDesignWordLv();
-            int nCurLv = Singleton<GameData>.Instance.GetSkillLvBySN(nSelectSkillSN);
+            int nCurLv = Singleton<GameData>.Instance.GetSkillLvBySN(nSkillSN);
             if(nCurLv == Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1ChuanShuoSkillLvUpCardNumAndGold.Count+1)
             {
                 Singleton<UIManager>.Instance.OpenMessageBoxOne(Singleton<GameRunTimeData>.Instance.GetLanguageData(30023));
@@ -984,7 +986,7 @@ namespace HotFix
                 return;
             }
             aHotFixCommonUpUILogic.Open();
-            aHotFixCommonUpUILogic.SetData(nSelectSkillSN, T_UpType.SkillShengJi);
+            aHotFixCommonUpUILogic.SetData(nSkillSN, T_UpType.SkillShengJi);
         }
 
         protected override void AddListener()
