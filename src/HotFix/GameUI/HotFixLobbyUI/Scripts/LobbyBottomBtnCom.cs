@@ -24,6 +24,10 @@ namespace HotFix
 
         private void OnBtnClick()
         {
+            if (bLock)
+            {
+                return;
+            }
             OnBtnClickEvent?.Invoke();
         }
 
