@@ -353,7 +353,11 @@ namespace HotFix
         {
             List<HotFixEnemyPath> arrPath = new List<HotFixEnemyPath>();
 
-            arrPath.AddRange(GetWaveEnemyPath(0, m_aCurEnemyWave.nMinCount, m_aCurEnemyWave.nMaxCount));
+            var ltWaveEnemyPath = GetWaveEnemyPath(0, m_aCurEnemyWave.nMinCount, m_aCurEnemyWave.nMaxCount);
+            if (ltWaveEnemyPath != null)
+            {
+                arrPath.AddRange(ltWaveEnemyPath);
+            }
 
             if (null != PublicConst.m_CurDesigneSceneMapData)
             {
@@ -1238,7 +1242,7 @@ namespace HotFix
                         }
                     }
                 }
-                for (int i = 0; i < 5; i++)
+                for (int i = 0; i < 5 && ltTempSpData.Count > 0; i++)
                 {
                     var j = UnityEngine.Random.Range(0, ltTempSpData.Count);
                     SpecialBuffData aData = ltTempSpData[j];

@@ -161,9 +161,13 @@ namespace HotFix
                 }
             }
 
-            ltEnemyPath.AddRange(GetWaveEnemyPath(0,
+            var ltWaveEnemyPath = GetWaveEnemyPath(0,
                 nMin,
-                nMax));
+                nMax);
+            if (ltWaveEnemyPath != null)
+            {
+                ltEnemyPath.AddRange(ltWaveEnemyPath);
+            }
             if (m_aCurEnemyWave.bHasBoss > 0)
             {
                 ltEnemyPath.Add(GetOneMonsterPath(arrBossPath

@@ -51,9 +51,13 @@ namespace HotFix
         protected override List<HotFixEnemyPath> GetSpawnEnemyPath()
         {
             List<HotFixEnemyPath> ltEnemyPath = new List<HotFixEnemyPath>();
-            ltEnemyPath.AddRange(GetWaveEnemyPath(0,
+            var ltWaveEnemyPath = GetWaveEnemyPath(0,
                 m_aCurEnemyWave.nMinCount,
-                m_aCurEnemyWave.nMaxCount));
+                m_aCurEnemyWave.nMaxCount);
+            if (ltWaveEnemyPath != null)
+            {
+                ltEnemyPath.AddRange(ltWaveEnemyPath);
+            }
             for (int i = 0; i < nBossCount; i++)
             {
                 ltEnemyPath.Add(GetOneMonsterPath(arrBossPath
