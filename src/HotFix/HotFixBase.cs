@@ -51,7 +51,7 @@ namespace HotFix
 			aDelayTimeData.fTime = fTime;
 			aDelayTimeData.ags = ags;
 
-			aDelayTimeData.OnDelayTimeName = callback.ToString();
+			aDelayTimeData.OnDelayTimeName = callback.Method.Name;
 
 			ltCacheDelayTimeData.Add(aDelayTimeData);
 		}
