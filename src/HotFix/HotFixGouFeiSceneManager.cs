@@ -271,12 +271,13 @@ namespace HotFix {
             int nOwnKillNum = Singleton<PlayerManager>.Instance.PlayerControlCom.nKillNum;
             string str = "";
             bool bFind = false;
+            nRank = 1;
 
             for (int i = 0; i < Singleton<PlayerManager>.Instance.m_ltControlBase.Count; i++) {
                 if (!Singleton<PlayerManager>.Instance.m_ltControlBase[i].bEnemyWave) continue;
+                if (nOwnKillNum < Singleton<PlayerManager>.Instance.m_ltControlBase[i].nKillNum) nRank++;
                 if (!bFind && nOwnKillNum >= Singleton<PlayerManager>.Instance.m_ltControlBase[i].nKillNum) {
                     bFind = true;
-                    nRank = i + 1;
                     str = str + "你:" + nOwnKillNum.ToString() + "\n";
                 }
 
