@@ -78,6 +78,7 @@ namespace HotFix
                 Singleton<ResouceLoadManager>.Instance.DestroyObj(m_UIObj.transform);
                 m_UIObj = null;
             }
+            bLoadObj = false;
 		}
 
 
