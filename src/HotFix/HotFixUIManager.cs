@@ -89,7 +89,7 @@ namespace HotFix
 		}
 		public void Release()
 		{
-			for (int i = 0; i < m_ltUIBase.Count; i++)
+			for (int i = m_ltUIBase.Count - 1; i >= 0; i--)
 			{
 				m_ltUIBase[i].Release();
 			}
