@@ -1,10 +1,11 @@
 // Stand-in for the Unity engine (UnityEngine.Transform, RectTransform): parent/children in sibling order, lookup by
 // name path, and local/world position, rotation and scale.
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component
+    public class Transform : Component, IEnumerable
     {
         internal Transform m_aParent;
         internal readonly List<Transform> m_ltChild = new List<Transform>();
@@ -19,6 +20,8 @@ namespace UnityEngine
         public int childCount { get { return m_ltChild.Count; } }
 
         public Transform GetChild(int index) { return m_ltChild[index]; }
+
+        public IEnumerator GetEnumerator() { return m_ltChild.GetEnumerator(); }
 
         // Finds a child by name, or a descendant by a "a/b/c" path of names, like Unity.
         public Transform Find(string n)

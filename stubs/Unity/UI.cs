@@ -134,6 +134,8 @@ namespace UnityEngine.UI
         public Action<Transform> OnDelItemEvent;
         public Action<bool> OnBeginDragEvent;
 
+        public Transform content { get { return Content(transform) ?? transform; } }
+
         IList m_ltItem;
         Action<Transform, object, int> m_aFill;
         readonly List<Transform> m_ltCell = new List<Transform>();
@@ -169,7 +171,7 @@ namespace UnityEngine.UI
             while (m_ltCell.Count < nCount)
             {
                 GameObject aTemplate = Resources.Load<GameObject>(prefab);
-                GameObject go = Object.Instantiate(aTemplate, Content(transform) ?? transform);
+                GameObject go = Object.Instantiate(aTemplate, content);
                 go.name = aTemplate.name + "_" + m_ltCell.Count;
                 m_ltCell.Add(go.transform);
                 OnAddNewItemEvent?.Invoke(go);

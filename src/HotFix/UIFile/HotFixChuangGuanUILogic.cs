@@ -235,11 +235,16 @@ namespace HotFix
         {
             int i = 0;
 
-            foreach (KeyValuePair<string, HotFixLevelLvItem> item in mapLoopItem)
+            foreach (Transform item in m_aLoopScrollLevel_Item.content)
             {
+                if (!mapLoopItem.ContainsKey(item.name))
+                {
+                    continue;
+                }
+
                 if (i == 1)
                 {
-                    m_aLevel_TextShiJie.text = string.Format("第{0}世界", item.Value.nShiJie);
+                    m_aLevel_TextShiJie.text = string.Format("第{0}世界", mapLoopItem[item.name].nShiJie);
 
                     break;
                 }
