@@ -109,7 +109,8 @@ namespace HotFix
                     break;
                 default:
                     {
-                        HotFixSingleton<HotFixLogicManager>.Instance.ChangeToSceneByType(HotFixT_LogicSceneType.E_Lobby);
+                        MyLog.LogError("登录失败：State：", cmdData.nState);
+                        m_aLoginUI?.ShowEnterBtn();
                     }
                     break;
 
