@@ -128,6 +128,7 @@ namespace HotFix
                 if (ltNeedItem[i].num > curNum)
                 {
                     Singleton<UIManager>.Instance.OpenMessageBoxOne(Singleton<GameRunTimeData>.Instance.GetLanguageData(30027));
+                    return false;
                 }
             }
             return true;
