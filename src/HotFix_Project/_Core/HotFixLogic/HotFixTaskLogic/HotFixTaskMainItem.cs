@@ -59,6 +59,7 @@ namespace HotFix
                 m_aItem_ButtonLingJiang.gameObject.SetActive(false);
                 aButtonYiLingjiang.SetActive(true);
             }
+            aButtonYiLingjiang.SetActive(eState == T_State.E_State_IsFinish);
             InitRewardItem();
 
         }
