@@ -17,6 +17,7 @@ namespace HotFix
         {
             m_aItem_Icon.sprite = UIManager.Instance.SetSpriteFromSpriteAtlas(sPath);
             m_aItem_Name.text = sName;
+            string path = this.path;
 
             switch (qua)
             {
