@@ -12,6 +12,7 @@ namespace HotFix
         public Transform m_Content;
         private string strPath = "Assets/Art/pgbundle/UI/package_reward/CommoneItem.prefab";
         List<HotFixCommoneRewardItem> ltCommoneRewardItem = new List<HotFixCommoneRewardItem>();
+        private List<GameObject> ltRewardObj = new List<GameObject>();
 
         public Action OnClickEvent { get; internal set; }
 
@@ -58,10 +59,16 @@ namespace HotFix
             }
 
             ltCommoneRewardItem.Clear();
+            foreach (GameObject aRewardObj in ltRewardObj)
+            {
+                Singleton<ResouceLoadManager>.Instance.DestroyObj(aRewardObj.transform);
+            }
+            ltRewardObj.Clear();
             for (int i = 0; i < lt.Count;i++)
             {
                 GameObject aGameObject = Singleton<ResouceLoadManager>.Instance.LoadObj(strPath);
                 aGameObject.transform.SetParent(m_Content, false);
+                ltRewardObj.Add(aGameObject);
                 CommoneRewardItem aHotFixCommoneRewardItem = aGameObject.GetComponent<CommoneRewardItem>();
 
                 ItemData ii = Singleton<GameRunTimeData>.Instance.GetDesignDataBaseBySN<ItemData>(T_DesignData.Item, lt[i].nSN);
