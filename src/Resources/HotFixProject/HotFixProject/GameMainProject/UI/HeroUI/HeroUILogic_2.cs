@@ -404,6 +404,7 @@ namespace HotFix
         {
             lt.Sort(delegate (HeroCardData a, HeroCardData b)
             {
+                if (a.nSN == b.nSN) return 0;
                 if (a.nSN == Singleton<GameData>.Instance.SelectHeroSN) return -1;
                 if (b.nSN == Singleton<GameData>.Instance.SelectHeroSN) return 1;
                 if (a.bUnLock && !b.bUnLock) return -1;
