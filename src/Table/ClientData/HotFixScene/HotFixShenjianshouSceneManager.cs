@@ -310,7 +310,7 @@ namespace HotFix
             newEnemy.m_aPlayerData.BaseAttack = 10;
             AIShenjianshouCom aishenjianshou = newEnemy.m_aAICom as AIShenjianshouCom;
 
-            if (newEnemy.nWaveCount < nLeftCount - 1)   //左边的怪，到达右边之后会变成另一伙的；
+            if (newEnemy.nWaveCount < nAllLeftCount - 1)   //左边的怪，到达右边之后会变成另一伙的；
             {
                 aishenjianshou.bLeft = true;
                 newEnemy.m_eCamp = T_Camp.E_PlayerTeam;
