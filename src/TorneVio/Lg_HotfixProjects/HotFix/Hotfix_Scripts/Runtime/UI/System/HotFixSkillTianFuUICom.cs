@@ -173,7 +173,7 @@ namespace HotFix
             aTianFuItem_BaoShi.sprite = Singleton<UIManager>.Instance.SetSpriteFromSpriteAtlas(strBaoShiPath);
 
             //名字
-            string strname = Singleton<GameRunTimeData>.Instance.GetLanguageData(aBuffDataRealBase.nShowNameID);
+            strname = Singleton<GameRunTimeData>.Instance.GetLanguageData(aBuffDataRealBase.nShowNameID);
             aTianFuItem_Name.text = strname;
         }
 
