@@ -201,7 +201,8 @@ namespace HotFix
                 if (!string.IsNullOrEmpty(m_strCurParentSelectName))
                 {
                     GameObject aParentGameObj = GameObject.Find(aGuideData.m_aParentSelectName);
-                    m_aCurSelectObj = MyTools.FindChildByName(aParentGameObj.transform, aGuideData.m_aSelectName).gameObject;
+                    var aChild = null != aParentGameObj ? MyTools.FindChildByName(aParentGameObj.transform, aGuideData.m_aSelectName) : null;
+                    m_aCurSelectObj = null != aChild ? aChild.gameObject : null;
                 }
                 else
                 {
@@ -249,7 +250,7 @@ namespace HotFix
                     }
                 }
             }
-            if (aGuideData.bNeedTouch)
+            if (aGuideData.bNeedTouch && null != m_aCurSelectObj)
             {
                 if (m_aCurSelectObj.transform.parent.gameObject.GetComponent<GraphicRaycaster>() == null)
                 {
