@@ -100,6 +100,7 @@ namespace HotFix
                 GameObject aItem = Singleton<ResouceLoadManager>.Instance.LoadObj(sShuPath, m_aContent.transform);
                 HotFixShu aHotShu = new HotFixShu(aItem.transform);
                 aHotShu.SetData(Singleton<GameRunTimeData>.Instance.GetLanguageData(30049), aData.ltModularStr);
+                m_ltHotFixShu.Add(aHotShu);
             }
             if (aData.unLockSkill != null)
             {
