@@ -104,8 +104,8 @@ namespace HotFix
             bool bRemoved = false;
             if (m_nActiveQueue >= 0 && m_nActiveQueue < 2)
             {
-                List<HotFixCommandListenerDeleagate> commandListeners = m_lCommandListeners[type];
-                if (commandListeners != null)
+                List<HotFixCommandListenerDeleagate> commandListeners = null;
+                if (m_lCommandListeners.TryGetValue(type, out commandListeners) && commandListeners != null)
                 {
                     List<HotFixBaseCommandData> queue = m_lQueues[m_nActiveQueue];
                     for (int i = 0; i < queue.Count; i++)
