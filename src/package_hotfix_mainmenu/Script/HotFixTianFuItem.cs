@@ -86,7 +86,7 @@ namespace HotFix
 
                 int nCur = m_ltHotFixSkillTianFuUICom.Count;
                 // 图标超过8个时换行
-                while(nCur > 8)
+                if (nCur > 8 && nCur % 8 == 1)
                 {
                     NewLineEvent?.Invoke();
                     nCur = nCur % 8;
