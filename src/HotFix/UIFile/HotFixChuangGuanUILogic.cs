@@ -20,7 +20,7 @@ namespace HotFix
         private UnityEngine.UI.Image m_aIcon_Sprite;
         private UnityEngine.UI.Button m_aButtonTiaoZhuanHeroUI;
         private UnityEngine.UI.Button m_aChuangGuan_ButtonChuangGuan;
-        public HotFixLobbyUILogic_2 m_aHotFixLobbyUILogic;
+        public HotFixLobbyUILogic m_aHotFixLobbyUILogic;
         private UnityEngine.UI.Text m_aChuangGuan_WorldLv;
         private UnityEngine.UI.Text m_aSuiBianPlay_WorldLv;
 

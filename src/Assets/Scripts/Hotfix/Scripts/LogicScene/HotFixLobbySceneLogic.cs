@@ -16,7 +16,7 @@ namespace HotFix
         public AudioSource m_aBGM;
         public bool bShowPetUI = false;
         public PetData m_aSongPet;
-        public HotFixLobbyUILogic_2 m_aLobbyUI;
+        public HotFixLobbyUILogic m_aLobbyUI;
 
         public override void Create()
         {
@@ -82,7 +82,7 @@ namespace HotFix
         }
         void OpenLobbyUI(object obj)
         {
-            m_aLobbyUI = new HotFixLobbyUILogic_2();
+            m_aLobbyUI = new HotFixLobbyUILogic();
             m_aLobbyUI.Init();
             m_aLobbyUI.Open();
         }

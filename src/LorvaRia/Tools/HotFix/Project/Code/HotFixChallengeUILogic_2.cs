@@ -10,7 +10,7 @@ namespace HotFix
     /// </summary>
     public class HotFixChallengeUILogic_2 : HotFixUIBase
     {
-        public HotFixLobbyUILogic_2 m_aHotFixLobbyUILogic;
+        public HotFixLobbyUILogic m_aHotFixLobbyUILogic;
         /// <summary>
         /// 返回Botton
         /// </summary>

@@ -8,7 +8,7 @@ namespace HotFix
 {
     public class HotFixChallengeUILogic : HotFixUIBase
     {
-        public HotFixLobbyUILogic_2 m_aHotFixLobbyUILogic;
+        public HotFixLobbyUILogic m_aHotFixLobbyUILogic;
         public GameObject CommonBackBtn;
         public List<HotFixChallengeItemDev> ltChallengeItemDev = new List<HotFixChallengeItemDev>();
         private string strChallengeComPath = "Assets/Art/pgbundle/UI/package_challengeleui/Challenge_ChallengeItem.prefab";

@@ -26,7 +26,7 @@ namespace HotFix
 
     public class HotFixBaoxiangUILogic : HotFixUIBase
     {
-        public HotFixLobbyUILogic_2 m_aHotFixLobbyUILogic;
+        public HotFixLobbyUILogic m_aHotFixLobbyUILogic;
 
 
        

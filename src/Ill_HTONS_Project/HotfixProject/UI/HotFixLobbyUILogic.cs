@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 namespace HotFix
 {
-    public class HotFixLobbyUILogic_2 : HotFixUIBase
+    public class HotFixLobbyUILogic : HotFixUIBase
     {
         private GameObject alanhuoRed;
         private GameObject aworldExpRedPoint;
@@ -14,8 +14,8 @@ namespace HotFix
         private GameObject achallengeRedPoint;
         private GameObject asigninRedPoint;
         private GameObject aPiaoLiuPingRedPoint;
-        private HotFixHeroUILogic_2 m_aHotFixHeroUILogic;
-        private HotFixSkillUILogic_2 m_aHotFixSkillUILogic;
+        private HotFixHeroUILogic m_aHotFixHeroUILogic;
+        private HotFixSkillUILogic m_aHotFixSkillUILogic;
         private HotFixChuangGuanUILogic_2 m_aHotFixChuangGuanUILogic;
         private HotFixBaoxiangUILogic m_aHotFixBaoxiangUILogic;
         private HotFixChallengeUILogic_2 m_aHotFixChallengeUILogic;
@@ -68,11 +68,11 @@ namespace HotFix
             m_aHotFixDriftingBottleUILogic.OnHotFixDriftingBottleUICloseEvent = OnHotFixAllUICloseEvent;
 
             // 英雄界面
-            m_aHotFixHeroUILogic = new HotFixHeroUILogic_2();
+            m_aHotFixHeroUILogic = new HotFixHeroUILogic();
             m_aHotFixHeroUILogic.Init();
             m_aHotFixHeroUILogic.OnHotFixHeroUICloseEvent = () => { OnHotFixAllUICloseEvent(); };
             // 技能界面
-            m_aHotFixSkillUILogic = new HotFixSkillUILogic_2();
+            m_aHotFixSkillUILogic = new HotFixSkillUILogic();
             m_aHotFixSkillUILogic.Init();
             m_aHotFixSkillUILogic.OnHotFixSkillUICloseEvent = () => { OnHotFixAllUICloseEvent(); };
             // 闯关

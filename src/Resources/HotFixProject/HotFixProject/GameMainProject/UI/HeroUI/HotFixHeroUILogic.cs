@@ -17,7 +17,7 @@ namespace HotFix
     }
 
 
-    public class HotFixHeroUILogic_2 : HotFixUIBase
+    public class HotFixHeroUILogic : HotFixUIBase
     {
         private DesignPlayerPawnData aHeroData;
         public HotFixHeroStoryUI m_aHotFixHeroStoryUI; 

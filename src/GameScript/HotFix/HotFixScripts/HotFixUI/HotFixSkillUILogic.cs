@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 namespace HotFix
 {
-    public class HotFixSkillUILogic_2 : HotFixUIBase
+    public class HotFixSkillUILogic : HotFixUIBase
     {
         //技能升阶界面
         HotFixSkillUpgradeUILogic m_aHotFixSkillUpgradeUILogic = null;
