@@ -322,7 +322,7 @@ namespace HotFix {
             GouFeiEnd_C2S_msg.ResultVO.Victory = bVictory;
             SetFightResultVO(GouFeiEnd_C2S_msg.ResultVO, false);
             GouFeiEnd_C2S_msg.NRank = nRank;
-            NetEngine.TcpSocket.Instance.SendMessage(1003, GouFeiEnd_C2S_msg);
+            NetEngine.TcpSocket.Instance.SendMessage((int)Proto.HotFix.HotFixCmdEnum.GouFeiEndC2S, GouFeiEnd_C2S_msg);
 
 
             Dictionary<string, object> MapDataBoby = new Dictionary<string, object>();
@@ -358,7 +358,7 @@ namespace HotFix {
             GouFeiEnd_C2S_msg.ResultVO.Victory = bVictory;
             SetFightResultVO(GouFeiEnd_C2S_msg.ResultVO, false);
             GouFeiEnd_C2S_msg.NRank = nRank;
-            NetEngine.TcpSocket.Instance.SendMessage(1003, GouFeiEnd_C2S_msg);
+            NetEngine.TcpSocket.Instance.SendMessage((int)Proto.HotFix.HotFixCmdEnum.GouFeiEndC2S, GouFeiEnd_C2S_msg);
         }
 
         protected void ResurgenceControl(int nID) {
@@ -453,7 +453,7 @@ namespace HotFix {
             GouFeiEnd_C2S_msg.ResultVO.Victory = true;
             SetFightResultVO(GouFeiEnd_C2S_msg.ResultVO, false);
             GouFeiEnd_C2S_msg.NRank = nRank;
-            NetEngine.TcpSocket.Instance.SendMessage(1003, GouFeiEnd_C2S_msg);
+            NetEngine.TcpSocket.Instance.SendMessage((int)Proto.HotFix.HotFixCmdEnum.GouFeiEndC2S, GouFeiEnd_C2S_msg);
         }
 
         /// <summary>

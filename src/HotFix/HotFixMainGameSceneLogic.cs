@@ -133,9 +133,9 @@ namespace HotFix
         protected override void AddMsgReceived()
         {
             base.AddMsgReceived();
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage(303, OnHandleChuangGuanChallenge);
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage(353, OnHandleChallengeBattle);
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage(305, OnHandleChuangGuanJustPlay);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixCmdEnum.ChuangGuanChallengeEndS2C, OnHandleChuangGuanChallenge);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixCmdEnum.ChallengeBattleEndS2C, OnHandleChallengeBattle);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixCmdEnum.ChuangGuanJustPlayEndS2C, OnHandleChuangGuanJustPlay);
             HotFixSingleton<HotFixCommandManager>.Instance.VAddListener(OnOpenSound, HotFixCommandType.CmdType_OpenSound);
             HotFixSingleton<HotFixCommandManager>.Instance.VAddListener(OnOpenBG, HotFixCommandType.CmdType_OpenBG);
 
@@ -145,9 +145,9 @@ namespace HotFix
         protected override void RemoveMsgReceived()
         {
             base.RemoveMsgReceived();
-            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage(303, OnHandleChuangGuanChallenge);
-            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage(353, OnHandleChallengeBattle);
-            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage(305, OnHandleChuangGuanJustPlay);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)HotFixCmdEnum.ChuangGuanChallengeEndS2C, OnHandleChuangGuanChallenge);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)HotFixCmdEnum.ChallengeBattleEndS2C, OnHandleChallengeBattle);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)HotFixCmdEnum.ChuangGuanJustPlayEndS2C, OnHandleChuangGuanJustPlay);
             HotFixSingleton<HotFixCommandManager>.Instance.VRemoveListener(OnOpenSound, HotFixCommandType.CmdType_OpenSound);
             HotFixSingleton<HotFixCommandManager>.Instance.VRemoveListener(OnOpenBG, HotFixCommandType.CmdType_OpenBG);
 

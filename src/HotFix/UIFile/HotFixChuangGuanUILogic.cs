@@ -133,19 +133,19 @@ namespace HotFix
         {
             base.AddListener();
 
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage(109, OnHandleSkillGroupSetUse);
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage(307, OnHandleChuangGuanGetReward);
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage(309, OnHandleChuangGuanChallengeStart);
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage(311, OnHandleChuangGuanJustPlayStart);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixCmdEnum.SkillGroupSetUseS2C, OnHandleSkillGroupSetUse);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixCmdEnum.ChuangGuanGetRewardS2C, OnHandleChuangGuanGetReward);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixCmdEnum.ChuangGuanChallengeStartS2C, OnHandleChuangGuanChallengeStart);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixCmdEnum.ChuangGuanJustPlayStartS2C, OnHandleChuangGuanJustPlayStart);
         }
 
         protected override void RemoveListener()
         {
             base.RemoveListener();
-            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage(109, OnHandleSkillGroupSetUse);
-            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage(307, OnHandleChuangGuanGetReward);
-            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage(309, OnHandleChuangGuanChallengeStart);
-            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage(311, OnHandleChuangGuanJustPlayStart);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)HotFixCmdEnum.SkillGroupSetUseS2C, OnHandleSkillGroupSetUse);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)HotFixCmdEnum.ChuangGuanGetRewardS2C, OnHandleChuangGuanGetReward);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)HotFixCmdEnum.ChuangGuanChallengeStartS2C, OnHandleChuangGuanChallengeStart);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)HotFixCmdEnum.ChuangGuanJustPlayStartS2C, OnHandleChuangGuanJustPlayStart);
         }
 
         private void OnHandleChuangGuanJustPlayStart(NetEngine.MSGProtoBuf obj)
@@ -328,7 +328,7 @@ namespace HotFix
 
                 byte[] b = HotFixTools.NetMessageToBytes(aGetReward);
 
-                NetEngine.TcpSocket.Instance.SendMessage(306, b);
+                NetEngine.TcpSocket.Instance.SendMessage((int)HotFixCmdEnum.ChuangGuanGetRewardC2S, b);
             }
             else
             {
@@ -356,7 +356,7 @@ namespace HotFix
 
             byte[] b = HotFixTools.NetMessageToBytes(csc);
 
-            NetEngine.TcpSocket.Instance.SendMessage(308, b);
+            NetEngine.TcpSocket.Instance.SendMessage((int)HotFixCmdEnum.ChuangGuanChallengeStartC2S, b);
         }
 
         private void OnChuangGuan_ButtonChuangLoopClick()
@@ -367,7 +367,7 @@ namespace HotFix
 
             byte[] b = HotFixTools.NetMessageToBytes(csc);
 
-            NetEngine.TcpSocket.Instance.SendMessage(310, b);
+            NetEngine.TcpSocket.Instance.SendMessage((int)HotFixCmdEnum.ChuangGuanJustPlayStartC2S, b);
         }
 
         private void CheckGuideChuangLoopClick()
@@ -498,7 +498,7 @@ namespace HotFix
 
                 byte[] b = HotFixTools.NetMessageToBytes(aSkillGroupSetUse_C2S);
 
-                NetEngine.TcpSocket.Instance.SendMessage(108, b);
+                NetEngine.TcpSocket.Instance.SendMessage((int)HotFixCmdEnum.SkillGroupSetUseC2S, b);
             }
         }
 

@@ -91,7 +91,7 @@ namespace HotFix
             playerClient.Id = nKey;
             playerClient.Clientags = strValue;
             msg.LtPlayerClientVO.Add(playerClient);
-            NetEngine.TcpSocket.Instance.SendMessage(17, msg);
+            NetEngine.TcpSocket.Instance.SendMessage((int)HotFixCmdEnum.ClientSaveDataC2S, msg);
         }
 
 

@@ -431,7 +431,7 @@ namespace HotFix
             else
             {
                 GouFeiStart_C2S cs = new GouFeiStart_C2S();
-                NetEngine.TcpSocket.Instance.SendMessage(1001, cs);
+                NetEngine.TcpSocket.Instance.SendMessage((int)HotFixCmdEnum.GouFeiStartC2S, cs);
             }
         }
 
@@ -475,7 +475,7 @@ namespace HotFix
             HotFixSingleton<HotFixCommandManager>.Instance.VAddListener(OnHandleRefreshDiamonds, HotFixCommandType.CmdType_RefreshDiamonds);
             HotFixSingleton<HotFixCommandManager>.Instance.VAddListener(OnHandleRefreshWorldExp, HotFixCommandType.CmdType_RefreshWorldExp);
             HotFixSingleton<HotFixCommandManager>.Instance.VAddListener(OnHandleUpdateItem, HotFixCommandType.CmdType_UpdateItem);
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage(1002, OnHandleGouFeiStart);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixCmdEnum.GouFeiStartS2C, OnHandleGouFeiStart);
         }
 
         protected override void RemoveListener()
@@ -485,7 +485,7 @@ namespace HotFix
             HotFixSingleton<HotFixCommandManager>.Instance.VRemoveListener(OnHandleRefreshDiamonds, HotFixCommandType.CmdType_RefreshDiamonds);
             HotFixSingleton<HotFixCommandManager>.Instance.VRemoveListener(OnHandleRefreshWorldExp, HotFixCommandType.CmdType_RefreshWorldExp);
             HotFixSingleton<HotFixCommandManager>.Instance.VRemoveListener(OnHandleUpdateItem, HotFixCommandType.CmdType_UpdateItem);
-            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage(1002, OnHandleGouFeiStart);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)HotFixCmdEnum.GouFeiStartS2C, OnHandleGouFeiStart);
             HotFixSingleton<RedManager>.Instance.RemoveRedPointNodeCallBack("Lobby.hero", RedHeroFunc);
             HotFixSingleton<RedManager>.Instance.RemoveRedPointNodeCallBack("Lobby.task", RedTaskFunc);
             HotFixSingleton<RedManager>.Instance.RemoveRedPointNodeCallBack("Lobby.worldExp", RedWorldExpFunc);
@@ -775,7 +775,7 @@ namespace HotFix
             {
                 FightSaveRestart_C2S message = new FightSaveRestart_C2S();
                 byte[] buff = HotFixTools.NetMessageToBytes(message);
-                TcpSocket.Instance.SendMessage(606, buff);
+                TcpSocket.Instance.SendMessage((int)HotFixCmdEnum.FightSaveRestartC2S, buff);
             }, null, "确定", "取消");
         }
 

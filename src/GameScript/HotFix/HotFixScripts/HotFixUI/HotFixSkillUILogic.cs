@@ -617,7 +617,7 @@ namespace HotFix
                 send.Group = i;
                 byte[] sendPlayerLogin = HotFixTools.NetMessageToBytes(send);
                 //发送请求
-                NetEngine.TcpSocket.Instance.SendMessage(108, sendPlayerLogin);
+                NetEngine.TcpSocket.Instance.SendMessage((int)HotFixCmdEnum.SkillGroupSetUseC2S, sendPlayerLogin);
             }
         }
         /// <summary>
@@ -992,17 +992,17 @@ namespace HotFix
         protected override void AddListener()
         {
             base.AddListener();
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage(103, OnHandleUpdataSkillUp);
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage(109, OnHandleSkillGroupSetUse);
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage(107, OnHandleSkillSetUse);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixCmdEnum.SkillLvUpS2C, OnHandleUpdataSkillUp);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixCmdEnum.SkillGroupSetUseS2C, OnHandleSkillGroupSetUse);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixCmdEnum.SkillSetUseS2C, OnHandleSkillSetUse);
             HotFixSingleton<HotFixCommandManager>.Instance.VAddListener(OnHandleRefreshGold, HotFixCommandType.CmdType_RefreshGold);
         }
         protected override void RemoveListener()
         {
             base.RemoveListener();
-            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage(103, OnHandleUpdataSkillUp);
-            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage(109, OnHandleSkillGroupSetUse);
-            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage(107, OnHandleSkillSetUse);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)HotFixCmdEnum.SkillLvUpS2C, OnHandleUpdataSkillUp);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)HotFixCmdEnum.SkillGroupSetUseS2C, OnHandleSkillGroupSetUse);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)HotFixCmdEnum.SkillSetUseS2C, OnHandleSkillSetUse);
             HotFixSingleton<HotFixCommandManager>.Instance.VRemoveListener(OnHandleRefreshGold, HotFixCommandType.CmdType_RefreshGold);
             HotFixSingleton<RedManager>.Instance.RemoveRedPointNodeCallBack("Lobby.skill", RedSkillAllFunc);
             HotFixSingleton<RedManager>.Instance.RemoveRedPointNodeCallBack("Lobby.skill.dandao", RedSkillDanDaoFunc);

@@ -28,14 +28,14 @@ namespace HotFix
         protected override void AddListener()
         {
             base.AddListener();
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage(904, OnHandleSigninUpdateS2C);
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage(903, OnHandleSigninGetRewardS2C);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixCmdEnum.SigninUpdateS2C, OnHandleSigninUpdateS2C);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixCmdEnum.SigninGetRewardS2C, OnHandleSigninGetRewardS2C);
         }
         protected override void RemoveListener()
         {
             base.RemoveListener();
-            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage(904, OnHandleSigninUpdateS2C);
-            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage(903, OnHandleSigninGetRewardS2C);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)HotFixCmdEnum.SigninUpdateS2C, OnHandleSigninUpdateS2C);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)HotFixCmdEnum.SigninGetRewardS2C, OnHandleSigninGetRewardS2C);
         }
 
         private void OnHandleSigninGetRewardS2C(MSGProtoBuf obj)

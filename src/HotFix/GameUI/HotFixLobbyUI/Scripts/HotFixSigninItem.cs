@@ -101,7 +101,7 @@ namespace HotFix
             SigninGetReward_C2S m_aSigninGetReward_C2S = new SigninGetReward_C2S();
             m_aSigninGetReward_C2S.NDay = nDay;
 
-            NetEngine.TcpSocket.Instance.SendMessage(902, m_aSigninGetReward_C2S);
+            NetEngine.TcpSocket.Instance.SendMessage((int)HotFixCmdEnum.SigninGetRewardC2S, m_aSigninGetReward_C2S);
         }
         public HotFixSigninItem(Transform aTrans) :base(aTrans)
         {

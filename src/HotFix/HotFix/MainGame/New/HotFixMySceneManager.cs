@@ -1613,7 +1613,7 @@ new Vector3(
             aMessage.Finish = bFinish;
 
             var byte_msg = HotFixTools.NetMessageToBytes(aMessage);
-            NetEngine.TcpSocket.Instance.SendMessage(352, byte_msg);
+            NetEngine.TcpSocket.Instance.SendMessage((int)Proto.HotFix.HotFixCmdEnum.ChallengeBattleEndC2S, byte_msg);
         }
 
         protected void SetFightResultVO(Proto.HotFix.FightResultVO aFightResultVO, bool bGoldScale)
@@ -1702,11 +1702,11 @@ new Vector3(
             MyLog.Log("SendFightUploadRewardMsg ", aFightResultVO.ToString());
             if (PublicConst.bLoopNormal)
             {
-                NetEngine.TcpSocket.Instance.SendMessage(304, aMessage);
+                NetEngine.TcpSocket.Instance.SendMessage((int)Proto.HotFix.HotFixCmdEnum.ChuangGuanJustPlayEndC2S, aMessage);
             }
             else
             {
-                NetEngine.TcpSocket.Instance.SendMessage(302, aMessage);
+                NetEngine.TcpSocket.Instance.SendMessage((int)Proto.HotFix.HotFixCmdEnum.ChuangGuanChallengeEndC2S, aMessage);
             }
         }
 

@@ -58,12 +58,12 @@ namespace HotFix
         }
         protected override void AddListener()
         {
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage(105, OnHandleSkillBreakLvUpS2C);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixCmdEnum.SkillBreakLvUpS2C, OnHandleSkillBreakLvUpS2C);
         }
 
         protected override void RemoveListener()
         {
-            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage(105, OnHandleSkillBreakLvUpS2C);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)HotFixCmdEnum.SkillBreakLvUpS2C, OnHandleSkillBreakLvUpS2C);
         }
 
 
@@ -105,7 +105,7 @@ namespace HotFix
                 SkillBreakLvUp_C2S resultInfo = new SkillBreakLvUp_C2S();
                 resultInfo.Sn = m_nSN;
                 byte[] sendData = HotFixTools.NetMessageToBytes(resultInfo);
-                NetEngine.TcpSocket.Instance.SendMessage(104, sendData);
+                NetEngine.TcpSocket.Instance.SendMessage((int)HotFixCmdEnum.SkillBreakLvUpC2S, sendData);
             }
         }
         private void Break(List<KeyValue> ltNeedItem)

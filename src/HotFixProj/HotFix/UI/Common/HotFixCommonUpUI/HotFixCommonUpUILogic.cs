@@ -70,7 +70,7 @@ namespace HotFix
             var aSkillAddExp_C2S = new global::Proto.HotFix.SkillLvUp_C2S();
             aSkillAddExp_C2S.Sn = sn;
             var aBytes = HotFixTools.NetMessageToBytes(aSkillAddExp_C2S);
-            NetEngine.TcpSocket.Instance.SendMessage(102, aBytes);
+            NetEngine.TcpSocket.Instance.SendMessage((int)HotFixCmdEnum.SkillLvUpC2S, aBytes);
         }
 
         private void SkillTuPoEvent()
@@ -78,7 +78,7 @@ namespace HotFix
             var aSkillAddExp_C2S = new global::Proto.HotFix.SkillBreakLvUp_C2S();
             aSkillAddExp_C2S.Sn = sn;
             var aBytes = HotFixTools.NetMessageToBytes(aSkillAddExp_C2S);
-            NetEngine.TcpSocket.Instance.SendMessage(104, aBytes);
+            NetEngine.TcpSocket.Instance.SendMessage((int)HotFixCmdEnum.SkillBreakLvUpC2S, aBytes);
         }
 
         private void HeroShengJiEvent()
@@ -86,19 +86,19 @@ namespace HotFix
             var aHeroAddExp_C2S = new global::Proto.HotFix.HeroLvUp_C2S();
             aHeroAddExp_C2S.Sn = sn;
             var aBytes = HotFixTools.NetMessageToBytes(aHeroAddExp_C2S);
-            NetEngine.TcpSocket.Instance.SendMessage(202, aBytes);
+            NetEngine.TcpSocket.Instance.SendMessage((int)HotFixCmdEnum.HeroLvUpC2S, aBytes);
         }
 
         protected override void AddListener()
         {
             base.AddListener();
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage(105, OnHandleSkillBreakLvUpS2C);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixCmdEnum.SkillBreakLvUpS2C, OnHandleSkillBreakLvUpS2C);
         }
 
         protected override void RemoveListener()
         {
             base.RemoveListener();
-            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage(105, OnHandleSkillBreakLvUpS2C);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)HotFixCmdEnum.SkillBreakLvUpS2C, OnHandleSkillBreakLvUpS2C);
         }
 
         private void OnHandleSkillBreakLvUpS2C(NetEngine.MSGProtoBuf obj)

@@ -65,12 +65,12 @@ namespace HotFix
         {
             base.AddListener();
 
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage(753, OnHandleDriftingBottlePickup);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixCmdEnum.DriftingBottlePickupS2C, OnHandleDriftingBottlePickup);
         }
         protected override void RemoveListener()
         {
             base.RemoveListener();
-            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage(753, OnHandleDriftingBottlePickup);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)HotFixCmdEnum.DriftingBottlePickupS2C, OnHandleDriftingBottlePickup);
         }
 
         private void OnHandleDriftingBottlePickup(MSGProtoBuf obj)
@@ -169,7 +169,7 @@ namespace HotFix
                 DriftingBottlePickup_C2S pakage = new DriftingBottlePickup_C2S();
                 pakage.Id = aHotFixDriftingBottleItem.aDriftingBottleSaveData.m_nOnlySn;
                 byte[] sendBytes = HotFixTools.NetMessageToBytes(pakage);
-                NetEngine.TcpSocket.Instance.SendMessage(752, sendBytes);
+                NetEngine.TcpSocket.Instance.SendMessage((int)HotFixCmdEnum.DriftingBottlePickupC2S, sendBytes);
                 Dictionary<string, object> args1 = new Dictionary<string, object>();
                 args1.Add("eQua", aHotFixDriftingBottleItem.m_aDesignDriftingBottleData.eQua);
                 Singleton<StatisticsManager>.Instance.TrackEvent("Key_GetDriftingBottleRW", args1);

@@ -489,16 +489,16 @@ namespace HotFix
         protected override void AddListener()
         {
             base.AddListener();
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage(203, OnHandleUpdataHeroUp);
-            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage(205, OnHandleHeroUse);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixCmdEnum.HeroLvUpS2C, OnHandleUpdataHeroUp);
+            HotFixSingleton<HotFixLogicManager>.Instance.AddHandleMessage((int)HotFixCmdEnum.HeroSetUseS2C, OnHandleHeroUse);
             HotFixSingleton<HotFixCommandManager>.Instance.VAddListener(OnHandleRefreshGold, HotFixCommandType.CmdType_RefreshGold);
         }
 
         protected override void RemoveListener()
         {
             base.RemoveListener();
-            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage(203, OnHandleUpdataHeroUp);
-            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage(205, OnHandleHeroUse);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)HotFixCmdEnum.HeroLvUpS2C, OnHandleUpdataHeroUp);
+            HotFixSingleton<HotFixLogicManager>.Instance.RemoveHandleMessage((int)HotFixCmdEnum.HeroSetUseS2C, OnHandleHeroUse);
             HotFixSingleton<HotFixCommandManager>.Instance.VRemoveListener(OnHandleRefreshGold, HotFixCommandType.CmdType_RefreshGold);
         }
 
@@ -546,7 +546,7 @@ namespace HotFix
             heroSetUse_C2S.Sn = obj;
 
             byte[] data = HotFixTools.NetMessageToBytes(heroSetUse_C2S);
-            TcpSocket.Instance.SendMessage(204, data);
+            TcpSocket.Instance.SendMessage((int)HotFixCmdEnum.HeroSetUseC2S, data);
         }
 
         private void OnHero_IconClickEvevt(int sn, HotFixLoopHeroItem aItem)
