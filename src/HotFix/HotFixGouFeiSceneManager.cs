@@ -542,7 +542,7 @@ namespace HotFix {
 
             float fGold = UnityEngine.Random.Range(0f, 1f);
             T_GameItemType eType = T_GameItemType.Coin;
-            int nItemSN = 7025206;
+            int nItemSN = ItemBase.GoldSN;
             int nNum = 1;
             if (fGold < 0.5f) {
                 nNum = 10;
@@ -554,7 +554,7 @@ namespace HotFix {
                 int tempCoinNum = 0;
                 List<int> nSkillSNs =
                     MyTools.GetRandomSkillReaward(1, ltBeatRobLootWeight, out tempCoinNum);
-                if (nSkillSNs[0] == 7025206) {
+                if (nSkillSNs[0] == ItemBase.GoldSN) {
                     //金币
                     nNum = tempCoinNum;
                 }

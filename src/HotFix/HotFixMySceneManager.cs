@@ -840,7 +840,7 @@ namespace HotFix
                         else
                         {
                             KeyValue aKeyValue0 = new KeyValue();
-                            aKeyValue0.m_nKey = 7025206;
+                            aKeyValue0.m_nKey = ItemBase.GoldSN;
                             int gindex = UnityEngine.Random.Range(0, arrGold.Length);
                             aKeyValue0.m_nValue = arrGold[gindex];
                             ltReward.Add(aKeyValue0);
@@ -858,7 +858,7 @@ namespace HotFix
                         else
                         {
                             KeyValue aKeyValue0 = new KeyValue();
-                            aKeyValue0.m_nKey = 7025206;
+                            aKeyValue0.m_nKey = ItemBase.GoldSN;
                             int gindex = UnityEngine.Random.Range(0, arrGold.Length);
                             aKeyValue0.m_nValue = arrGold[gindex];
                             ltReward.Add(aKeyValue0);
@@ -1643,7 +1643,7 @@ new Vector3(
                     var aItemData = Singleton<GameRunTimeData>.Instance.GetDesignDataBaseBySN<DesignDropItemData>(T_DesignData.E_DropItem, nKeySN);
                     rewardVO.Sn = aItemData.nItemSN;
                     rewardVO.Num = nKeyValue;
-                    if (nKeySN == 7025206)
+                    if (nKeySN == ItemBase.GoldSN)
                     {//金币
                         if (bGoldScale)
                             rewardVO.Num = (int)(rewardVO.Num * m_aParentSceneManagerBase.m_aDesignItemDrop.m_ngoldscale);

@@ -276,9 +276,9 @@ namespace HotFix
             {
                 if (ChallengeDataManager.Instance.m_aCurChallengeData.bRunTimeFinish)
                 {
-                    if (_newItemData.ContainsKey(7025206))
+                    if (_newItemData.ContainsKey(ItemBase.GoldSN))
                     {
-                        int fScaleNum = GetGoldADD(ChallengeDataManager.Instance.m_aCurChallengeData, _newItemData[7025206]);
+                        int fScaleNum = GetGoldADD(ChallengeDataManager.Instance.m_aCurChallengeData, _newItemData[ItemBase.GoldSN]);
                         if (fScaleNum > 0)
                         {
                             GameData.Instance.AddGoldNum(fScaleNum);
@@ -287,7 +287,7 @@ namespace HotFix
                         {
                             GameData.Instance.SubGoldNum(-fScaleNum);
                         }
-                        _newItemData[7025206] += fScaleNum;
+                        _newItemData[ItemBase.GoldSN] += fScaleNum;
                     }
                 }
             }

@@ -55,7 +55,7 @@ namespace HotFix
 			switch (m_aIimitedTimeCopeScene.eZiYuanType)
 			{
 			case T_ZiYuanType.E_Gold:
-					nSN = 7025206;
+					nSN = ItemBase.GoldSN;
 					int count = nCount % 4 == 0 ? 0 : 1;
 					count = nCount / 4 + count;
 					for(int i = 0; i < 4; ++i)

@@ -816,12 +816,12 @@ namespace HotFix
             r = UnityEngine.Random.Range(0f, 1f);
             if (r <= GetHpItemW())
             {
-                DoRealSpawnSceneItemByEnemy(vStartPos, 7025203, nBlengID);
+                DoRealSpawnSceneItemByEnemy(vStartPos, ItemBase.HpItemSN, nBlengID);
             }
             r = UnityEngine.Random.Range(0f, 1f);
             if (r <= GetMpItemW())
             {
-                DoRealSpawnSceneItemByEnemy(vStartPos, 7025204, nBlengID);
+                DoRealSpawnSceneItemByEnemy(vStartPos, ItemBase.MpItemSN, nBlengID);
             }
 
             r = UnityEngine.Random.Range(0f, 1f);
@@ -876,13 +876,13 @@ namespace HotFix
             r = UnityEngine.Random.Range(0f, 1f);
             if (r <= GetHpItemW())
             {
-                DoRealSpawnSceneItemByEnemy(vStartPos, 7025203, nBlengID);
+                DoRealSpawnSceneItemByEnemy(vStartPos, ItemBase.HpItemSN, nBlengID);
             }
 
             r = UnityEngine.Random.Range(0f, 1f);
             if (r <= GetMpItemW())
             {
-                DoRealSpawnSceneItemByEnemy(vStartPos, 7025204, nBlengID);
+                DoRealSpawnSceneItemByEnemy(vStartPos, ItemBase.MpItemSN, nBlengID);
             }
             List<float> ltTem = new List<float>();
             int nSkillCount = MyTools.RandomFun(a.ltRandomSkillNumWeight);
@@ -1016,7 +1016,7 @@ namespace HotFix
                 if (null != testGo)
                 {
                     ItemBase testGoItemBase = testGo.GetComponent<ItemBase>();
-                    testGoItemBase.Init(vStartPos, T_GameItemType.Goldt, 7025206, vPos, nBlengID);
+                    testGoItemBase.Init(vStartPos, T_GameItemType.Goldt, ItemBase.GoldSN, vPos, nBlengID);
                     if (testGoItemBase.m_eItemType == T_GameItemType.Goldt)
                     {
                         testGoItemBase.nItemNum = _nGoldNum;
@@ -1046,7 +1046,7 @@ namespace HotFix
                     if (null != testGo)
                     {
                         ItemBase testGoItemBase = testGo.GetComponent<ItemBase>();
-                        testGoItemBase.Init(vStartPos, T_GameItemType.Goldt, 7025206, vPos, nBlengID, nGoldNum);
+                        testGoItemBase.Init(vStartPos, T_GameItemType.Goldt, ItemBase.GoldSN, vPos, nBlengID, nGoldNum);
                     }
                 }
             }
@@ -1071,7 +1071,7 @@ namespace HotFix
             if (null != testGo)
             {
                 ItemBase testGoItemBase = testGo.GetComponent<ItemBase>();
-                testGoItemBase.Init(vStartPos, T_GameItemType.Goldt, 7020004, vPos, nBlengID);
+                testGoItemBase.Init(vStartPos, T_GameItemType.Goldt, ItemBase.MoShiSN, vPos, nBlengID);
             }
         }
 
