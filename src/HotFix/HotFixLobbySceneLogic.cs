@@ -167,11 +167,11 @@ namespace HotFix
         internal void StartGame()
         {
             HotFixLogicManager.Instance.ChangeToSceneByType(HotFixT_LogicSceneType.E_Fight);
-            Cmd_ChangeToFightScene AAA = new Cmd_ChangeToFightScene();
-            AAA.bFightScene = true;
+            Cmd_ChangeToFightScene aCmd_ChangeToFightScene = new Cmd_ChangeToFightScene();
+            aCmd_ChangeToFightScene.bFightScene = true;
             MyLog.Log("PublicConst.m_aCurCopeScene.m_strSceneName" + PublicConst.m_aCurCopeScene.m_strSceneName);
-            AAA.strSceneName = PublicConst.m_aCurCopeScene.m_strSceneName;
-            Singleton<CommandManager>.Instance.VQueueCommand(AAA);
+            aCmd_ChangeToFightScene.strSceneName = PublicConst.m_aCurCopeScene.m_strSceneName;
+            Singleton<CommandManager>.Instance.VQueueCommand(aCmd_ChangeToFightScene);
         }
 
         private void OnOpenSound(HotFixIEngineCommandData cmd)

@@ -29,8 +29,8 @@ namespace HotFix
         {
             base.Init();
             {
-                GameObject recommend = GameObject.Find("BGM");
-                m_aBGM = ((null == recommend) ? null : recommend.GetComponent<AudioSource>());
+                GameObject aBGM = GameObject.Find("BGM");
+                m_aBGM = ((null == aBGM) ? null : aBGM.GetComponent<AudioSource>());
             }
             base.Init();
             PublicConst.m_eCurLogicSceneType = m_eLogicSceneType;

@@ -1452,9 +1452,9 @@ namespace HotFix
                             case T_SpawnType.Fixd:
                                 {
                                     var ncount = UnityEngine.Random.Range(aSceneLinkMonster.m_aSpawnTypeData.nCount, aSceneLinkMonster.m_aSpawnTypeData.nCount + 2);
-                                    var rrr = new List<string>();
-                                    rrr.Add(aSceneLinkMonster.m_aSpawnTypeData.FixPosPath);
-                                    m_aSceneLogic.m_aLevelGenerator.CreateNineDecorate(ncount, ltSpawnFixPos, rrr);
+                                    var ltFixPosPath = new List<string>();
+                                    ltFixPosPath.Add(aSceneLinkMonster.m_aSpawnTypeData.FixPosPath);
+                                    m_aSceneLogic.m_aLevelGenerator.CreateNineDecorate(ncount, ltSpawnFixPos, ltFixPosPath);
                                     for (var i = 0; i < ltSpawnFixPos.Count; i++)
                                     {
                                         ltSpawnFixPos[i] = ltSpawnFixPos[i] - new Vector2(-1.5f, 0.7f);

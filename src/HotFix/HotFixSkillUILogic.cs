@@ -81,7 +81,7 @@ namespace HotFix
             base.InitLoadSucceeObj();
             m_aHotFixSkillUpgradeUILogic = new HotFixSkillUpgradeUILogic();
             m_aHotFixSkillUpgradeUILogic.Init();
-            m_aHotFixSkillUpgradeUILogic.CcccloseEvent = CcccloseEvent;
+            m_aHotFixSkillUpgradeUILogic.CloseEvent = OnUpUICloseEvent;
             m_aHotFixShangZhenUI = new HotFixShangZhenUI();
             m_aHotFixShangZhenUI.Init();
             m_aHotFixShangZhenUI.OnShangZhenUI_SkillClickEvent = OnShangZhenUI_SkillClickEvent;
@@ -164,7 +164,7 @@ namespace HotFix
 
             aHotFixCommonUpUILogic = new HotFixCommonUpUILogic();
             aHotFixCommonUpUILogic.Init();
-            aHotFixCommonUpUILogic.CloseEvent = CcccloseEvent;
+            aHotFixCommonUpUILogic.CloseEvent = OnUpUICloseEvent;
 
             ltSkillUpGameObject.Add(Find("SkillUp_1").gameObject);
             ltSkillUpGameObject.Add(Find("SkillUp_2").gameObject);
@@ -412,7 +412,7 @@ namespace HotFix
             aTianFu_LanTiao.SetActive(arg0);
         }
 
-        private void CcccloseEvent(bool obj)
+        private void OnUpUICloseEvent(bool obj)
         {
             if (m_aCurSelectSkill != null)
             {
@@ -615,9 +615,9 @@ namespace HotFix
                 //构建消息体
                 SkillGroupSetUse_C2S send = new SkillGroupSetUse_C2S();
                 send.Group = i;
-                byte[] sendPlayerLogin = HotFixTools.NetMessageToBytes(send);
+                byte[] sendData = HotFixTools.NetMessageToBytes(send);
                 //发送请求
-                NetEngine.TcpSocket.Instance.SendMessage((int)HotFixCmdEnum.SkillGroupSetUseC2S, sendPlayerLogin);
+                NetEngine.TcpSocket.Instance.SendMessage((int)HotFixCmdEnum.SkillGroupSetUseC2S, sendData);
             }
         }
         /// <summary>

@@ -8,7 +8,7 @@ namespace HotFix
 {
     public class HotFixSkillUpgradeUILogic : HotFixUIBase
     {
-        public Action<bool> CcccloseEvent = null;
+        public Action<bool> CloseEvent = null;
 
         public int m_nSN;
 
@@ -90,7 +90,7 @@ namespace HotFix
         private void _Delay(object obj)
         {
             Singleton<UIManager>.Instance.OpenMessageBoxOne(Singleton<GameRunTimeData>.Instance.GetLanguageData(30026));
-            CcccloseEvent?.Invoke(true);
+            CloseEvent?.Invoke(true);
             Close();
         }
 
@@ -117,7 +117,7 @@ namespace HotFix
             Singleton<GameData>.Instance.AddWorldExp(aSkillBreak.ltUpData[nBreakLv].nWorldExp);
             Singleton<GameData>.Instance.AddSkillBreakLvBySn(m_nSN);
             Singleton<UIManager>.Instance.OpenMessageBoxOne(Singleton<GameRunTimeData>.Instance.GetLanguageData(30026));
-            CcccloseEvent?.Invoke(true);
+            CloseEvent?.Invoke(true);
             Close();
         }
         private bool CheckCaiLiaoNum(List<CommonItemClass> ltNeedItem)
@@ -158,21 +158,21 @@ namespace HotFix
             BreakSkillUpItem curBreakSkillUpItem = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltBreakSkill[curBreakLv];
             SetCaiLiao(curBreakSkillUpItem);
         }
-        public List<GameObject> tttemp = new List<GameObject>();
+        public List<GameObject> ltCaiLiaoObj = new List<GameObject>();
         private void SetCaiLiao(BreakSkillUpItem Item)
         {
 
-            foreach (var obj in tttemp)
+            foreach (var obj in ltCaiLiaoObj)
             {
                 Singleton<ResouceLoadManager>.Instance.DestroyObj(obj.transform);
             }
-            tttemp.Clear();
+            ltCaiLiaoObj.Clear();
             foreach (var item in Item.ltNeedItem)
             {
                 int itemnum = (int)Singleton<GameRunTimeData>.Instance.GetItemNumByTypeAndSN(item.type, item.sn);
                 ItemData aItemData = Singleton<GameRunTimeData>.Instance.GetDesignDataBaseBySN<ItemData>(T_DesignData.E_ItemData, item.sn);
                 GameObject aObj = Singleton<ResouceLoadManager>.Instance.LoadObj("Assets/Art/pgbundle/UI/package_hotfix_skillui/mid_CaiLiao.prefab");
-                tttemp.Add(aObj);
+                ltCaiLiaoObj.Add(aObj);
                 aObj.transform.SetParent(m_aCaiLiao_Content.transform);
                 aObj.transform.localScale = Vector3.one;
                 m_aHotFixSkillBreakCaiLiao = new HotFixSkillBreakCaiLiao(aObj.transform);

@@ -807,9 +807,9 @@ namespace HotFix
             float r = UnityEngine.Random.Range(0f, 1f);
             if (r <= Singleton<GameRunTimeData>.Instance.m_ltSceneGoldItemDrop[nEnemyType])
             {
-                int rrr = UnityEngine.Random.Range(-1, 2);
+                int nRandOffset = UnityEngine.Random.Range(-1, 2);
                 nGold = GetItemDropNumByMonsterTypeAndItemType(nEnemyType, T_GameItemType.Goldt, nEndLessIndex);
-                nGold = nGold + rrr;//放掉率浮动
+                nGold = nGold + nRandOffset;//放掉率浮动
                 DoRealSpawnGoldByEnemy(vStartPos, nBlengID, nGold, bSplit);
             }
 
@@ -828,9 +828,9 @@ namespace HotFix
             int nSkill = 0;
             if (r <= Singleton<GameRunTimeData>.Instance.m_ltSceneSkillItemDrop[nEnemyType])
             {
-                int rrr = UnityEngine.Random.Range(-1, 2);//掉落率浮动
+                int nRandOffset = UnityEngine.Random.Range(-1, 2);//掉落率浮动
                 nSkill = GetItemDropNumByMonsterTypeAndItemType(nEnemyType, T_GameItemType.Skillt, nEndLessIndex);
-                nSkill = nSkill + rrr;
+                nSkill = nSkill + nRandOffset;
                 if (nSkill > 0)
                     DoRealSpawnItemByEnemy(vStartPos, nBlengID, nSkill, Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltSceneSkillDropw);
             }
@@ -839,9 +839,9 @@ namespace HotFix
             int nLowLvup = 0;
             if (r <= Singleton<GameRunTimeData>.Instance.m_ltSceneSkillLowLvUpItemDrop[nEnemyType])
             {
-                int rrr = UnityEngine.Random.Range(-1, 2);
+                int nRandOffset = UnityEngine.Random.Range(-1, 2);
                 nLowLvup = GetItemDropNumByMonsterTypeAndItemType(nEnemyType, T_GameItemType.SkillLowLvup, nEndLessIndex);
-                nLowLvup = nLowLvup + rrr;
+                nLowLvup = nLowLvup + nRandOffset;
                 if (nLowLvup > 0)
                     DoRealSpawnLvUpItemByEnemy(vStartPos, nBlengID, nLowLvup, Singleton<GameRunTimeData>.Instance.m_aConfigData.ltSceneSkillLvUpLowDropw, true);
             }
