@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using HotFix;
 using UnityEngine;
@@ -228,10 +229,24 @@ public class ModeTests : IClassFixture<ModeSession>
     public void ResourceRoomLaysOutItsGoldAndIsLeftByTalkingInTheCentre()
     {
         HotFixParentSceneManagerBase p = ModeSession.Fight(1, 107);
-        Assert.True(ModeSession.Until(() => p.SubCopeSceneData != null, 120));
+        // gold the earlier layers dropped and the player left behind lies on in the room
+        var ltEarlier = new System.Collections.Generic.List<ItemBase>();
+        Assert.True(ModeSession.Until(() =>
+        {
+            if (p.SubCopeSceneData == null)
+            {
+                ltEarlier.Clear();
+                foreach (var lt in Singleton<PlayerManager>.Instance.m_amapItemBase.Values) ltEarlier.AddRange(lt);
+            }
+            return p.SubCopeSceneData != null;
+        }, 120));
         HotFixZiYuanSceneManager aRoom = Assert.IsType<HotFixZiYuanSceneManager>(p.m_aMySceneManager);
         PlayerControl aPlayer = Singleton<PlayerManager>.Instance.PlayerControlCom;
-        Assert.Equal(4, Singleton<PlayerManager>.Instance.m_amapItemBase[aPlayer.nID].FindAll(a => a.m_eItemType == T_GameItemType.Gold).Count);
+        // the room's eight gold in four piles; the double-gold event doubles each pile, which then falls in pieces
+        var ltRoomGold = Singleton<PlayerManager>.Instance.m_amapItemBase[aPlayer.nID].FindAll(a => a.m_eItemType == T_GameItemType.Gold && !ltEarlier.Contains(a));
+        int nGold = Singleton<RandomEventManager>.Instance.HasKey(T_Globe_Event.GoldDouble) ? 16 : 8;
+        Assert.Equal(nGold, ltRoomGold.ConvertAll(a => a.nItemNum).Sum());
+        Assert.True(ltRoomGold.Count >= 4);
         Assert.Equal(0, Singleton<PlayerManager>.Instance.GetEnemyWaveCount());
         Assert.True(ModeSession.Until(() => Screen().Contains("Btn_Talk"), 60));
         Assert.True(EngineHost.Click("Btn_Talk"));
