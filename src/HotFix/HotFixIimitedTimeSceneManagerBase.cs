@@ -161,13 +161,9 @@ namespace HotFix
                 }
             }
 
-            var ltWaveEnemyPath = GetWaveEnemyPath(0,
+            ltEnemyPath.AddRange(GetWaveEnemyPath(0,
                 nMin,
-                nMax);
-            if (ltWaveEnemyPath != null)
-            {
-                ltEnemyPath.AddRange(ltWaveEnemyPath);
-            }
+                nMax));
             if (m_aCurEnemyWave.bHasBoss > 0)
             {
                 ltEnemyPath.Add(GetOneMonsterPath(arrBossPath

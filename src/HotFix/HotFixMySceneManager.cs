@@ -353,11 +353,7 @@ namespace HotFix
         {
             List<HotFixEnemyPath> arrPath = new List<HotFixEnemyPath>();
 
-            var ltWaveEnemyPath = GetWaveEnemyPath(0, m_aCurEnemyWave.nMinCount, m_aCurEnemyWave.nMaxCount);
-            if (ltWaveEnemyPath != null)
-            {
-                arrPath.AddRange(ltWaveEnemyPath);
-            }
+            arrPath.AddRange(GetWaveEnemyPath(0, m_aCurEnemyWave.nMinCount, m_aCurEnemyWave.nMaxCount));
 
             if (null != PublicConst.m_CurDesigneSceneMapData)
             {
@@ -408,7 +404,7 @@ namespace HotFix
         protected List<HotFixEnemyPath> GetWaveEnemyPath(int nWave, int nMin, int nMax)
         {            
             var nNum = UnityEngine.Random.Range(nMin, nMax);
-            if (nNum <= 0) return null;
+            if (nNum <= 0) return new List<HotFixEnemyPath>();
 
             List<HotFixEnemyPath> arrPath = new List<HotFixEnemyPath>();
             nWave += 1;

@@ -51,13 +51,9 @@ namespace HotFix
         protected override List<HotFixEnemyPath> GetSpawnEnemyPath()
         {
             List<HotFixEnemyPath> ltEnemyPath = new List<HotFixEnemyPath>();
-            var ltWaveEnemyPath = GetWaveEnemyPath(0,
+            ltEnemyPath.AddRange(GetWaveEnemyPath(0,
                 m_aCurEnemyWave.nMinCount,
-                m_aCurEnemyWave.nMaxCount);
-            if (ltWaveEnemyPath != null)
-            {
-                ltEnemyPath.AddRange(ltWaveEnemyPath);
-            }
+                m_aCurEnemyWave.nMaxCount));
             for (int i = 0; i < nBossCount; i++)
             {
                 ltEnemyPath.Add(GetOneMonsterPath(arrBossPath
