@@ -138,6 +138,13 @@ public class ModeTests : IClassFixture<ModeSession>
     {
         HotFixParentSceneManagerBase p = ModeSession.Fight(5);
         Assert.IsType<HotFixMySceneManager>(p.m_aMySceneManager);
+        // an enemy the scene itself spawns by its prefab joins the wave
+        PlayerManager aPM = Singleton<PlayerManager>.Instance;
+        Assert.True(ModeSession.Until(() => aPM.GetEnemyWaveCount() > 0, 10));
+        int nWave = aPM.GetEnemyWaveCount();
+        Vector3 vPos = aPM.m_ltControlBase.Find(c => c.bEnemyWave).transform.position;
+        Singleton<CommandManager>.Instance.VTriggerCommand(new Cmd_SpawnSceneEnemy { strPath = "Assets/Data/Battle/Enemy.prefab", vPos = vPos, nWaveCount = 1 });
+        Assert.Equal(nWave + 1, aPM.GetEnemyWaveCount());
         Assert.True(ModeSession.Until(() => Screen().Contains("EndUI"), 120, 2));
         Assert.True(p.m_aMySceneManager.bVeictyJieSuan);
         Assert.Equal(0, Singleton<PlayerManager>.Instance.GetEnemyWaveCount());

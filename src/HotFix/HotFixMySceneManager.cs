@@ -1352,6 +1352,7 @@ namespace HotFix
             aEnemyPath.nWaveCount = aSpawnSceneEnemy.nWaveCount;
             aEnemyPath.nType = (T_EnemyType)aSpawnSceneEnemy.nType;
             aEnemyPath.strPath = aSpawnSceneEnemy.strPath;
+            aEnemyPath.m_aPawnData = Singleton<GameRunTimeData>.Instance.GetLtDesignDataBaseByType(T_DesignData.DesignEnemyPawnData).Values.OfType<DesignEnemyPawnData>().FirstOrDefault(a => a.m_astrMolude == aSpawnSceneEnemy.strPath);
             aEnemyPath.bWuyu = aSpawnSceneEnemy.bWuyu;
 
             DoRealSpawnEnemy(aEnemyPath, 0, aSpawnSceneEnemy.vPos);
