@@ -271,7 +271,6 @@ namespace HotFix
                 string strFirstPass = GameRunTimeData.Instance.GetLanguageData(30056);
                 m_aOtherTitle.text = strFirstPass;
             }
-            SetData(_newItemData);
             if (ChallengeDataManager.Instance.m_aCurChallengeData != null)
             {
                 if (ChallengeDataManager.Instance.m_aCurChallengeData.bRunTimeFinish)
@@ -291,6 +290,7 @@ namespace HotFix
                     }
                 }
             }
+            SetData(_newItemData);
         }
 
         public int GetGoldADD(ChallengeData a, int nNum)
