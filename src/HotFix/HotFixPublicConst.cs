@@ -2,7 +2,7 @@ namespace HotFix
 {
     public static class HotFixPublicConst
     {
-        public static string loginWebUrl = "http://203.0.113.10:8981/user_login/login";
+        public static string loginWebUrl = "https://203.0.113.10:8981/user_login/login";
         public static string TcpUrl = "";
         public static int nPort = 0;
 
